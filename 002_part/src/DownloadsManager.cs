@@ -1,0 +1,453 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Drives the downloads scene: fetches a pack bundle, shows progress, marks the pack owned and
+/// saves, then loads its starting level.
+/// </summary>
+[Serializable]
+public class DownloadsManager : MonoBehaviour
+{
+	[NonSerialized]
+	public const string PACK_PREFIX = "pack";
+	
+	[NonSerialized]
+	public const string ANDROID_PREFIX = "Android";
+	
+	[NonSerialized]
+	public const string IPHONE_PREFIX = "iPhone";
+	
+	[NonSerialized]
+	public const string EXTENSION_SUFIX = "unity3d";
+	
+	[NonSerialized]
+	public const string SHOP_LEVEL_NAME = "Shop";
+	
+	[NonSerialized]
+	public const string DOWNLOADS_LEVEL_NAME = "DownloadsScene";
+
+	[NonSerialized]
+	public const string TEST_PACKAGE_NAME = "air_tutorial";
+	
+	[NonSerialized]
+	public const string INITIAL_PACKAGE_NAME = "initial";
+	
+	[NonSerialized]
+	public const string PACK1_NAME = "pack1";
+	
+	[NonSerialized]
+	public const string PACK2_NAME = "pack2";
+	
+	[NonSerialized]
+	public const string PACK3_NAME = "pack3";
+	
+	[NonSerialized]
+	public const string PACK4_NAME = "pack4";
+	
+	[NonSerialized]
+	public const string PACK5_NAME = "pack5";
+
+	[NonSerialized]
+	public const string PREMIUM_PACK1_NAME = "Premium_pack1";
+	
+	[NonSerialized]
+	public const string PREMIUM_PACK2_NAME = "Premium_pack2";
+	
+	[NonSerialized]
+	public const string PREMIUM_PACK3_NAME = "Premium_pack3";
+	
+	[NonSerialized]
+	public const string PREMIUM_PACK4_NAME = "Premium_pack4";
+	
+	[NonSerialized]
+	public const string PREMIUM_PACK5_NAME = "Premium_pack5";
+
+	/// <summary>
+	/// Sentinel meaning no pending package; both statics are reset to it after each finished
+	/// download.
+	/// </summary>
+	[NonSerialized]
+	public static readonly PackageDescription EMPTY_PACKAGE = new PackageDescription(string.Empty, string.Empty, new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription TEST_PACKAGE = new PackageDescription("air_tutorial", "Air_Tutorial", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription INITIAL_PACKAGE = new PackageDescription("initial", "StartingScene", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PACK1 = new PackageDescription("pack1", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PACK2 = new PackageDescription("pack2", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PACK3 = new PackageDescription("pack3", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PACK4 = new PackageDescription("pack4", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PACK5 = new PackageDescription("pack5", "Shop", new string[0], 1);
+
+	[NonSerialized]
+	public static readonly PackageDescription PREMIUM_PACK1 = new PackageDescription("Premium_pack1", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PREMIUM_PACK2 = new PackageDescription("Premium_pack2", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PREMIUM_PACK3 = new PackageDescription("Premium_pack3", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PREMIUM_PACK4 = new PackageDescription("Premium_pack4", "Shop", new string[0], 1);
+	
+	[NonSerialized]
+	public static readonly PackageDescription PREMIUM_PACK5 = new PackageDescription("Premium_pack5", "Shop", new string[0], 1);
+	
+	/// <summary>
+	/// Static so it survives the switch to the downloads scene; when not EMPTY_PACKAGE, the
+	/// finished download is also installed as owned.
+	/// </summary>
+	[NonSerialized]
+	public static PackageDescription nextPackageToDownload = EMPTY_PACKAGE;
+
+	/// <summary>
+	/// Forms part of the bundle file name; SetPlatform overwrites it from the MainStateMachine
+	/// flags.
+	/// </summary>
+	[NonSerialized]
+	public static PlatformName PLATFORM = PlatformName.FREMIUM_PHONE_ANDROID;
+
+	/// <summary>
+	/// The pack currently being fetched; its starting level is loaded once the download finishes.
+	/// </summary>
+	[NonSerialized]
+	public static PackageDescription packageToDownload = EMPTY_PACKAGE;
+
+	public readonly string URL_PATH_STR;
+
+	private string urlStr;
+
+	private Texture2D downloadButtonTexture2D;
+
+	private WWW download;
+
+	private bool isDownloading;
+	
+	[NonSerialized]
+	public static MainStateMachine main;
+
+	public Texture2D backGroundTexture2D;
+
+	public Texture2D titleTexture2D;
+
+	public Texture2D golemTexture2D;
+
+	public Texture2D downloadButton1Texture2D;
+
+	public Texture2D downloadButton2Texture2D;
+
+	public Texture2D loadingBar;
+
+	public Texture2D loadingBarFrame;
+
+	private float lastT;
+
+	public DownloadsManager()
+	{
+		URL_PATH_STR = "https://downloads.example/apuzdata/";
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	/// <summary>
+	/// OnGUI can run several times per frame, and each call starts another CheckDownloadingState
+	/// coroutine.
+	/// </summary>
+	public virtual void OnGUI()
+	{
+		var manager = this;
+		manager.PrintGUI();
+		StartCoroutine(manager.CheckDownloadingState());
+	}
+
+	/// <summary>
+	/// Leaves PLATFORM unchanged when no valid MainStateMachine exists.
+	/// </summary>
+	public static void SetPlatform()
+	{
+		var mainStateMachine = getMainStateMachine();
+		if (!mainStateMachine)
+		{
+			return;
+		}
+		if (mainStateMachine.isPremium)
+		{
+			if (mainStateMachine.isTablet)
+			{
+				PLATFORM = PlatformName.PREMIUM_TABLET_ANDROID;
+			}
+			else
+			{
+				PLATFORM = PlatformName.PREMIUM_PHONE_ANDROID;
+			}
+		}
+		else
+		{
+			if (mainStateMachine.isTablet)
+			{
+				PLATFORM = PlatformName.FREMIUM_TABLET_ANDROID;
+			}
+			else
+			{
+				PLATFORM = PlatformName.FREMIUM_PHONE_ANDROID;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Example: PLATFORM PREMIUM_PHONE_ANDROID and package "pack1" give
+	/// "pack_PREMIUM_PHONE_ANDROID_pack1.unity3d".
+	/// </summary>
+	public static string GetNameForPackage(PackageDescription gamePackage)
+	{
+		return PACK_PREFIX + "_" + PLATFORM + "_" + gamePackage.GetPackageName() + "." + EXTENSION_SUFIX;
+	}
+
+	/// <summary>
+	/// Keeps name and version but replaces the starting level with levelName and drops the level
+	/// list, then switches scenes.
+	/// </summary>
+	public static void DownloadAndInstallNewPackage(PackageDescription gamePackage, string levelName)
+	{
+		nextPackageToDownload = new PackageDescription(gamePackage.GetPackageName(), levelName, new string[0], gamePackage.GetPackageVersion());
+		Application.LoadLevel(DOWNLOADS_LEVEL_NAME);
+	}
+
+	public virtual IEnumerator StartToDownloadPack()
+	{
+		WelretecDebug.Log("Starting to download resource " + urlStr + ", version " + packageToDownload.GetPackageVersion());
+		// Unity caches by URL and version, so raising the version forces a fresh download instead
+		// of the cached bundle.
+		download = WWW.LoadFromCacheOrDownload(urlStr, packageToDownload.GetPackageVersion());
+		yield return download;
+	}
+
+	public virtual IEnumerator DownloadPack(PackageDescription gamePackage, string levelToLoadNameStr)
+	{
+		// PLATFORM is read here, so SetPlatform must run before this for the right file name.
+		urlStr = URL_PATH_STR + GetNameForPackage(gamePackage);
+		packageToDownload = new PackageDescription(gamePackage.GetPackageName(), levelToLoadNameStr, new string[0], gamePackage.GetPackageVersion());
+		yield return StartCoroutine("StartToDownloadPack");
+	}
+
+	private IEnumerator CheckDownloadingState()
+	{
+		if (download != null)
+		{
+			if (!download.isDone)
+			{
+				WelretecDebug.Log("Progress: " + 100 * download.progress + "%");
+			}
+			else
+			{
+				// On error, after a 2 second pause the download restarts with the same urlStr and
+				// version.
+				if (download.error != null)
+				{
+					WelretecDebug.Log("ERROR>>" + download.error);
+					yield return new WaitForSeconds(2);
+					download = null;
+					StartCoroutine("StartToDownloadPack");
+					yield break;
+				}
+				WelretecDebug.Log("is done!");
+				var assetBundle = download.assetBundle;
+				if (!RuntimeServices.EqualityOperator(nextPackageToDownload, EMPTY_PACKAGE))
+				{
+					WelretecDebug.Log("Installing package " + nextPackageToDownload.GetPackageName());
+					InstallDownloadedPackage(nextPackageToDownload);
+				}
+				// Read before the statics are reset below, which clear the state for the next
+				// download.
+				var levelToLoadNameStr = packageToDownload.GetStartingLevelName();
+				packageToDownload = EMPTY_PACKAGE;
+				nextPackageToDownload = EMPTY_PACKAGE;
+				urlStr = null;
+				download = null;
+				if (levelToLoadNameStr != null)
+				{
+					WelretecDebug.Log("Loading level " + levelToLoadNameStr);
+					Application.LoadLevelAsync(levelToLoadNameStr);
+				}
+
+			}
+		}
+	}
+
+	/// <summary>
+	/// Sets the owned flag of the matching pack and saves; an unrecognised package returns without
+	/// saving, and nothing happens without a MainStateMachine.
+	/// </summary>
+	private void InstallDownloadedPackage(PackageDescription gamePackage)
+	{
+		if (!getMainStateMachine())
+		{
+			return;
+		}
+		{
+			var gamePackagee = gamePackage;
+			if (RuntimeServices.EqualityOperator(gamePackagee, PACK1))
+			{
+				main.itemLevelPack1 = 1;
+			}
+			else
+			{
+				if (RuntimeServices.EqualityOperator(gamePackagee, PACK2))
+				{
+					main.itemLevelPack2 = 1;
+				}
+				else
+				{
+					if (RuntimeServices.EqualityOperator(gamePackagee, PACK3))
+					{
+						main.itemLevelPack3 = 1;
+					}
+					else
+					{
+						if (RuntimeServices.EqualityOperator(gamePackagee, PACK4))
+						{
+							main.itemLevelPack4 = 1;
+						}
+						else
+						{
+							if (RuntimeServices.EqualityOperator(gamePackagee, PACK5))
+							{
+								main.itemLevelPack5 = 1;
+							}
+							else
+							{
+								if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK1))
+								{
+									main.itemPremiumPack1 = 1;
+								}
+								else
+								{
+									if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK1))
+									{
+										main.itemPremiumPack1 = 1;
+									}
+									else
+									{
+										if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK2))
+										{
+											main.itemPremiumPack2 = 1;
+										}
+										else
+										{
+											if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK3))
+											{
+												main.itemPremiumPack3 = 1;
+											}
+											else
+											{
+												if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK4))
+												{
+													main.itemPremiumPack4 = 1;
+												}
+												else
+												{
+													if (!RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK5))
+													{
+														return;
+													}
+													main.itemPremiumPack5 = 1;
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			main.Save();
+		}
+	}
+
+	/// <summary>
+	/// Sizes come from the shorter screen side; e.g. 800x480 gives num6 480, button and bar 384,
+	/// num9 345.6.
+	/// </summary>
+	private void PrintGUI()
+	{
+		var num = Time.time;
+		float num2 = Screen.width;
+		float num3 = Screen.height;
+		var num4 = num2;
+		var num5 = num3;
+		var num6 = num4;
+		if (num5 < num6)
+		{
+			num6 = num5;
+		}
+		float num7 = 0;
+		if (download != null)
+		{
+			num7 = download.progress;
+		}
+		var num8 = 0.8f * num6;
+		var num9 = 0.9f * num8;
+		var num10 = num6;
+		var num11 = num6;
+		// Swaps the button texture every 0.4 seconds to make it blink.
+		if (num > lastT + 0.4f)
+		{
+			if (downloadButtonTexture2D == downloadButton1Texture2D)
+			{
+				downloadButtonTexture2D = downloadButton2Texture2D;
+			}
+			else
+			{
+				downloadButtonTexture2D = downloadButton1Texture2D;
+			}
+			lastT = num;
+		}
+		GUI.DrawTexture(new Rect(num2 / 2 - num4 / 2, num3 - num2, num4, num4), backGroundTexture2D, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(num2 / 2 - num10 / 2, 0, num10, num10), titleTexture2D);
+		GUI.DrawTexture(new Rect(0.8f * num2 - num9 / 2, num3 - 0.58f * num8, num8, num8), downloadButtonTexture2D);
+		GUI.DrawTexture(new Rect(0.82f * num2 - num11 / 2, 1.14f * num3 - num11, num11, num11), golemTexture2D);
+		GUI.DrawTexture(new Rect(0.3f * num2 - num8 / 2, num3 - 0.58f * num8, num8, num8), loadingBarFrame);
+		// progress runs 0 to 1, so the bar width grows from 0 to num8.
+		GUI.DrawTexture(new Rect(0.32f * num2 - num8 / 2, num3 - 0.58f * num8, num7 * num8, num8), loadingBar);
+	}
+
+	/// <summary>
+	/// Caches the first MainStateMachine whose valid is set; returns null if none is valid. A
+	/// destroyed cached object tests false and triggers a new search.
+	/// </summary>
+	public static MainStateMachine getMainStateMachine()
+	{
+		if (main)
+		{
+			return main;
+		}
+		var i = 0;
+		var objects = (MainStateMachine[])FindObjectsOfType(typeof(MainStateMachine));
+		for (var num = objects.Length; i < num; i++)
+		{
+			if (objects[i].valid)
+			{
+				main = objects[i];
+				return main;
+			}
+		}
+		return null;
+	}
+}

@@ -1,0 +1,81 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class LoadingScreenMain : UnityEngine.MonoBehaviour
+{
+
+    public UnityEngine.Texture2D backgroundTexture;
+    public UnityEngine.Texture2D loadingBar;
+    public UnityEngine.Texture2D loadingBarFrame;
+    public UnityEngine.AsyncOperation loadOp;
+    public MainStateMachine main;
+
+    public virtual void Start()
+    {
+    }
+
+    /// <summary>
+    /// Main is looked up on every enable, so reusing this screen finds the current valid
+    /// MainStateMachine and starts a new load.
+    /// </summary>
+    public virtual void OnEnable()
+    {
+        int i = 0;
+        MainStateMachine[] tmpArray = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
+        int tmpEnd = ((tmpArray as System.Array)).Length;
+        while (i < tmpEnd)
+        {
+            if (tmpArray[i].valid)
+            {
+                main = tmpArray[i];
+            }
+            i++;
+        }
+        Invoke("LoadTargetScene", 0.25f);
+    }
+
+    public virtual void OnGUI()
+    {
+        float p = 0f;
+        if ((object)(loadOp) != null)
+            p = loadOp.progress;
+
+        int widthToUse = UnityEngine.Screen.width;
+        int heightToUse = UnityEngine.Screen.height;
+        if (backgroundTexture)
+        {
+            // The background side is the larger of 5/3 of the height and the width, made 5% bigger
+            // and centred horizontally. For 800×480 that is 840, at x -20.
+            float num = (float)(5 * (heightToUse) / 3);
+
+            if (!(num >= widthToUse))
+                num = (float)widthToUse;
+
+            num = num * 1.05f;
+            float num2 = ((float)widthToUse - num) / 2.0f;
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(num2, 0f, num, num), backgroundTexture);
+        }
+
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(widthToUse / 4), (float)heightToUse * 0.945f - (float)(widthToUse / 4), (float)(widthToUse / 2), (float)(widthToUse / 2)), loadingBarFrame);
+        // Progress stays 0 until the load starts, so an empty bar is drawn for the first quarter
+        // second.
+        UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(widthToUse / 4) + (float)widthToUse * 0.022f, (float)heightToUse * 0.945f - (float)(widthToUse / 20) * 0.45f, (float)(widthToUse / 2) * p * 0.9f, (float)(widthToUse / 10) * 0.45f), loadingBar);
+    }
+
+    public virtual void loadScene(string strScene)
+    {
+    }
+
+    public virtual void LoadTargetScene()
+    {
+        if (main && main.targetLevelName != string.Empty)
+            loadOp = WELRETECApplication.LoadLevelAsync(main.targetLevelName);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+}
