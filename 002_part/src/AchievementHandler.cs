@@ -22,7 +22,7 @@ public class AchievementHandler : MainStateSceneHandler {
     private float lastClick;
 
 
-	public override void Awake ()
+	public virtual void Awake ()
 	{
         Localize();
 
@@ -38,7 +38,7 @@ public class AchievementHandler : MainStateSceneHandler {
     }
 
 
-	public override void Update () {
+	public virtual void Update () {
 
         float touchXOffset = (Screen.width * 0.001f);
         if (Input.GetMouseButton(0))
@@ -56,7 +56,7 @@ public class AchievementHandler : MainStateSceneHandler {
 
 
 	}
-    public override void OnGUI()
+    public virtual void OnGUI()
     {
         float currTime = Time.time;
         float screenHeight = Screen.height;
@@ -165,7 +165,7 @@ public class AchievementHandler : MainStateSceneHandler {
 	/// Deactivates every page, then shows only the current one; pageIndex must lie within pages or
 	/// the last line throws.
 	/// </summary>
-	public override void SetPageActive () {
+	public virtual void SetPageActive () {
         foreach ( Transform page in pages) {
 			page.gameObject.active = false;
 		}

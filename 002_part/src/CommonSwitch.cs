@@ -2,13 +2,12 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class CommonSwitch : HelpStateReporter
+public class CommonSwitch : Switch
 {
 	public Transform[] targets;
 	public CommonSwitch[] requires;
 	public Element elementType, elementType2;
 	public bool canBeTriggeredByEnemies = true;
-	public bool switchState;
 	/// <summary>
 	/// Shown one at a time, in order and wrapping round, each time the requirements fail; an empty
 	/// array shows nothing.

@@ -40,7 +40,7 @@ public class GeneratorLightning : MonoBehaviour {
 		}
 	}
 	
-	void Activate(bool signal) {
+	public void Activate(bool signal) {
 		lastFired = Time.time;
 		activated = signal;
 		if (signal) {

@@ -408,8 +408,8 @@ public class Golem : MonoBehaviour {
 							if(state == GolemState.AutoWalk) { other.HitEnemy((Golem)transform.GetComponent(typeof(Golem))); }
 						} else if(!isEnemy && other.isEnemy) {
 							if(other.state == GolemState.AutoWalk || other.state == GolemState.GetRuneRun) { HitEnemy(other); }
-						} else if(elementType2 == Element.Zero && other.elementType2 == Element.Zero
-								  && elementType != Element.Zero && other.elementType != Element.Zero
+						} else if(elementType2 == Element.Crystal && other.elementType2 == Element.Crystal
+								  && elementType != Element.Crystal && other.elementType != Element.Crystal
 								  && elementType != other.elementType && Quaternion.Angle(transform.rotation, other.transform.rotation) > 165) {
 							if(state != GolemState.Die && other.state != GolemState.Die
 								  && state != GolemState.WallCrash && other.state != GolemState.WallCrash) {

@@ -38,6 +38,8 @@ public class HelpStateReporter : MonoBehaviour
 			lvStateMachine = (LevelStateMachine)GameObject.FindObjectOfType(typeof(LevelStateMachine));
 		}
 	}
+
+	public virtual void OnTriggerEnter(Collider other) {}
 	
 	/* This function handles when the marker should or should not be present
 	 */

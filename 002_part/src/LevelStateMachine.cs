@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using WELRETEC.Serialize;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using Enumerable = System.Linq.Enumerable;

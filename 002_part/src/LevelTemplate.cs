@@ -1,5 +1,4 @@
 using System;
-using WELRETEC.Serialize;
 using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using Enumerable = System.Linq.Enumerable;

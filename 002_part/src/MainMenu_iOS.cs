@@ -822,6 +822,18 @@ public partial class MainMenu_iOS : MonoBehaviour
     }
 
     /// <summary>
+    /// Applies the sound flag to the listener volume, as AudioListenerController does when a scene
+    /// starts.
+    /// </summary>
+    public virtual void UpdateAudio()
+    {
+        if (main.audioOn)
+            AudioListener.volume = 1;
+        else
+            AudioListener.volume = 0;
+    }
+
+    /// <summary>
     /// Credits, shop, help, encyclopedia and achievements all route through the interlude scene,
     /// which reads targetLevelName to reach the real destination.
     /// </summary>

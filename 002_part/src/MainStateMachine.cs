@@ -27,7 +27,7 @@ public class MainStateMachine : MonoBehaviour
 
 	public bool isTest;
 
-	public APVersion appVersion = APVersion.PYXEL_ES;
+	public APVersion appVersion = APVersion.QUAVETRO_ES;
 
 	public bool showVelsatro = true;
 

@@ -3,7 +3,7 @@ public class MainStateSceneHandler : UnityEngine.MonoBehaviour
 {
 	public MainStateMachine main;
 	
-	public void Start()
+	public virtual void Start()
 	{
 		// Caches the shared state machine once at start; later changes to the instance are not
 		// picked up here.

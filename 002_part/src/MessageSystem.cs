@@ -106,7 +106,7 @@ public class MessageSystem : MonoBehaviour {
 		string queMsg=null;
 		
         Achievement queAchievement=default(Achievement);
-        GolemType queZone=GolemType.Basic;
+        GolemType queZone=GolemType.Crystal;
         ShopItem queItem=ShopItem.ExtraTime;
 
         float queReward2=0.0f;

@@ -20,7 +20,7 @@ public  class MoveableBlock : HelpStateReporter
 		SetActive(activated);
 }
 
-            public override void  SetActive ( bool result  ){
+            public virtual void  SetActive ( bool result  ){
 	activated = result;
 	rigidbody.useGravity = result;
 	// An inactive block is kinematic and without gravity, so it stays fixed until activated.
@@ -28,7 +28,7 @@ public  class MoveableBlock : HelpStateReporter
 	enabled = result;
 }
 
-            public override void  FixedUpdate (){
+            public virtual void  FixedUpdate (){
 	if (!isBeingPushed)
 	{
 		// This is the signed distance to the nearest grid line. With a grid of 2 and x at 3.4, it

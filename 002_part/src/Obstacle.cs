@@ -33,7 +33,7 @@ public class Obstacle : StateReporter
 
 	}
 
-	override public void SlowUpdate ()
+	virtual public void SlowUpdate ()
 	{
 		// Applies a state scheduled by SetState only after its delay has passed; particles and
 		// rotators already changed when SetState ran.
@@ -47,7 +47,7 @@ public class Obstacle : StateReporter
 		}
 	}
 
-	override public void OnTriggerEnter (Collider hObject)
+	virtual public void OnTriggerEnter (Collider hObject)
 	{
 		// A disabled obstacle does not hit entering heroes, but OnTriggerExit still reports
 		// leaving, whatever the state.
@@ -59,7 +59,7 @@ public class Obstacle : StateReporter
 		}
 	}
 
-	override public void OnTriggerExit (Collider hObject)
+	virtual public void OnTriggerExit (Collider hObject)
 	{
 		Golem hero = (Golem)hObject.GetComponent (typeof(Golem));
 		if (hero != null) {
@@ -79,7 +79,7 @@ public class Obstacle : StateReporter
 			BoxCollider boxCollider = (BoxCollider)this.gameObject.GetComponent (typeof(BoxCollider));
 			if (boxCollider) {
 				Gizmos.DrawIcon (transform.position + boxCollider.center + new Vector3 (0f, 0.5f, 0f), gizmoName, true);			
-				if (elementType != Element.None) {	
+				if (elementType != Element.Crystal) {	
 					Gizmos.DrawCube (boxCollider.center, boxCollider.size);
 				}
 				Gizmos.color = new Color (1, 0, 0, 1); // Red
@@ -88,7 +88,7 @@ public class Obstacle : StateReporter
 		}
 	}
 
-	override public void SetState (bool result)
+	virtual public void SetState (bool result)
 	{
 		// Disabling waits 1.5 s and enabling 0.1 s, so a switched-off hazard keeps its collider,
 		// and can still hurt, briefly after its visuals stop.
@@ -124,7 +124,7 @@ public class Obstacle : StateReporter
 	}
 
 	// The new Condition has been fulfilled
-	override public void OnSwitch (Vector3 qualifier)
+	virtual public void OnSwitch (Vector3 qualifier)
 	{		
 		// A non-zero qualifier.x flips the obstacle from its Inspector state; zero returns it to
 		// that state.

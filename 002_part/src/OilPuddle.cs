@@ -25,7 +25,7 @@ public class OilPuddle : HelpStateReporter
 		}
 	}
 
-	public override void OnTriggerStay (Collider other)
+	public virtual void OnTriggerStay (Collider other)
 	{
 		GolemController golemController = (GolemController)other.GetComponent (typeof(GolemController));
 		if (golemController != null) {

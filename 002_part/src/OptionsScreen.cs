@@ -1,22 +1,6 @@
 using UnityEngine;
 using Boo.Lang;
 
-/// <summary>
-/// States available for this screen. We can select this states with the platform specific options
-/// </summary>
-public enum OPTIONS_STATE_MACHINE
-{
-	STATE_HANDHELD = 0x0,
-	STATE_DESKTOP = 0x1,
-	STATE_DESKTOP_VIDEO = 0x2,
-	STATE_DESKTOP_AUDIO = 0x3,
-	STATE_CONSOLE = 0x4,
-	/// <summary>
-	/// Selected on no platform by the code shown; OnGUI draws no main options for it.
-	/// </summary>
-	STATE_FIRST_TIME = 0x5
-}
-
 
 [System.Serializable]
 public class OptionsScreen : MonoBehaviour
@@ -118,7 +102,7 @@ public class OptionsScreen : MonoBehaviour
 	{
 		DeviceType pDeviceType = SystemInfo.deviceType;
 		
-		// Unknown device types leave currentState at its default, STATE_HANDHELD (0).
+		// Unknown device types leave currentState at its default, STATE_IDLE (0).
 		switch (pDeviceType) {
 			case DeviceType.Desktop:
 					currentState = OPTIONS_STATE_MACHINE.STATE_DESKTOP;
@@ -426,7 +410,7 @@ public class OptionsScreen : MonoBehaviour
 		// atlas gives 128.
 		float flag_size		= 256f * options_atlas.width/2048;
 		
-		SystemLanguage[] availableLanguages = TextManager.GetAvailableLanguages(APVersion.PYXEL_ES);
+		SystemLanguage[] availableLanguages = TextManager.GetAvailableLanguages(APVersion.QUAVETRO_ES);
 		
 		// Centres up to six flags: e.g. 4 languages give an offset of 1 slot; more than 6 makes it
 		// negative and shifts flags left.

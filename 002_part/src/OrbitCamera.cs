@@ -1162,6 +1162,22 @@ public class OrbitCamera : MonoBehaviour {
         return Mathf.Clamp(angle, min, max);
     }
 
+	/// <summary>
+	/// Switches the camera's image effects on for the worlds that use them: bloom in the glowing
+	/// worlds (Fire, Lava, Plasma), height fog in the vapour worlds (Mist, Smoke, Steam), and sun
+	/// shafts where the level has a GodraySource to aim them at. Effects not on the camera are
+	/// skipped.
+	/// </summary>
+	public virtual void SetupPostProcessing(GolemType type)
+	{
+		BloomAndLensFlares bloom = (BloomAndLensFlares)cam.GetComponent(typeof(BloomAndLensFlares));
+		if (bloom) bloom.enabled = (type == GolemType.Fire || type == GolemType.Lava || type == GolemType.Plasma);
+		GlobalFog fog = (GlobalFog)cam.GetComponent(typeof(GlobalFog));
+		if (fog) fog.enabled = (type == GolemType.Mist || type == GolemType.Smoke || type == GolemType.Steam);
+		SunShafts shafts = (SunShafts)cam.GetComponent(typeof(SunShafts));
+		if (shafts) shafts.enabled = FindObjectOfType(typeof(GodraySource)) != null;
+	}
+
 	public virtual void RegisterOrbitPoint(Transform orbitTransform)
 	{
 		orbitPoints.Add(orbitTransform);

@@ -1,6 +1,7 @@
 using System;
 using Boo.Lang.Runtime;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 [Serializable]
 public class PlasmaLightning : MonoBehaviour

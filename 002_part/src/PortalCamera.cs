@@ -6,13 +6,13 @@ public class PortalCamera : MonoBehaviour {
 	public Transform portalEntrance;
 	
 	/// <summary>
-	/// Empty override with no start-up work.
+	/// Empty, with no start-up work.
 	/// </summary>
-	public override void Start () {
+	public virtual void Start () {
 	
 	}
 	
-	public override void Update () {
+	public virtual void Update () {
 		// Adds 180 degrees of yaw so the portal view looks back out of the exit; cam,
 		// portalEntrance and a parent transform must all be set, or Update throws every frame.
 		transform.rotation =

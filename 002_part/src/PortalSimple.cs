@@ -4,9 +4,9 @@ using UnityEngine;
 public class PortalSimple : MonoBehaviour {
 	
 	/// <summary>
-	/// Empty override with no start-up work.
+	/// Empty, with no start-up work.
 	/// </summary>
-	public override void Start () {
+	public virtual void Start () {
 	
 	}
 	

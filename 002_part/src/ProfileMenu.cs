@@ -45,13 +45,13 @@ public class ProfileMenu : MonoBehaviour {
 	/// </summary>
 	private int clicked = -1;
 
-	public override void Start() {
+	public virtual void Start() {
 		systemData = new SystemData();
 		Load ();
 		this.clicked = -1;
 	}
 
-	public override void OnGUI() {
+	public virtual void OnGUI() {
 	}
 
 	private void Load() {

@@ -59,6 +59,8 @@ public class StateReporter : UnityEngine.MonoBehaviour
         }
     }
 
+    public virtual void OnDrawGizmos() { }
+
     public virtual void ShowNotificationMarker(bool visible)
     {
         if (this.notify)

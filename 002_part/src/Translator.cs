@@ -40,7 +40,7 @@ private float scale = 1;
 	}
 	
 	// This function is called every fixed framerate frame, if the MonoBehaviour is enabled.
-	public override void  FixedUpdate () {
+	public virtual void  FixedUpdate () {
         if (canUpdate)
         {
             float elapsed = Time.time - lastSwitch;
@@ -88,7 +88,7 @@ private float scale = 1;
         }
     }
 
-    public override void OnSwitch(Vector3 @params)
+    public virtual void OnSwitch(Vector3 @params)
     {
         // update transform
 

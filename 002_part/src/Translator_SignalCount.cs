@@ -39,7 +39,7 @@ public class Translator_SignalCount : StateReporter
 	}
 		
 	// This function is called every frame, if the MonoBehaviour is enabled.
-	public override void Update ()
+	public virtual void Update ()
 	{		
 			if (canUpdate){
 				float elapsed = Time.time - lastSwitch;
@@ -63,7 +63,7 @@ public class Translator_SignalCount : StateReporter
 			}
 	}
 	
-	public override void OnSwitch(Vector3 @params){
+	public virtual void OnSwitch(Vector3 @params){
 		// update transform
 		
 		bool isActivated = @params.x!=0;
@@ -136,7 +136,7 @@ public class Translator_SignalCount : StateReporter
         Gizmos.DrawLine(transform.position + translation * scale, transform.position + translation.normalized * (translation.magnitude * scale - 0.75f) + new Vector3(0, 0, -0.25f));
     }
 	
-	public override void OnDrawGizmosSelected()
+	public virtual void OnDrawGizmosSelected()
     {
         
     }
