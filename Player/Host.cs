@@ -9,12 +9,15 @@ using UnityEngine;
 internal static class Host
 {
 	static float mx, my;   // mouse in screen pixels, y from the bottom (as Input.mousePosition)
+	static bool quitDone;
+	/// <summary>True once the game called Application.Quit or the host quit.</summary>
 	internal static bool Stopped { get { return Runtime.quitRequested; } }
 
 	/// <summary>Resets the engine, loads the prefs of dataDir and builds scene (default: the splash).</summary>
 	internal static void Start(string dataDir, string scene)
 	{
 		Runtime.Reset();
+		quitDone = false;
 		Resources.prefabs.Clear();
 		Debug.lines.Clear();
 		Application.dataDir = Path.GetFullPath(dataDir ?? "PlayerData");
@@ -121,9 +124,11 @@ internal static class Host
 		return lines;
 	}
 
-	/// <summary>Ends: OnApplicationQuit on every script, prefs saved.</summary>
+	/// <summary>Ends: OnApplicationQuit on every script, prefs saved (once).</summary>
 	internal static void Quit()
 	{
+		if (quitDone) return;
+		quitDone = true;
 		foreach (GameObject g in Runtime.objects.ToArray())
 			if (!g.destroyed)
 				foreach (Component c in g.components.ToArray())

@@ -54,7 +54,7 @@ internal static class Program
 					break;
 			}
 		}
-		if (!Host.Stopped) Host.Quit();
+		Host.Quit();
 		return 0;
 	}
 

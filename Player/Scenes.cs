@@ -72,10 +72,21 @@ internal static partial class Scenes
 		foreach (Type t in components) go.AddComponent(t);
 		return go;
 	}
-	/// <summary>A new object under parent (local position zero).</summary>
+	/// <summary>A prefab: an object outside the scene (its scripts never run) that Instantiate copies, also
+	/// returned by Resources.Load(path) when path is given.</summary>
+	internal static GameObject Prefab(string name, string path, params Type[] components)
+	{
+		var go = new GameObject(name) { asset = true };
+		Runtime.objects.Remove(go);
+		foreach (Type t in components) go.AddComponent(t);
+		if (path != null) Resources.prefabs[path] = go;
+		return go;
+	}
+	/// <summary>A new object under parent (local position zero); under a prefab it is part of the prefab.</summary>
 	internal static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		var go = new GameObject(name);
+		if (parent.transform.root.gameObject.asset) Runtime.objects.Remove(go);
 		go.transform.parent = parent.transform;
 		go.transform.localPosition = Vector3.zero;
 		foreach (Type t in components) go.AddComponent(t);

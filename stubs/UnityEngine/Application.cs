@@ -109,6 +109,7 @@ namespace UnityEngine
 		static void Write(string kind, object message)
 		{
 			string line = kind + (message == null ? "Null" : message.ToString());
+			if (lines.Count >= 20000) lines.RemoveRange(0, 10000);
 			lines.Add(line);
 			if (!quiet) Console.WriteLine(line);
 			foreach (Action<string> h in hooks.ToArray()) h(line);
@@ -121,7 +122,7 @@ namespace UnityEngine
 	public sealed class QualitySettings
 	{
 		QualitySettings() { }
-		static int level = 3;
+		internal static int level = 3;
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Math.Max(0, Math.Min(5, index)); }
 	}
@@ -131,10 +132,15 @@ namespace UnityEngine
 	public sealed class WWW
 	{
 		Task<byte[]> task;
-		string err;
+		AssetBundle bundle;
+		/// <summary>Fetches the URL: file:// from disk, http(s) only from this machine (127.0.0.1, localhost).</summary>
 		internal WWW(string url)
 		{
-			task = new HttpClient().GetByteArrayAsync(url);
+			Uri uri;
+			if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) task = Task.FromException<byte[]>(new ArgumentException("Invalid URL " + url));
+			else if (uri.IsFile) task = File.ReadAllBytesAsync(uri.LocalPath);
+			else if (uri.IsLoopback) task = new HttpClient().GetByteArrayAsync(uri);
+			else task = Task.FromException<byte[]>(new InvalidOperationException("Could not resolve host: " + uri.Host));
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 		public bool isDone { get { return task.IsCompleted; } }
@@ -145,7 +151,11 @@ namespace UnityEngine
 		}
 		public AssetBundle assetBundle
 		{
-			get { return task.IsCompleted && !task.IsFaulted && !task.IsCanceled ? new AssetBundle { name = "bundle" } : null; }
+			get
+			{
+				if (bundle == null && task.IsCompletedSuccessfully) bundle = new AssetBundle { name = "bundle" };
+				return bundle;
+			}
 		}
 		internal byte[] bytes { get { return task.IsCompletedSuccessfully ? task.Result : null; } }
 	}

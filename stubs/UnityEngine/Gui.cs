@@ -29,12 +29,13 @@ namespace UnityEngine
 		static (MonoBehaviour, int) hot, focus, lastField;
 		static readonly List<(int depth, int order, MonoBehaviour mb, int index)> pressed = new List<(int, int, MonoBehaviour, int)>();
 		static bool clicked;
+		internal static readonly GUISkin defaultSkin = new GUISkin { name = "DefaultSkin" };
 
 		internal static void Reset()
 		{
 			items = new List<GuiItem>(); lastItems = new List<GuiItem>(); typed = null;
 			hot = focus = lastField = (null, 0); pressed.Clear();
-			GUI.color = Color.white; GUI.matrix = Matrix4x4.identity; GUI.enabled = true; GUI.depth = 0; GUI.skin = new GUISkin();
+			GUI.color = Color.white; GUI.matrix = Matrix4x4.identity; GUI.enabled = true; GUI.depth = 0; GUI.skin = defaultSkin;
 		}
 		internal static void BeginFrame()
 		{
@@ -60,7 +61,7 @@ namespace UnityEngine
 		internal static void BeginOwner(MonoBehaviour mb)
 		{
 			owner = mb; controlIndex = 0;
-			GUI.depth = mb.guiDepth; GUI.enabled = true; GUI.color = Color.white; GUI.matrix = Matrix4x4.identity;
+			GUI.depth = mb.guiDepth; GUI.enabled = true; GUI.color = Color.white; GUI.matrix = Matrix4x4.identity; GUI.skin = defaultSkin;
 		}
 		internal static void EndOwner(MonoBehaviour mb) { mb.guiDepth = GUI.depth; owner = null; }
 		internal static void EndFrame()
@@ -124,7 +125,7 @@ namespace UnityEngine
 	{
 		GUI() { }
 		public static Color color { get; set; } = Color.white;
-		public static GUISkin skin { get; set; } = new GUISkin();
+		public static GUISkin skin { get; set; } = Gui.defaultSkin;
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 		public static bool enabled { get; set; } = true;
 		public static int depth { get; set; }
@@ -144,7 +145,8 @@ namespace UnityEngine
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords, bool alphaBlend)
 		{
 			if (image == null) { Debug.LogWarning("null texture passed to GUI.DrawTexture"); return; }
-			Gui.Record("texture", image.name, position);
+			Gui.Record("texture", string.Format(CultureInfo.InvariantCulture, "{0}({1:0.###},{2:0.###},{3:0.###},{4:0.###})",
+				image.name, texCoords.x, texCoords.y, texCoords.width, texCoords.height), position);
 		}
 	}
 

@@ -65,6 +65,8 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelf = true, keep;
+		/// <summary>A prefab (an asset, not in the scene): never active, copied by Instantiate.</summary>
+		internal bool asset;
 		internal string tag = "Untagged";
 		internal int layer;
 		Transform tf;
@@ -84,7 +86,7 @@ namespace UnityEngine
 		public Transform transform { get { return tf; } }
 		internal bool activeInHierarchy
 		{
-			get { return activeSelf && !destroyed && (tf.parent == null || tf.parent.gameObject.activeInHierarchy); }
+			get { return activeSelf && !destroyed && !asset && (tf.parent == null || tf.parent.gameObject.activeInHierarchy); }
 		}
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value)
@@ -110,8 +112,11 @@ namespace UnityEngine
 		}
 
 		internal T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+		/// <summary>Adds a component (and first those its [RequireComponent] asks for); Awake runs as in Unity.</summary>
 		internal Component AddComponent(Type type)
 		{
+			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(r.type) == null) AddComponent(r.type);
 			var c = (Component)Activator.CreateInstance(type);
 			c.go = this;
 			components.Add(c);

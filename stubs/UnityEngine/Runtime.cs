@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -24,14 +25,15 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour mb; public string name; public float at, repeat; }
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static string pendingLevel;
-		static AsyncOperation pendingOp;
+		static readonly List<AsyncOperation> pendingOps = new List<AsyncOperation>();
 
 		/// <summary>Forgets every object and all state (between tests).</summary>
 		internal static void Reset()
 		{
 			objects.Clear(); pendingAwake.Clear(); pendingDestroy.Clear(); coroutines.Clear(); invokes.Clear();
-			pendingLevel = null; pendingOp = null; time = 0; frame = 0; loadedLevel = ""; building = false; quitRequested = false;
+			pendingLevel = null; pendingOps.Clear(); time = 0; frame = 0; loadedLevel = ""; building = false; quitRequested = false;
 			Gui.Reset(); Input.Reset();
+			QualitySettings.level = 3; AudioListener.volume = 1; Camera.current = null; Application.targetFrameRate = -1;
 		}
 
 		// ---- reflection, cached per type
@@ -70,7 +72,12 @@ namespace UnityEngine
 			catch (ArgumentException e) { LogException(e); }
 			return null;
 		}
-		internal static void LogException(Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+		internal static void LogException(Exception e)
+		{
+			var trace = new List<string>();
+			foreach (string l in (e.StackTrace ?? "").Split('\n')) if (!l.Contains(" System.Reflection.") && !l.Contains(" System.RuntimeMethodHandle.")) trace.Add(l.TrimEnd());
+			Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + string.Join("\n", trace));
+		}
 
 		/// <summary>SendMessage: calls the method on every MonoBehaviour of the object; true when one had it.</summary>
 		internal static bool Send(GameObject go, string name, object value)
@@ -181,7 +188,7 @@ namespace UnityEngine
 			Phase("LateUpdate");
 			Gui.BeginFrame();
 			var guis = Live().FindAll(mb => mb.started && FindMethod(mb.GetType(), "OnGUI", 0) != null);
-			guis.Sort((a, b) => b.guiDepth.CompareTo(a.guiDepth));
+			guis = guis.OrderByDescending(mb => mb.guiDepth).ToList();
 			foreach (MonoBehaviour mb in guis)
 			{
 				if (!Runs(mb)) continue;
@@ -286,10 +293,10 @@ namespace UnityEngine
 				g.Collect(all);
 				foreach (GameObject o in all)
 					foreach (Component c in o.components.ToArray()) Remove(c);
-				foreach (GameObject o in all) { o.destroyed = true; objects.Remove(o); }
-				if (g.transform.par != null) g.transform.par.children.Remove(g.transform);
+				foreach (GameObject o in all) { o.destroyed = true; objects.RemoveAll(x => ReferenceEquals(x, o)); }
+				if (g.transform.par != null) g.transform.par.children.RemoveAll(x => ReferenceEquals(x, g.transform));
 			}
-			else if (obj is Component c) { Remove(c); c.go.components.Remove(c); }
+			else if (obj is Component c) { Remove(c); c.go.components.RemoveAll(x => ReferenceEquals(x, c)); }
 			else obj.destroyed = true;
 		}
 		static void Remove(Component c)
@@ -313,31 +320,33 @@ namespace UnityEngine
 				pendingDestroy.RemoveAt(0);
 				DestroyNow(o);
 			}
-			if (pendingOp != null && !pendingOp.isDone)
-			{
-				if (pendingOp.progress < 0.5f) { pendingOp.progress = 0.5f; return; }
-				AsyncOperation op = pendingOp;
-				pendingOp = null;
-				LoadNow(op.level);
-				op.progress = 1; op.isDone = true;
-			}
-			else if (pendingLevel != null)
+			if (pendingLevel != null)
 			{
 				string name = pendingLevel;
 				pendingLevel = null;
 				LoadNow(name);
 			}
+			else if (pendingOps.Count > 0)
+			{
+				AsyncOperation op = pendingOps[0];
+				if (op.progress < 0.5f) { op.progress = 0.5f; return; }
+				pendingOps.RemoveAt(0);
+				LoadNow(op.level);
+				op.progress = 1; op.isDone = true;
+			}
 		}
 
 		// ---- scenes
-		internal static bool isLoading { get { return pendingLevel != null || pendingOp != null; } }
+		internal static bool isLoading { get { return pendingLevel != null || pendingOps.Count > 0; } }
 		internal static void RequestLoad(string name) { pendingLevel = name; }
 		internal static AsyncOperation RequestLoadAsync(string name)
 		{
-			pendingOp = new AsyncOperation { level = name };
-			return pendingOp;
+			var op = new AsyncOperation { level = name };
+			pendingOps.Add(op);
+			return op;
 		}
-		/// <summary>Loads a scene now: the old objects (but those kept by DontDestroyOnLoad) are destroyed and the
+		/// <summary>Asynchronous loads are done one after the other, each over two frames (progress 0, 0.5, then
+		/// loaded: 1 and isDone). Loads a scene now: the old objects (but those kept by DontDestroyOnLoad) are destroyed and the
 		/// host builds the new one; Awake/OnEnable of the new objects run once it is built. False if unknown.</summary>
 		internal static bool LoadNow(string name)
 		{

@@ -27,7 +27,7 @@ namespace UnityEngine
 				if (value == this) return;
 				Vector3 p = position, s = lossyScale;
 				Quaternion r = rotation;
-				if (par != null) par.children.Remove(this);
+				if (par != null) par.children.RemoveAll(x => ReferenceEquals(x, this));
 				par = value;
 				if (par != null) par.children.Add(this);
 				position = p;
