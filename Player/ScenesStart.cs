@@ -14,7 +14,8 @@ internal static partial class Scenes
 	}
 
 	/// <summary>The state machine (made first so its Start marks it valid before the others look for it), the
-	/// message system, and the intro movie with its two loading bars.</summary>
+	/// message system, and the intro movie with its loading bar: Movie.Start activates barG's object, then enables
+	/// loadingBar; both name the one LoadingScreenMain (disabled, on an inactive object), so the menu loads once.</summary>
 	[Scene("StartingScene")]
 	static void StartingScene(string sceneName)
 	{
@@ -24,10 +25,9 @@ internal static partial class Scenes
 		main.messageSystem = ms;
 
 		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
-		var movie = Make("Movie", typeof(Movie), typeof(LoadingScreenMain)).GetComponent<Movie>();
-		movie.loadingBar = LoadingBar(movie.gameObject.GetComponent<LoadingScreenMain>());
+		var movie = Make("Movie", typeof(Movie)).GetComponent<Movie>();
+		movie.barG = movie.loadingBar = LoadingBar(MakeInactive("LoadingBar", typeof(LoadingScreenMain)).GetComponent<LoadingScreenMain>());
 		movie.loadingBar.enabled = false;
-		movie.barG = LoadingBar(MakeInactive("LoadingBarG", typeof(LoadingScreenMain)).GetComponent<LoadingScreenMain>());
 	}
 
 	static LoadingScreenMain LoadingBar(LoadingScreenMain bar)

@@ -179,22 +179,20 @@ public partial class Carousel : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Opens the level selection of the creature whose button is under the mouse. A button inset is
-	/// relative to its screen anchor; locked creatures, and clicks with no state machine, do nothing.
+	/// Opens the level selection of the creature whose button is under the mouse (a button inset is
+	/// relative to its screen anchor); a locked creature does nothing.
 	/// </summary>
 	private void checkButtonUnderMouse(){
-		// Same order as the button types in CheckButtons; buttons past 15 reuse the last type.
+		// Same order as the button types in CheckButtons.
 		GolemType[] types = {GolemType.Air, GolemType.Crystal, GolemType.Darkness, GolemType.Earth, GolemType.Fire, GolemType.Ice, GolemType.Lava, GolemType.Mist,
 			GolemType.Mud, GolemType.Nature, GolemType.Obsidian, GolemType.Plasma, GolemType.Sand, GolemType.Smoke, GolemType.Steam, GolemType.Water};
 		for(var i=0;i<buttons.Length;++i){
 			var r = buttons[i].pixelInset;
 			var mx = Input.mousePosition.x - buttons[i].transform.position.x*Screen.width;
 			var my = Input.mousePosition.y - buttons[i].transform.position.y*Screen.height;
-			if(buttons[i].gameObject.active && mx>=r.xMin && mx<=r.xMax && my>=r.yMin && my<=r.yMax){
-				var golemType = types[i < types.Length ? i : types.Length-1];
-				if(!main || StaticFunctions.IsLevelLocked(golemType,0,main)) return;
-				if(whiteFade) whiteFade.LoadLevel(StaticFunctions.GetLevelSelectionScene(golemType));
-				else WELRETECApplication.LoadLevel(StaticFunctions.GetLevelSelectionScene(golemType));
+			if(mx>=r.xMin && mx<=r.xMax && my>=r.yMin && my<=r.yMax){
+				if(!StaticFunctions.IsLevelLocked(types[i],0,main))
+					WELRETECApplication.LoadLevel(StaticFunctions.GetLevelSelectionScene(types[i]));
 				return;
 			}
 		}

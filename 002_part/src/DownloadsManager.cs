@@ -158,7 +158,13 @@ public class DownloadsManager : MonoBehaviour
 
 	public DownloadsManager()
 	{
-		URL_PATH_STR = "https://downloads.example/apuzdata/";
+		URL_PATH_STR = Environment.GetEnvironmentVariable("PACK_SERVER_URL") ?? "https://downloads.example/apuzdata/";
+	}
+
+	public virtual void Start()
+	{
+		SetPlatform();
+		StartCoroutine(DownloadPack(nextPackageToDownload, nextPackageToDownload.GetStartingLevelName()));
 	}
 
 	public virtual void Update()
@@ -261,8 +267,8 @@ public class DownloadsManager : MonoBehaviour
 				if (download.error != null)
 				{
 					WelretecDebug.Log("ERROR>>" + download.error);
-					yield return new WaitForSeconds(2);
 					download = null;
+					yield return new WaitForSeconds(2);
 					StartCoroutine("StartToDownloadPack");
 					yield break;
 				}
@@ -302,67 +308,62 @@ public class DownloadsManager : MonoBehaviour
 		}
 		{
 			var gamePackagee = gamePackage;
-			if (RuntimeServices.EqualityOperator(gamePackagee, PACK1))
+			if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK1.GetPackageName()))
 			{
 				main.itemLevelPack1 = 1;
 			}
 			else
 			{
-				if (RuntimeServices.EqualityOperator(gamePackagee, PACK2))
+				if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK2.GetPackageName()))
 				{
 					main.itemLevelPack2 = 1;
 				}
 				else
 				{
-					if (RuntimeServices.EqualityOperator(gamePackagee, PACK3))
+					if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK3.GetPackageName()))
 					{
 						main.itemLevelPack3 = 1;
 					}
 					else
 					{
-						if (RuntimeServices.EqualityOperator(gamePackagee, PACK4))
+						if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK4.GetPackageName()))
 						{
 							main.itemLevelPack4 = 1;
 						}
 						else
 						{
-							if (RuntimeServices.EqualityOperator(gamePackagee, PACK5))
+							if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK5.GetPackageName()))
 							{
 								main.itemLevelPack5 = 1;
 							}
 							else
 							{
-								if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK1))
+								if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK1.GetPackageName()))
 								{
 									main.itemPremiumPack1 = 1;
 								}
 								else
 								{
-									if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK1))
 									{
-										main.itemPremiumPack1 = 1;
-									}
-									else
-									{
-										if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK2))
+										if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK2.GetPackageName()))
 										{
 											main.itemPremiumPack2 = 1;
 										}
 										else
 										{
-											if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK3))
+											if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK3.GetPackageName()))
 											{
 												main.itemPremiumPack3 = 1;
 											}
 											else
 											{
-												if (RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK4))
+												if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK4.GetPackageName()))
 												{
 													main.itemPremiumPack4 = 1;
 												}
 												else
 												{
-													if (!RuntimeServices.EqualityOperator(gamePackagee, PREMIUM_PACK5))
+													if (!RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK5.GetPackageName()))
 													{
 														return;
 													}

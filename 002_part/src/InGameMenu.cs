@@ -255,7 +255,7 @@ public class InGameMenu : MonoBehaviour
 			
 			if(mouseClose)
 				tmpBSize = selectionFactor*bSize;
-			else if(isMouseUp) {
+			if(isMouseUp) {
 					var input = (InputHandler)GameObject.FindObjectOfType(typeof(InputHandler));
 					
 					input.ToggleMenu();

@@ -536,28 +536,27 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
             timeRemaining = 0.0f;
         }
 
-        // This grades the trophy again from the final numbers, separately from trophiesWonSoFar,
-        // and the checks in both places must agree. Score is added even when no trophy is won.
-        if (timeRemaining >= goldTrophyTime && nRunes <= goldTrophyRunes)
+        // Score is added even when no trophy is won, before Win saves the profile. The trophy is
+        // the one CheckVictoryConditions graded.
+        main.playerScore = main.playerScore + StaticFunctions.CalculateScore(this);
+        if (trophiesWonSoFar == TrophyType.Gold)
         {
             // The level-complete report sends 3, 2 or 1 for gold, silver or bronze.
             FlurryPlugin.playerCompletesLevel(3 , timeRemaining);
             main.Win(TrophyType.Gold, golemDeathCount);
         }
 
-        else if (timeRemaining >= silverTrophyTime && nRunes <= silverTrophyRunes)
+        else if (trophiesWonSoFar == TrophyType.Silver)
         {
             FlurryPlugin.playerCompletesLevel(2 , timeRemaining);
             main.Win(TrophyType.Silver, golemDeathCount);
         }
 
-        else if (timeRemaining >= bronzeTrophyTime && nRunes <= bronzeTrophyRunes)
+        else if (trophiesWonSoFar == TrophyType.Bronze)
         {
             FlurryPlugin.playerCompletesLevel(1 , timeRemaining); 
             main.Win(TrophyType.Bronze, golemDeathCount);
         }
-
-        main.playerScore = main.playerScore + StaticFunctions.CalculateScore(this);
     }
 
     public virtual void TrophyCollected(TrophyType type)

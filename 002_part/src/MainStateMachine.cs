@@ -377,7 +377,7 @@ public class MainStateMachine : MonoBehaviour
 	/// </summary>
 	public virtual void CheckAchievements()
 	{
-		// A world counts as finished at 6 cleared levels. Crystal has 7 levels, so its achievement
+		// A world counts as finished at 6 cleared levels (the final world at 3). Crystal has 7, so its achievement
 		// comes one level before the world is fully cleared.
 		if (nCrystal >= 6)
 		{
@@ -443,7 +443,7 @@ public class MainStateMachine : MonoBehaviour
 		{
 			UnlockAchievement(Achievement.SmokedOut);
 		}
-		if (nPlanet >= 6)
+		if (nPlanet >= 3)
 		{
 			UnlockAchievement(Achievement.Champion);
 		}
@@ -1362,7 +1362,7 @@ public class MainStateMachine : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reports the use, then subtracts one. Coin bags and other unlisted items are only reported.
+	/// Reports the use, then subtracts one and saves. Coin bags and other unlisted items are only reported.
 	/// </summary>
 	public virtual void RemoveItem(ShopItem item)
 	{

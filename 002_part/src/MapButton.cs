@@ -28,7 +28,7 @@ public class MapButton : UnityEngine.MonoBehaviour
 		{
 			buttonDown = true;
 		}
-		if (UnityEngine.Input.GetMouseButtonUp(0))
+		if (!UnityEngine.Input.GetMouseButton(0) && !UnityEngine.Input.GetMouseButtonUp(0))
 		{
 			buttonDown = false;
 		}

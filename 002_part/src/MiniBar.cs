@@ -310,7 +310,6 @@ public  class MiniBar : MonoBehaviour
 									// not released when nothing rests on it.
 									xSwitch.isPressureSwitch = false;
 									xSwitch.SwitchOn(!xSwitch.switchState);
-									xSwitch.switchState = !xSwitch.switchState;
 								}
 								break;
 							case ShopItem.DeathTouch :

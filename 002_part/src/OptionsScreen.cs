@@ -125,6 +125,13 @@ public class OptionsScreen : MonoBehaviour
 		dropdownItemButtonsStyle 	= currentSkin.customStyles[8];
 		flagButtonsStyle 			= currentSkin.customStyles[9];
 		
+		PlayerData profile = ProfileManager.activePlayerData;
+		selectedResolution = profile.scrResolution;
+		selectedGraphDetail = profile.graphicsDetailLevel;
+		selectedLanguage = profile.language;
+		selectedMusicVolume = profile.musicVolume;
+		selectedSFXVolume = profile.sfxVolume;
+		
 		// Update Labels
 		TextManager.LoadLanguage (selectedLanguage);
 		InitializeStrings ();
@@ -201,9 +208,12 @@ public class OptionsScreen : MonoBehaviour
 	{
 		PlayerData profile = ProfileManager.activePlayerData;
 
-		// Main desktop and console states save the profile without copying any selection into it,
-		// so a chosen language is not stored there.
+		// The console state saves the profile without copying any selection into it.
 		switch (currentState) {
+			case (OPTIONS_STATE_MACHINE.STATE_DESKTOP):
+				  profile.language = selectedLanguage;
+				  break;
+				
 			case (OPTIONS_STATE_MACHINE.STATE_DESKTOP_VIDEO):
 				  profile.scrResolution       = selectedResolution;
 				  profile.graphicsDetailLevel = selectedGraphDetail;

@@ -1163,19 +1163,13 @@ public class OrbitCamera : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Switches the camera's image effects on for the worlds that use them: bloom in the glowing
-	/// worlds (Fire, Lava, Plasma), height fog in the vapour worlds (Mist, Smoke, Steam), and sun
-	/// shafts where the level has a GodraySource to aim them at. Effects not on the camera are
-	/// skipped.
+	/// Turns on the image effects that the level's camera carries (bloom, height fog, sun shafts);
+	/// which ones a level uses is set on its camera.
 	/// </summary>
 	public virtual void SetupPostProcessing(GolemType type)
 	{
-		BloomAndLensFlares bloom = (BloomAndLensFlares)cam.GetComponent(typeof(BloomAndLensFlares));
-		if (bloom) bloom.enabled = (type == GolemType.Fire || type == GolemType.Lava || type == GolemType.Plasma);
-		GlobalFog fog = (GlobalFog)cam.GetComponent(typeof(GlobalFog));
-		if (fog) fog.enabled = (type == GolemType.Mist || type == GolemType.Smoke || type == GolemType.Steam);
-		SunShafts shafts = (SunShafts)cam.GetComponent(typeof(SunShafts));
-		if (shafts) shafts.enabled = FindObjectOfType(typeof(GodraySource)) != null;
+		foreach (System.Type effect in new System.Type[] { typeof(BloomAndLensFlares), typeof(GlobalFog), typeof(SunShafts) })
+			if (cam.GetComponent(effect)) ((MonoBehaviour)cam.GetComponent(effect)).enabled = true;
 	}
 
 	public virtual void RegisterOrbitPoint(Transform orbitTransform)

@@ -299,10 +299,9 @@ public class PlayerData {
 	/// <returns>int[] medals[0] = bronze, medals[1] = silver, medals[2] = gold</returns>
 	public virtual int[] GetMedals() {
 
-		// Index 0 counts bronze, 1 silver and 2 gold; the gold count tallied below is overwritten
-		// after the loop.
+		// Index 0 counts bronze, 1 silver and 2 gold.
 		int[] medals = new int[3];
-		// Sum of levels played across all worlds, used as the total that medals are taken from.
+		// Sum of levels played across all worlds.
 		int totalMedals = this.getTotalLevelsComplete ();
 
 		medals = this.getMedalsScene (medals, this.trophiesCrystal);
@@ -322,9 +321,6 @@ public class PlayerData {
 		medals = this.getMedalsScene (medals, this.trophiesSand);
 		medals = this.getMedalsScene (medals, this.trophiesMud);
 		medals = this.getMedalsScene (medals, this.trophiesFinal);
-
-		//compute the trophies that has been only completed, not winned
-		medals [2] = totalMedals - medals [0] - medals [1];
 
 		return medals;
 	}
@@ -421,14 +417,10 @@ public class PlayerData {
 	/// <param name="trophies">Trophies.</param>
 	private int[] getMedalsScene(int[] medals, TrophyType[] trophies) {
 
-		// The loop runs over the three medal kinds, not the whole level array, so only the first
-		// three levels of each world are counted.
-		for(int i=0; i<medals.Length; i++) {
+		for(int i=0; trophies == null || i<trophies.Length; i++) {
 
 			if(trophies != null) {
 
-				// Requires the array to hold at least three entries; the final world's array has
-				// exactly three.
 				TrophyType t = trophies[i];
 
 				if(t == TrophyType.Bronze) medals[0]++;

@@ -170,6 +170,7 @@ public class ProfileScreen : MonoBehaviour
 						if(GUI.Button(guiRects[0], player.playerName))
 						{
 							ProfileManager.ChangeProfile((PROFILE_RACK)(playerIndex + 1));
+							MainStateMachine.GetMainStateMachine().Load();
 						}
 					}
 					
@@ -298,6 +299,7 @@ public class ProfileScreen : MonoBehaviour
 				// The cached data is reloaded after deletion; InitializePlayerData then reselects
 				// Profile1 if no profile is left active.
 				ProfileManager.DeleteActiveProfile();
+				MainStateMachine.GetMainStateMachine().Load();
 				InitializePlayerData();
 				showDeletePanel = false;
 			}
@@ -366,6 +368,7 @@ public class ProfileScreen : MonoBehaviour
 		// redraw the text field.
 		userPressEnter = true;
 		ProfileManager.CreateProfile(rack, playerName, true, true);
+		MainStateMachine.GetMainStateMachine().Load();
 		InitializePlayerData();
 		isProfile_2_InCreation = false;
 		isProfile_3_InCreation = false;

@@ -134,10 +134,6 @@ public class ScoreMenu : MonoBehaviour
         MainStateMachine mainStateMachine = MainStateMachine.GetMainStateMachine();
         this.type = mainStateMachine.currentLevelType;
         this.Localize();
-        // The score is computed once here; later changes to levelState do not update the display.
-        this.score = StaticFunctions.CalculateScore(this.levelState);
-        this.startTime = Time.time;
-        this.timeRemaining = this.levelState.timeRemaining;
         // Localize runs a second time, so each texture and style passes through the localization
         // calls twice.
         this.Localize();
@@ -160,6 +156,10 @@ public class ScoreMenu : MonoBehaviour
     public void OnEnable()
     {
         TapjoyPlugin.requestAd(true, true);
+        // The score and the time left are taken each time the screen is shown, from the level just ended.
+        this.score = StaticFunctions.CalculateScore(this.levelState);
+        this.startTime = Time.time;
+        this.timeRemaining = this.levelState.timeRemaining;
         // Navigation buttons are only flagged as shown 7 s after each enable.
         this.Invoke("EnableNavButtons", 7f);
     }

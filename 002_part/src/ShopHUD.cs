@@ -1182,7 +1182,7 @@ public class ShopHUD : MonoBehaviour
                     {
                         activePlayerData.PlayerSetFacebookExtraCoins(true);
                         this.messageSystem.AddAchievement(Achievement.FacebookCoins);
-                        this.main.getUpdatePointsEvent((int)StaticFunctions.GetAchievementReward(Achievement.FacebookCoins));
+                        activePlayerData.playerScore = this.main.playerScore += (int)StaticFunctions.GetAchievementReward(Achievement.FacebookCoins);
                         ProfileManager.SaveActiveProfile();
                     }
                     this.freeButton2On = false;
@@ -1195,7 +1195,7 @@ public class ShopHUD : MonoBehaviour
                     {
                         activePlayerData.PlayerSetTwitterExtraCoins(true);
                         this.messageSystem.AddAchievement(Achievement.TwitterCoins);
-                        this.main.getUpdatePointsEvent((int)StaticFunctions.GetAchievementReward(Achievement.TwitterCoins));
+                        activePlayerData.playerScore = this.main.playerScore += (int)StaticFunctions.GetAchievementReward(Achievement.TwitterCoins);
                         ProfileManager.SaveActiveProfile();
                     }
                     this.freeButton3On = false;
@@ -1359,7 +1359,7 @@ public class ShopHUD : MonoBehaviour
                     onButton = mousePosition.y < height / 2f + size * 0.04f + size * 0.02f + size * 0.6f;
                 }
                 Debug.Log("IsCashItem:" + StaticFunctions.IsCashItem(this.selectedItem) + " menuMode:" + this.menuMode + " condition:" + onButton);
-                if (this.menuMode == 2 || (this.menuMode == 1 && (this.main.playerScore < itemCost && !isCashItem || itemCount >= itemCap)) || WELRETECInput.IsMouseInRectangle(closeX, closeY, closeSize, 1f, width, height))
+                if (this.menuMode == 2 || this.menuMode == 3 || (this.menuMode == 1 && (this.main.playerScore < itemCost && !isCashItem || itemCount >= itemCap)) || WELRETECInput.IsMouseInRectangle(closeX, closeY, closeSize, 1f, width, height))
                 {
                     if (now > this.lastPopup + 0.5f)
                     {
@@ -2178,6 +2178,8 @@ public class ShopHUD : MonoBehaviour
         this.main.AddItem(this.selectedItem);
         this.main.Save();
         this.SetMenuMode(2);
+        if (this.selectedItem >= ShopItem.LevelPack1 && this.selectedItem <= ShopItem.LevelPack5)
+            DownloadsManager.DownloadAndInstallNewPackage(new PackageDescription[] { DownloadsManager.PACK1, DownloadsManager.PACK2, DownloadsManager.PACK3, DownloadsManager.PACK4, DownloadsManager.PACK5 }[this.selectedItem - ShopItem.LevelPack1], DownloadsManager.SHOP_LEVEL_NAME);
     }
 
     private void Localize()

@@ -456,13 +456,13 @@ public class StaticFunctions : MonoBehaviour {
 				ret=false;
 			break;
 		case ShopItem.LevelPack4:
-			if((GetTotalTrophyCountForType(GolemType.Obsidian,main)==0)||(GetTotalTrophyCountForType(GolemType.Mist,main)==0))
+			if((GetTotalTrophyCountForType(GolemType.Mud,main)==0)||(GetTotalTrophyCountForType(GolemType.Smoke,main)==0))
 				ret=true;
 			else
 				ret=false;
 			break;
 		case ShopItem.LevelPack5:
-			if((GetTotalTrophyCountForType(GolemType.Mud,main)==0)||(GetTotalTrophyCountForType(GolemType.Smoke,main)==0))
+			if((GetTotalTrophyCountForType(GolemType.Obsidian,main)==0)||(GetTotalTrophyCountForType(GolemType.Mist,main)==0))
 				ret=true;
 			else
 				ret=false;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity 4 engine (UnityEngine): Application (scene loading, platform, genuine check),
-// AsyncOperation, PlayerPrefs (a file in the data folder), Resources, Debug, QualitySettings, WWW, AssetBundle
-// and Handheld.
+// AsyncOperation, PlayerPrefs (a file in the data folder), Resources, Debug, QualitySettings and Handheld
+// (WWW and AssetBundle are in WWW.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,7 +86,7 @@ namespace UnityEngine
 			if (systemTypeInstance == typeof(Object))
 				foreach (string ext in new[] { ".txt", ".xml", ".bytes", "" })
 					if (File.Exists(Path.Combine(Folder, path + ext))) return new TextAsset(path, File.ReadAllText(Path.Combine(Folder, path + ext)));
-			if (systemTypeInstance == typeof(Object) || typeof(Texture).IsAssignableFrom(systemTypeInstance)) return new Texture2D(path);
+			if (systemTypeInstance == typeof(Object) || typeof(Texture).IsAssignableFrom(systemTypeInstance)) return new Texture2D(Path.GetFileName(path));
 			return null;
 		}
 		public static void UnloadUnusedAssets() { }
@@ -125,39 +125,6 @@ namespace UnityEngine
 		internal static int level = 3;
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = Math.Max(0, Math.Min(5, index)); }
-	}
-
-	public sealed class AssetBundle : Object { }
-
-	public sealed class WWW
-	{
-		Task<byte[]> task;
-		AssetBundle bundle;
-		/// <summary>Fetches the URL: file:// from disk, http(s) only from this machine (127.0.0.1, localhost).</summary>
-		internal WWW(string url)
-		{
-			Uri uri;
-			if (!Uri.TryCreate(url, UriKind.Absolute, out uri)) task = Task.FromException<byte[]>(new ArgumentException("Invalid URL " + url));
-			else if (uri.IsFile) task = File.ReadAllBytesAsync(uri.LocalPath);
-			else if (uri.IsLoopback) task = new HttpClient().GetByteArrayAsync(uri);
-			else task = Task.FromException<byte[]>(new InvalidOperationException("Could not resolve host: " + uri.Host));
-		}
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return task.IsCompleted ? 1f : 0f; } }
-		public string error
-		{
-			get { return task.IsFaulted ? (task.Exception.InnerException ?? task.Exception).Message : task.IsCanceled ? "canceled" : null; }
-		}
-		public AssetBundle assetBundle
-		{
-			get
-			{
-				if (bundle == null && task.IsCompletedSuccessfully) bundle = new AssetBundle { name = "bundle" };
-				return bundle;
-			}
-		}
-		internal byte[] bytes { get { return task.IsCompletedSuccessfully ? task.Result : null; } }
 	}
 
 	public sealed class Handheld

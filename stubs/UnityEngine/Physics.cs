@@ -107,33 +107,74 @@ namespace UnityEngine
 
 	public sealed class CharacterController : Collider
 	{
-		internal float height = 2f, radius = 0.5f;
+		internal const CollisionFlags Sides = (CollisionFlags)1;
+		internal float height = 2f, radius = 0.5f, stepOffset = 0.3f;
 		Vector3 vel;
+		readonly List<Collider> inside = new List<Collider>();
 		internal override Bounds LocalBox { get { return new Bounds(localCenter, new Vector3(radius * 2, height, radius * 2)); } }
 		public Vector3 velocity { get { return vel; } }
-		/// <summary>Moves by motion; lands on the top of a solid collider under the feet (CollisionFlags.Below).</summary>
+		static bool Overlap(Bounds a, Bounds b)
+		{
+			return a.min.x <= b.max.x && a.max.x >= b.min.x && a.min.y <= b.max.y && a.max.y >= b.min.y && a.min.z <= b.max.z && a.max.z >= b.min.z;
+		}
+		bool Mine(Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.par) if (t == transform) return true;
+			return false;
+		}
+		/// <summary>Moves by motion. A solid collider met under the feet (within stepOffset of them) is stood
+		/// on (CollisionFlags.Below); one in the way undoes the sideways part of the move (Sides). Each solid
+		/// collider touched gets OnControllerColliderHit on this object; triggers entered, stayed in and
+		/// left get OnTriggerEnter/Stay/Exit, on both sides.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			Vector3 start = transform.position;
+			float startFoot = bounds.min.y;
 			transform.position = start + motion;
 			CollisionFlags flags = 0;
-			Bounds me = bounds;
+			var hits = new List<Collider>();
+			var now = new List<Collider>();
 			foreach (Collider c in Physics.All())
 			{
-				if (c == this || c.isTrigger || c is CharacterController) continue;
-				Bounds b = c.bounds;
-				if (me.center.x < b.min.x || me.center.x > b.max.x || me.center.z < b.min.z || me.center.z > b.max.z) continue;
-				float foot = me.min.y;
-				if (foot <= b.max.y + 0.01f && foot >= b.min.y - 0.01f)
+				if (c == this || Mine(c)) continue;
+				Bounds me = bounds, b = c.bounds;
+				if (!Overlap(me, b)) continue;
+				if (c.isTrigger) { now.Add(c); continue; }
+				if (c is CharacterController) continue;
+				if (startFoot >= b.max.y - stepOffset)
 				{
-					transform.position = transform.position + new Vector3(0, b.max.y - foot, 0);
-					flags = CollisionFlags.Below;
-					me = bounds;
+					transform.position = transform.position + new Vector3(0, b.max.y - me.min.y, 0);
+					flags |= CollisionFlags.Below;
 				}
+				else
+				{
+					Vector3 p = transform.position;
+					transform.position = new Vector3(start.x, p.y, start.z);
+					flags |= Sides;
+				}
+				hits.Add(c);
 			}
 			vel = (transform.position - start) / Time.deltaTime;
+			foreach (Collider c in hits) Runtime.Send(go, "OnControllerColliderHit", new ControllerColliderHit(this, c));
+			foreach (Collider c in now) Touch(c, inside.Contains(c) ? "OnTriggerStay" : "OnTriggerEnter");
+			foreach (Collider c in inside) if (!now.Contains(c) && c != null) Touch(c, "OnTriggerExit");
+			inside.Clear();
+			inside.AddRange(now);
 			return flags;
 		}
+		void Touch(Collider trigger, string message)
+		{
+			Runtime.Send(trigger.gameObject, message, this);
+			Runtime.Send(go, message, trigger);
+		}
+	}
+
+	/// <summary>What OnControllerColliderHit is sent (internal: no game script takes it).</summary>
+	internal sealed class ControllerColliderHit
+	{
+		internal readonly CharacterController controller;
+		internal readonly Collider collider;
+		internal ControllerColliderHit(CharacterController controller, Collider collider) { this.controller = controller; this.collider = collider; }
 	}
 
 	public sealed class Rigidbody : Component

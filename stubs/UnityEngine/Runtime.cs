@@ -261,7 +261,7 @@ namespace UnityEngine
 			foreach (Invocation inv in invokes.ToArray())
 			{
 				if (inv.mb.destroyed) { invokes.Remove(inv); continue; }
-				if (time < inv.at - 1e-4f || !inv.mb.go.activeInHierarchy) continue;
+				if (time < inv.at - 1e-4f) continue;   // as in Unity, an inactive object's Invoke still fires
 				if (inv.repeat < 0) invokes.Remove(inv); else inv.at += Math.Max(inv.repeat, Step);
 				if (FindMethod(inv.mb.GetType(), inv.name, 0) == null)
 					Debug.LogError("Trying to Invoke method: " + inv.mb.GetType().Name + "." + inv.name + " couldn't be called.");

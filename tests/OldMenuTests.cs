@@ -1,0 +1,49 @@
+// Issue 12 (JOBS row 19): the older menus: the golem carousel of MainMenu_Planet and the zone buttons of MapScreen.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class OldMenuTests
+{
+	static bool Active(string name) { return Runtime.objects.Any(g => g.name == name && g.activeInHierarchy); }
+	static string Rect(string name) { return Host.Screen().Last(l => l.StartsWith("guitexture " + name + " ")); }
+
+	/// <summary>Boots with one Crystal level done and loads the scene with a level running (as a level's end would).</summary>
+	static void Open(string scene)
+	{
+		StartTests.Boot();
+		Play.Main.nCrystal = 1;
+		Play.Main.currentLevelIndex = 0;
+		Application.LoadLevel(scene);
+		Host.Wait(1);
+	}
+
+	[Fact]
+	public void TheCarouselTurnsAndOpensTheLevelSelectionOfAnOpenWorldOnly()
+	{
+		Open("MainMenu_Planet");
+		Assert.DoesNotContain(Host.Screen(), l => l.StartsWith("button styleNew"));
+		string before = Rect("buttons_Mist");
+		Host.Drag("buttons_Mist", 300, 0);
+		Host.Wait(2);
+		Assert.NotEqual(before, Rect("buttons_Mist"));
+		Host.Click("offTexture_Lava");            // locked: Earth and Fire not done
+		Host.Wait(1);
+		Assert.Equal("MainMenu_Planet", Application.loadedLevelName);
+		Host.Click("buttons_Mud");                 // open from the start for a non-premium player
+		Host.Wait(1);
+		Assert.Equal("LevelSelection_Mud", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AZoneButtonOpensTheLevelSelectionOfAnOpenWorldOnly()
+	{
+		Open("MapScreen");
+		Host.Click("locked_Earth");
+		Assert.False(Active("LevelsEarth"));
+		Host.Click("button_Crystal");
+		Assert.True(Active("LevelsCrystal"));
+		Assert.False(Active("Zones"));
+		Assert.Contains(Host.Screen(), l => l.StartsWith("texture levels1 "));
+	}
+}
