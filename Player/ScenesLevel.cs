@@ -17,16 +17,23 @@ internal static partial class Scenes
 		{
 			if (levels != null) return levels;
 			levels = new Dictionary<string, KeyValuePair<GolemType, int>>();
-			levels["Crystal01_Tutorial1"] = levels["Crystal02_Tutorial2"] = new KeyValuePair<GolemType, int>(GolemType.Crystal, 0);
+			levels["Crystal02_Tutorial2"] = new KeyValuePair<GolemType, int>(GolemType.Crystal, 0);
 			for (int t = 0; t < 17; t++)
+			{
+				levels[FirstLevel((GolemType)t)] = new KeyValuePair<GolemType, int>((GolemType)t, 0);
 				for (int i = 0; i < 10; i++)
 				{
 					string name = StaticFunctions.GetNextLevelName((GolemType)t, i);
 					if (!string.IsNullOrEmpty(name)) levels[name] = new KeyValuePair<GolemType, int>((GolemType)t, i + 1);
 				}
+			}
 			return levels;
 		}
 	}
+
+	/// <summary>The scene of a world's level 0, which the table does not name: Crystal's is the first tutorial
+	/// (MainMenu_iOS), the others are named as the one the code names, the test package's "Air_Tutorial".</summary>
+	internal static string FirstLevel(GolemType type) { return type == GolemType.Crystal ? "Crystal01_Tutorial1" : type + "_Tutorial"; }
 
 	[SceneMatch]
 	static bool LevelScene(string sceneName)

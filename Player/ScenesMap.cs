@@ -16,6 +16,21 @@ internal static partial class Scenes
 		main.valid = true;
 	}
 
+	/// <summary>For a screen that works on the profile from its Awake: with no state machine yet (--scene), makes it
+	/// and loads the scene again once the machine has started (made or loaded the profile); false until then. Then
+	/// the main camera.</summary>
+	internal static bool MainStartedFirst(string sceneName)
+	{
+		if (MainStateMachine.GetMainStateMachine() == null)
+		{
+			Make("MainStateMachine", typeof(MainStateMachine)).GetComponent<MainStateMachine>().messageSystem = MessageSys();
+			Application.LoadLevel(sceneName);
+			return false;
+		}
+		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		return true;
+	}
+
 	/// <summary>The 17 worlds on the map, in GolemType order (Crystal first, Planet last and drawn larger), laid out
 	/// in rows on the 2048x1433 map art (units from its centre, y down).</summary>
 	static readonly float[,] mapPos = {
@@ -64,7 +79,7 @@ internal static partial class Scenes
 
 	/// <summary>Sets up the LevelSelectionHUD of go for a world, with its PageBorders (a child) and the WhiteFade. As many
 	/// levels as the world has; StaticFunctions' level table (GetNextLevelName) names the level after index i, so level
-	/// i is the table's i-1. Level 0 is named only for Crystal (the first tutorial, MainMenu_iOS); the others stay empty.</summary>
+	/// i is the table's i-1; level 0 is FirstLevel.</summary>
 	internal static LevelSelectionHUD LevelSelection(GameObject go, GolemType type, WhiteFade fade)
 	{
 		var hud = go.GetComponent<LevelSelectionHUD>();
@@ -75,7 +90,7 @@ internal static partial class Scenes
 		for (int i = 0; i < n; i++)
 		{
 			hud.levels[i] = Style("levels" + i);
-			hud.sceneName[i] = i > 0 ? StaticFunctions.GetNextLevelName(type, i - 1) : type == GolemType.Crystal ? "Crystal01_Tutorial1" : "";
+			hud.sceneName[i] = i > 0 ? StaticFunctions.GetNextLevelName(type, i - 1) : FirstLevel(type);
 		}
 		hud.isLocked = new bool[n];
 		hud.pos = new Vector2[type == GolemType.Crystal ? 7 : 6];

@@ -10,13 +10,7 @@ internal static partial class Scenes
 	[Scene("OptionsScreen")]
 	static void OptionsScreenScene(string sceneName)
 	{
-		if (MainStateMachine.GetMainStateMachine() == null)
-		{
-			Make("MainStateMachine", typeof(MainStateMachine)).GetComponent<MainStateMachine>().messageSystem = MessageSys();
-			Application.LoadLevel(sceneName);
-			return;
-		}
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		if (!MainStartedFirst(sceneName)) return;
 		var screen = Make("OptionsScreen", typeof(OptionsScreen)).GetComponent<OptionsScreen>();
 		screen.currentSkin = Skin("optionsStyle", 10);
 		screen.backgroundTexture = Tex("backgroundTexture");

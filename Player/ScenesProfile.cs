@@ -10,13 +10,7 @@ internal static partial class Scenes
 	[Scene("ProfileScreen")]
 	static void ProfileScreenScene(string sceneName)
 	{
-		if (MainStateMachine.GetMainStateMachine() == null)
-		{
-			Make("MainStateMachine", typeof(MainStateMachine)).GetComponent<MainStateMachine>().messageSystem = MessageSys();
-			Application.LoadLevel(sceneName);
-			return;
-		}
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		if (!MainStartedFirst(sceneName)) return;
 		var screen = Make("ProfileScreen", typeof(ProfileScreen)).GetComponent<ProfileScreen>();
 		screen.background = Tex("background");
 		screen.profile_selected = Tex("profile_selected");
