@@ -82,7 +82,6 @@ public class PauseItemsTutorialTests
 		MainStateMachine main = Play.Main;
 		main.itemExtraTime = main.itemDeathTouch = main.itemTelekinesis = 1;
 		main.Save();
-		System.Console.WriteLine("DBG1 " + System.Text.RegularExpressions.Regex.Match(Profile(dir), "<itemExtraTime>.*"));
 		var enemy = new GameObject("Enemy");         // the plain level has no enemy golem: one aside
 		enemy.transform.position = new Vector3(10, 0, 18);
 		enemy.AddComponent<CharacterController>().localCenter = new Vector3(0, 1, 0);
@@ -98,7 +97,6 @@ public class PauseItemsTutorialTests
 		Host.Click("20 180");                        // Extra time
 		Assert.Equal(left + 30 - 1, State.timeRemaining, 0);   // UpdateHourGlass, redrawing it, also ticks a second
 		Assert.Equal(0, main.itemExtraTime);
-		System.Console.WriteLine("DBG2 " + System.Text.RegularExpressions.Regex.Match(Profile(dir), "<itemExtraTime>.*"));
 		Assert.Contains("<itemExtraTime>0</itemExtraTime>", Profile(dir));
 		Assert.Contains(Debug.lines, l => l.Contains("item_use(item_id=" + (int)ShopItem.ExtraTime));
 

@@ -1432,6 +1432,7 @@ public class MainStateMachine : MonoBehaviour
 		{
 			itemPremiumPack5--;
 		}
+		Save();
 	}
 
 	public virtual int GetItemCount(ShopItem item)
