@@ -84,15 +84,17 @@ internal static class Host
 	}
 
 	/// <summary>Presses on the target, moves by dx, dy (GUI pixels, y down) over five frames, releases.</summary>
-	internal static bool Drag(string target, float dx, float dy)
+	internal static bool Drag(string target, float dx, float dy, int button = 0)
 	{
 		Vector2? p = Locate(target);
 		if (p == null) return false;
 		mx = p.Value.x; my = p.Value.y;
 		Frame(false);
+		Input.button = button;
 		Frame(true);
 		for (int i = 0; i < 5; i++) { mx += dx / 5; my -= dy / 5; Frame(true); }
 		Frame(false);
+		Input.button = 0;
 		Frames(3);
 		return true;
 	}

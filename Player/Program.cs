@@ -1,5 +1,5 @@
 // The host program: dotnet run --project Player -- [--data DIR] [--scene NAME]
-// Reads commands from standard input, one a line: wait S | click NAME | click X Y | drag NAME DX DY | key KEY |
+// Reads commands from standard input, one a line: wait S | click NAME | click X Y | drag NAME DX DY [right] | key KEY |
 // type TEXT | screen | quit. At the end of the input it quits as `quit` does.
 using System;
 using System.Globalization;
@@ -31,10 +31,11 @@ internal static class Program
 					if (!Host.Click(rest)) Console.WriteLine("> not found: " + rest);
 					break;
 				case "drag":
-					string[] p = rest.Split(' ');
-					if (p.Length < 3) { Console.WriteLine("> usage: drag NAME DX DY"); break; }
+					bool right = rest.EndsWith(" right");
+					string[] p = (right ? rest.Substring(0, rest.Length - 6) : rest).Split(' ');
+					if (p.Length < 3) { Console.WriteLine("> usage: drag NAME DX DY [right]"); break; }
 					string name = string.Join(" ", p, 0, p.Length - 2);
-					if (!Host.Drag(name, Num(p[p.Length - 2], 0), Num(p[p.Length - 1], 0))) Console.WriteLine("> not found: " + name);
+					if (!Host.Drag(name, Num(p[p.Length - 2], 0), Num(p[p.Length - 1], 0), right ? 1 : 0)) Console.WriteLine("> not found: " + name);
 					break;
 				case "key":
 					Host.Key(rest);

@@ -139,4 +139,20 @@ public class PauseItemsTutorialTests
 			Host.Frame();
 		}
 	}
+
+	/// <summary>The second tutorial: the camera turned (keys) and tilted (right drag), the dialogs closed by taps,
+	/// the last one too: one extra-time item is given and the map is loaded.</summary>
+	[Fact]
+	public void SecondTutorialGivesExtraTimeAndLeadsToTheMap()
+	{
+		string dir = Play.Start("Crystal02_Tutorial2");
+		Host.Wait(8);
+		for (int i = 0; i < 4; i++) Host.Key("e");
+		Host.Wait(1);
+		Assert.True(Host.Drag("512 384", 0, -300, 1));
+		for (int i = 0; i < 8 && Application.loadedLevelName == "Crystal02_Tutorial2"; i++) { Host.Click("dialogClose"); Host.Wait(3); }
+		Assert.Equal("NewMapScreen", Application.loadedLevelName);
+		Assert.Equal(1, Play.Main.itemExtraTime);
+		Assert.Contains("<tutorialExtraItem2>true</tutorialExtraItem2>", Profile(dir));
+	}
 }

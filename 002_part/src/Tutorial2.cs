@@ -268,6 +268,13 @@ public class Tutorial2 : MonoBehaviour {
         this.startTime = Time.time;
         this.tutorialPhase++;
 
+        // The last dialog closed by a tap leads to the map too, as when it closes on its time.
+        if (tutorialPhase == 10 && !goingToMap)
+        {
+            goingToMap = true;
+            Invoke("GoToMap", 3.0f);
+        }
+
         // The bonus is given only once per profile. Otherwise, if no runes are left, phase 10
         // skips the bonus messages, which no SlowUpdate branch handles, and the map loads after 3
         // s.

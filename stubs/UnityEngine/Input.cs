@@ -11,9 +11,11 @@ namespace UnityEngine
 		static Vector3 mouse, lastMouse, delta;
 		static bool held, wasHeld, nextHeld;
 		internal static bool down, up;
+		/// <summary>The mouse button the host holds: 0 the left one (the one the GUI answers), 1 the right one.</summary>
+		internal static int button;
 		static readonly HashSet<string> keys = new HashSet<string>(), nextKeys = new HashSet<string>();
 
-		internal static void Reset() { mouse = lastMouse = delta = new Vector3(0, 0, 0); held = wasHeld = nextHeld = down = up = false; keys.Clear(); nextKeys.Clear(); }
+		internal static void Reset() { mouse = lastMouse = delta = new Vector3(0, 0, 0); held = wasHeld = nextHeld = down = up = false; button = 0; keys.Clear(); nextKeys.Clear(); }
 		/// <summary>The host sets the mouse (screen pixels, y from the bottom) and the left button for the next frame.</summary>
 		internal static void SetMouse(float x, float y, bool button) { mouse = new Vector3(x, y, 0); nextHeld = button; }
 		/// <summary>The host presses a key (Unity's key name: "escape", "return", "a", ...) for the next frame.</summary>
@@ -21,7 +23,7 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			wasHeld = held; held = nextHeld;
-			down = held && !wasHeld; up = !held && wasHeld;
+			down = held && !wasHeld && button == 0; up = !held && wasHeld && button == 0;
 			delta = mouse - lastMouse; lastMouse = mouse;
 			keys.Clear();
 			foreach (string k in nextKeys) keys.Add(k);
@@ -50,9 +52,9 @@ namespace UnityEngine
 		}
 
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
+		public static bool GetMouseButton(int button) { return button == Input.button && held; }
+		public static bool GetMouseButtonDown(int button) { return button == Input.button && held && !wasHeld; }
+		public static bool GetMouseButtonUp(int button) { return button == Input.button && !held && wasHeld; }
 		public static bool GetKey(string name) { return keys.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(string name) { return keys.Contains(name.ToLowerInvariant()); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(NameOf(key)); }
