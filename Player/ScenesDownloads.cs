@@ -9,8 +9,7 @@ internal static partial class Scenes
 	[Scene("DownloadsScene")]
 	static void DownloadsScene(string sceneName)
 	{
-		EnsureMain();
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		MainAndCamera();
 		Make("WelretecDebug", typeof(WelretecDebug));
 		var dm = Make("DownloadsManager", typeof(DownloadsManager)).GetComponent<DownloadsManager>();
 		foreach (string f in new[] { "backGroundTexture2D", "titleTexture2D", "golemTexture2D", "downloadButton1Texture2D",

@@ -16,6 +16,15 @@ internal static partial class Scenes
 		main.valid = true;
 	}
 
+	/// <summary>EnsureMain, then the scene's main camera (returned).</summary>
+	internal static GameObject MainAndCamera()
+	{
+		EnsureMain();
+		GameObject cam = Make("Main Camera", typeof(Camera));
+		cam.tag = "MainCamera";
+		return cam;
+	}
+
 	/// <summary>For a screen that works on the profile from its Awake: with no state machine yet (--scene), makes it
 	/// and loads the scene again once the machine has started (made or loaded the profile); false until then. Then
 	/// the main camera.</summary>
@@ -40,8 +49,7 @@ internal static partial class Scenes
 	[Scene("NewMapScreen")]
 	static void NewMapScreen(string sceneName)
 	{
-		EnsureMain();
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		MainAndCamera();
 		GameObject go = Make("WorldMap", typeof(GUITexture), typeof(ShopAPIS), typeof(WorldMap));
 		go.transform.position = new Vector3(0.5f, 0.5f, 0);
 		go.transform.localScale = new Vector3(0, 0, 1);
@@ -69,8 +77,7 @@ internal static partial class Scenes
 		for (int t = 0; t < 17; t++)
 			if (StaticFunctions.GetLevelSelectionScene((GolemType)t) == sceneName)
 			{
-				EnsureMain();
-				Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+				MainAndCamera();
 				LevelSelection(Make("LevelSelection", typeof(LevelSelectionHUD)), (GolemType)t, Fade());
 				return true;
 			}

@@ -14,8 +14,7 @@ internal static partial class Scenes
 	[Scene("MainMenu_Planet")]
 	static void MainMenuPlanet(string sceneName)
 	{
-		EnsureMain();
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		MainAndCamera();
 		GameObject sel = MakeInactive("LevelSelection", typeof(Carousel));
 		var carousel = sel.GetComponent<Carousel>();
 		int n = carouselOrder.Length;
@@ -52,9 +51,7 @@ internal static partial class Scenes
 	[Scene("MapScreen")]
 	static void MapScreen(string sceneName)
 	{
-		EnsureMain();
-		GameObject cam = Make("Main Camera", typeof(Camera));
-		cam.tag = "MainCamera";
+		GameObject cam = MainAndCamera();
 		WhiteFade fade = Fade();
 		GameObject mapGo = Make("MainMenuMap", typeof(MainMenuMap));
 		var map = mapGo.GetComponent<MainMenuMap>();

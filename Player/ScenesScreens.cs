@@ -16,12 +16,6 @@ internal static partial class Scenes
 		return a;
 	}
 
-	static void MainIfNone()
-	{
-		EnsureMain();
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
-	}
-
 	/// <summary>The coins and medals bar with the back button (drawn bottom-right).</summary>
 	static PageBorders ScreenBorders()
 	{
@@ -37,7 +31,7 @@ internal static partial class Scenes
 	[Scene("Achievements")]
 	static void AchievementsScene(string sceneName)
 	{
-		MainIfNone();
+		MainAndCamera();
 		var handler = Make("AchievementHandler", typeof(AchievementHandler)).GetComponent<AchievementHandler>();
 		handler.backButton = Tex("backButton"); handler.leftArrow = Tex("leftArrow"); handler.rightArrow = Tex("rightArrow");
 		handler.textStyle = new GUIStyle(); handler.textStyleBig = new GUIStyle();
@@ -70,7 +64,7 @@ internal static partial class Scenes
 	[Scene("Golempedia")]
 	static void GolempediaScene(string sceneName)
 	{
-		MainIfNone();
+		MainAndCamera();
 		GameObject go = Make("Golempedia", typeof(GUITexture), typeof(Golempedia));
 		go.transform.position = new Vector3(0.5f, 0.5f, 0);
 		go.transform.localScale = new Vector3(0, 0, 1);
@@ -95,7 +89,7 @@ internal static partial class Scenes
 	[Scene("HelpScreen")]
 	static void HelpScreenScene(string sceneName)
 	{
-		MainIfNone();
+		MainAndCamera();
 		var help = Make("HelpScreen", typeof(HelpScreen)).GetComponent<HelpScreen>();
 		help.pageTextures = Texs("helpPage", 5);
 		help.leftArrowTexture = Tex("leftArrowTexture"); help.rightArrowTexture = Tex("rightArrowTexture");
@@ -107,7 +101,7 @@ internal static partial class Scenes
 	[Scene("CreditsScreen")]
 	static void CreditsScene(string sceneName)
 	{
-		MainIfNone();
+		MainAndCamera();
 		var credits = Make("Credits", typeof(Credits)).GetComponent<Credits>();
 		foreach (string f in new[] { "brineNiaTexture", "bkg", "title", "art", "programming", "design", "management", "music",
 			"marketing", "velsatro", "golem1", "golem2", "golem3", "golem4", "golem5", "golem6", "coinsTexture",

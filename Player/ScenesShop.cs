@@ -10,8 +10,7 @@ internal static partial class Scenes
 	[Scene("Shop")]
 	static void ShopScene(string sceneName)
 	{
-		EnsureMain();
-		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
+		MainAndCamera();
 		ScreenBorders();
 		var hud = Make("ShopHUD", typeof(ShopAPIS), typeof(AudioSource), typeof(ShopHUD)).GetComponent<ShopHUD>();
 		foreach (string f in new[] { "bkg", "titleTexture", "popupMenuBkg", "questionMark", "menuButton", "coinBkg", "coinsIcon",

@@ -46,7 +46,7 @@ public class DownloadTests
 			Assert.True(RunUntil(() => Application.loadedLevelName == "Shop", 10));
 			Assert.True(Shown("Installing package pack1"));
 			Assert.Equal(1, Play.Main.itemLevelPack1);
-			Assert.Contains("<itemLevelPack1>1</itemLevelPack1>", ShopTests.Profile(dir));
+			Assert.Contains("<itemLevelPack1>1</itemLevelPack1>", Play.Profile(dir));
 			Assert.Equal(300000, Directory.GetFiles(Path.Combine(dir, "Cache")).Sum(f => new FileInfo(f).Length));
 		}
 		finally { server.Stop(); }
@@ -70,7 +70,7 @@ public class DownloadTests
 			File.WriteAllBytes(Path.Combine(folder, "pack_FREMIUM_PHONE_ANDROID_pack4.unity3d"), new byte[10]);
 			Assert.True(RunUntil(() => Application.loadedLevelName == "Shop", 10));
 			Assert.Equal(1, Play.Main.itemLevelPack4);
-			Assert.Contains("<itemLevelPack4>1</itemLevelPack4>", ShopTests.Profile(dir));
+			Assert.Contains("<itemLevelPack4>1</itemLevelPack4>", Play.Profile(dir));
 		}
 		finally { server.Stop(); }
 	}

@@ -7,8 +7,6 @@ using Xunit;
 public class LevelTests
 {
 	const string Level = "Crystal1x_Castle_Switch";   // Crystal, level index 1
-	static bool Drawn(string kind, string name) { return Host.Screen().Any(l => l.StartsWith(kind + " " + name + " ")); }
-	static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }
 	static LevelStateMachine State { get { return (LevelStateMachine)Object.FindObjectOfType(typeof(LevelStateMachine)); } }
 	static Golem Golem { get { return (Golem)Object.FindObjectOfType(typeof(Golem)); } }
 	/// <summary>Runs until the golem has delivered the rune (or s seconds have passed).</summary>
@@ -36,11 +34,11 @@ public class LevelTests
 		Assert.True(main.achievements[(int)Achievement.Heart1]);
 		Assert.Equal(1, main.nCrystal);
 		Assert.Equal(20 + 50, main.playerScore);
-		Assert.Contains("<playerScore>70</playerScore>", Profile(dir));
+		Assert.Contains("<playerScore>70</playerScore>", Play.Profile(dir));
 		Host.Wait(7);
-		Assert.True(Drawn("texture", "medalGold"));
-		Assert.True(Drawn("label", "20"));
-		Assert.True(Drawn("label", "1:53"));
+		Assert.True(Play.Drawn("texture", "medalGold"));
+		Assert.True(Play.Drawn("label", "20"));
+		Assert.True(Play.Drawn("label", "1:53"));
 	}
 
 	/// <summary>Turned aside by a swipe, the golem never reaches the rune: when the hourglass runs out the level
@@ -55,13 +53,13 @@ public class LevelTests
 		Assert.True(Golem.transform.forward.x > 0.9f);
 		Host.Wait(125);
 		Assert.Equal(1, State.nRunes);
-		Assert.True(Drawn("texture", "earth_fail"));
+		Assert.True(Play.Drawn("texture", "earth_fail"));
 		MainStateMachine main = Play.Main;
 		Assert.Equal(TrophyType.None, main.trophiesEarth[2]);
 		Assert.False(main.survivalEarth[2]);
 		Assert.Equal(0, main.playerScore);
 		Host.Wait(6);
-		Assert.False(Drawn("texture", "buttonNextIcon"));
+		Assert.False(Play.Drawn("texture", "buttonNextIcon"));
 		Assert.True(Host.Click("buttonRetryIcon"));
 		Assert.True(main.isRetryingLevel);
 		Assert.Equal("Earth_02_Fountain", Runtime.loadedLevel);

@@ -9,8 +9,6 @@ public class PauseItemsTutorialTests
 	const string Level = "Crystal1x_Castle_Switch";   // Crystal, level index 1; next: Crystal4x_GolemPoker
 	static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
 	static LevelStateMachine State { get { return Find<LevelStateMachine>(); } }
-	static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }
-	static bool Drawn(string kind, string name) { return Host.Screen().Any(l => l.StartsWith(kind + " " + name + " ")); }
 
 	/// <summary>The pause button opens the menu and stops the hourglass; the sound button switches sound off;
 	/// Close resumes (with the sound off); Escape pauses too.</summary>
@@ -47,18 +45,18 @@ public class PauseItemsTutorialTests
 		Play.Main.Save();
 		Host.Wait(5);
 		Host.Click("pauseTexture");
-		Assert.True(Drawn("label", "x1"));
+		Assert.True(Play.Drawn("label", "x1"));
 		Assert.True(Host.Click("skipLevel"));
 		Host.Wait(2);
 		Assert.Equal("Crystal4x_GolemPoker", Application.loadedLevelName);
 		Assert.Equal(0, Play.Main.itemSkipLevel);
 		Assert.Equal(2, Play.Main.currentLevelIndex);
-		Assert.Contains("<itemSkipLevel>0</itemSkipLevel>", Profile(dir));
+		Assert.Contains("<itemSkipLevel>0</itemSkipLevel>", Play.Profile(dir));
 		Assert.Contains(Debug.lines, l => l.Contains("event skip("));
 
 		Host.Wait(5);
 		Host.Click("pauseTexture");
-		Assert.True(Drawn("label", "x0"));
+		Assert.True(Play.Drawn("label", "x0"));
 		Host.Click("skipLevel");
 		Host.Wait(2);
 		Assert.Equal("Crystal4x_GolemPoker", Application.loadedLevelName);
@@ -97,7 +95,7 @@ public class PauseItemsTutorialTests
 		Host.Click("20 180");                        // Extra time
 		Assert.Equal(left + 30 - 1, State.timeRemaining, 0);   // UpdateHourGlass, redrawing it, also ticks a second
 		Assert.Equal(0, main.itemExtraTime);
-		Assert.Contains("<itemExtraTime>0</itemExtraTime>", Profile(dir));
+		Assert.Contains("<itemExtraTime>0</itemExtraTime>", Play.Profile(dir));
 		Assert.Contains(Debug.lines, l => l.Contains("item_use(item_id=" + (int)ShopItem.ExtraTime));
 
 		var sw = Find<CommonSwitch>();
@@ -115,7 +113,7 @@ public class PauseItemsTutorialTests
 		Assert.Equal(0, main.itemDeathTouch);
 		Host.Wait(3);
 		Assert.DoesNotContain(Runtime.objects, g => g.name == "Enemy");
-		Assert.Contains("<itemDeathTouch>0</itemDeathTouch>", Profile(dir));
+		Assert.Contains("<itemDeathTouch>0</itemDeathTouch>", Play.Profile(dir));
 	}
 
 	/// <summary>Tutorial 1, its dialogs closed by a tap or on their time, gives one skip item and goes on to
@@ -134,7 +132,7 @@ public class PauseItemsTutorialTests
 			}
 			Assert.Equal("Crystal02_Tutorial2", Application.loadedLevelName);
 			Assert.Equal(1, Play.Main.itemSkipLevel);
-			Assert.Contains("<tutorialExtraItem>true</tutorialExtraItem>", Profile(dir));
+			Assert.Contains("<tutorialExtraItem>true</tutorialExtraItem>", Play.Profile(dir));
 			Application.LoadLevel("Crystal01_Tutorial1");
 			Host.Frame();
 		}
@@ -153,6 +151,6 @@ public class PauseItemsTutorialTests
 		for (int i = 0; i < 8 && Application.loadedLevelName == "Crystal02_Tutorial2"; i++) { Host.Click("dialogClose"); Host.Wait(3); }
 		Assert.Equal("NewMapScreen", Application.loadedLevelName);
 		Assert.Equal(1, Play.Main.itemExtraTime);
-		Assert.Contains("<tutorialExtraItem2>true</tutorialExtraItem2>", Profile(dir));
+		Assert.Contains("<tutorialExtraItem2>true</tutorialExtraItem2>", Play.Profile(dir));
 	}
 }

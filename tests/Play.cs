@@ -45,6 +45,12 @@ static class Play
 		return v;
 	}
 
+	/// <summary>Whether the last frame drew an item of that kind and name (texture name, label or button text).</summary>
+	internal static bool Drawn(string kind, string name) { return Host.Screen().Any(l => l.StartsWith(kind + " " + name + " ")); }
+
+	/// <summary>The saved file of the first profile in the data folder dir.</summary>
+	internal static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }
+
 	/// <summary>The state machine that the game keeps across scenes.</summary>
 	internal static MainStateMachine Main { get { return MainStateMachine.GetMainStateMachine(); } }
 }

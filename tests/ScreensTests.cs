@@ -6,8 +6,6 @@ using Xunit;
 
 public class ScreensTests
 {
-	static bool Drawn(string kind, string name) { return Host.Screen().Any(l => l.StartsWith(kind + " " + name + " ")); }
-	static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }
 	static void Load(string scene) { Application.LoadLevel(scene); Host.Wait(2); }
 
 	/// <summary>Clears Crystal level by level: the sixth win unlocks Crystal Conundrum once, pays 50 coins once,
@@ -30,9 +28,9 @@ public class ScreensTests
 		Assert.True(main.achievements[(int)Achievement.CrystalConundrum]);
 		Assert.False(main.achievements[(int)Achievement.FlamingFiasco]);
 		Assert.Equal(1, main.messageSystem.achievementSummaryQueue.length);
-		Assert.Contains("<playerScore>50</playerScore>", Profile(dir));
+		Assert.Contains("<playerScore>50</playerScore>", Play.Profile(dir));
 		Host.Wait(1.5f);
-		Assert.True(Drawn("label", StaticFunctions.GetAchievementName(Achievement.CrystalConundrum)));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetAchievementName(Achievement.CrystalConundrum)));
 	}
 
 	/// <summary>The final world has three level slots (nPlanet reaches 3): winning them all unlocks Champion.</summary>
@@ -60,18 +58,18 @@ public class ScreensTests
 		Host.Quit();
 		Play.Start("Achievements", dir);
 		Host.Wait(1);
-		Assert.True(Drawn("texture", "CrystalConundrum"));
-		Assert.False(Drawn("texture", "locked_CrystalConundrum"));
-		Assert.True(Drawn("texture", "locked_FlamingFiasco"));
+		Assert.True(Play.Drawn("texture", "CrystalConundrum"));
+		Assert.False(Play.Drawn("texture", "locked_CrystalConundrum"));
+		Assert.True(Play.Drawn("texture", "locked_FlamingFiasco"));
 		Assert.True(Host.Click("CrystalConundrum"));
-		Assert.True(Drawn("label", StaticFunctions.GetAchievementName(Achievement.CrystalConundrum) + ":"));
-		Assert.True(Drawn("label", StaticFunctions.GetAchievementDesc(Achievement.CrystalConundrum)));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetAchievementName(Achievement.CrystalConundrum) + ":"));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetAchievementDesc(Achievement.CrystalConundrum)));
 		Host.Click("1000 384");
-		Assert.True(Drawn("label", "2/3"));
-		Assert.True(Drawn("texture", "locked_FireMastery"));
+		Assert.True(Play.Drawn("label", "2/3"));
+		Assert.True(Play.Drawn("texture", "locked_FireMastery"));
 		Host.Wait(1);
 		Host.Click("20 384");
-		Assert.True(Drawn("label", "1/3"));
+		Assert.True(Play.Drawn("label", "1/3"));
 		Host.Click("backButton");
 		Host.Wait(4);
 		Assert.Equal("MainMenu_iOS", Application.loadedLevelName);
@@ -88,16 +86,16 @@ public class ScreensTests
 		Play.Main.previousLevelName = "NewMapScreen";
 		Load("Golempedia");
 		Host.Wait(2);
-		Assert.True(Drawn("label", StaticFunctions.GetGolemName(GolemType.Lava)));
-		Assert.True(Drawn("texture", "portraitLava"));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetGolemName(GolemType.Lava)));
+		Assert.True(Play.Drawn("texture", "portraitLava"));
 		Host.Click("mainMenuAtlas(0.532,0.474,0.172,0.171)");
 		Host.Click("golemEarth");
 		Host.Wait(1);
-		Assert.True(Drawn("label", StaticFunctions.GetGolemName(GolemType.Earth)));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetGolemName(GolemType.Earth)));
 		Host.Click("golemWater");
 		Host.Wait(3);
-		Assert.True(Drawn("label", StaticFunctions.GetGolemName(GolemType.Nature)));
-		Assert.True(Drawn("texture", "portraitNature"));
+		Assert.True(Play.Drawn("label", StaticFunctions.GetGolemName(GolemType.Nature)));
+		Assert.True(Play.Drawn("texture", "portraitNature"));
 		Host.Click("mainMenuAtlas(0.532,0.474,0.172,0.171)");
 		Host.Click("backButton");
 		Assert.Equal("NewMapScreen", Play.Main.targetLevelName);
@@ -108,12 +106,12 @@ public class ScreensTests
 	{
 		Play.Start("HelpScreen");
 		Host.Wait(1);
-		Assert.False(Drawn("texture", "leftArrowTexture"));
+		Assert.False(Play.Drawn("texture", "leftArrowTexture"));
 		Host.Click("rightArrowTexture");
 		Host.Click("rightArrowTexture");
-		Assert.True(Drawn("texture", "helpPage2"));
+		Assert.True(Play.Drawn("texture", "helpPage2"));
 		Host.Click("leftArrowTexture");
-		Assert.True(Drawn("label", "2/5"));
+		Assert.True(Play.Drawn("label", "2/5"));
 		Host.Click("backArrowTexture");
 		Host.Wait(4);
 		Assert.Equal("MainMenu_iOS", Application.loadedLevelName);
@@ -130,7 +128,7 @@ public class ScreensTests
 		Host.Wait(6);
 		Assert.Equal(100, Play.Main.playerScore);
 		Assert.True(Play.Main.IsFoundCreditsExtraCoins());
-		Assert.Contains("<playerScore>100</playerScore>", Profile(dir));
+		Assert.Contains("<playerScore>100</playerScore>", Play.Profile(dir));
 		Host.Quit();
 		Play.Start("CreditsScreen", dir);
 		Host.Frames(3);

@@ -20,7 +20,6 @@ public class ShopTests
 		Assert.Equal("Shop", Application.loadedLevelName);
 		return dir;
 	}
-	internal static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }
 	static ShopHUD Hud { get { return (ShopHUD)Object.FindObjectOfType(typeof(ShopHUD)); } }
 
 	[Fact]
@@ -30,8 +29,8 @@ public class ShopTests
 		Host.Click("leftCarousel0"); Host.Wait(1); Host.Click(PopupButton); Host.Wait(1);
 		Assert.Equal(50, Play.Main.playerScore);
 		Assert.Equal(1, Play.Main.itemExtraTime);
-		Assert.Contains("<itemExtraTime>1</itemExtraTime>", Profile(dir));
-		Assert.Contains("<playerScore>50</playerScore>", Profile(dir));
+		Assert.Contains("<itemExtraTime>1</itemExtraTime>", Play.Profile(dir));
+		Assert.Contains("<playerScore>50</playerScore>", Play.Profile(dir));
 
 		Host.Click("leftCarousel0"); Host.Wait(1);
 		Assert.Equal(3, Hud.menuMode);   // "not enough coins"
@@ -59,7 +58,7 @@ public class ShopTests
 		Host.Wait(2);
 		Assert.Equal(1000, Play.Main.playerScore);
 		Assert.Equal(2, Hud.menuMode);   // the "bought" popup
-		Assert.Contains("<playerScore>1000</playerScore>", Profile(dir));
+		Assert.Contains("<playerScore>1000</playerScore>", Play.Profile(dir));
 	}
 
 	[Fact]
@@ -74,8 +73,8 @@ public class ShopTests
 		}
 		Assert.Equal(2, Debug.lines.Count(l => l.StartsWith("OpenURL https://www.facebook.com/")));
 		Assert.Equal(60, Play.Main.playerScore);
-		Assert.Contains("<facebookExtraCoins>true</facebookExtraCoins>", Profile(dir));
-		Assert.Contains("<playerScore>60</playerScore>", Profile(dir));
+		Assert.Contains("<facebookExtraCoins>true</facebookExtraCoins>", Play.Profile(dir));
+		Assert.Contains("<playerScore>60</playerScore>", Play.Profile(dir));
 		Assert.Equal(200, TapjoyAndroid.Points);
 		TapjoyAndroid.Points = 0;
 	}
