@@ -1,6 +1,6 @@
 // The host's scenes for the older menus (JOBS row 19): MainMenu_Planet (the title menu with its level selection,
 // the golem carousel) and MapScreen (the 3D zone map with its zone buttons, each opening that world's level
-// selection; the title menu waits there inactive for Escape). Art is blank placeholders named after the field.
+// selection; the title menu waits there inactive for Escape or the back button). Art is blank placeholders named after the field.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
-// Issue 12 (JOBS row 19): the older menus: the golem carousel of MainMenu_Planet and the zone buttons of MapScreen.
+// Issues 12 and 16 (JOBS row 19): the older menus: the title menu's New, the golem carousel of MainMenu_Planet, and the
+// zone buttons and back button of MapScreen.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,12 +9,11 @@ public class OldMenuTests
 	static bool Active(string name) { return Runtime.objects.Any(g => g.name == name && g.activeInHierarchy); }
 	static string Rect(string name) { return Host.Screen().Last(l => l.StartsWith("guitexture " + name + " ")); }
 
-	/// <summary>Boots with one Crystal level done and loads the scene with a level running (as a level's end would).</summary>
+	/// <summary>Boots with one Crystal level done and loads the scene.</summary>
 	static void Open(string scene)
 	{
 		StartTests.Boot();
 		Play.Main.nCrystal = 1;
-		Play.Main.currentLevelIndex = 0;
 		Application.LoadLevel(scene);
 		Host.Wait(1);
 	}
@@ -22,6 +22,8 @@ public class OldMenuTests
 	public void TheCarouselTurnsAndOpensTheLevelSelectionOfAnOpenWorldOnly()
 	{
 		Open("MainMenu_Planet");
+		Host.Click("styleNew");
+		Host.Wait(1);
 		Assert.DoesNotContain(Host.Screen(), l => l.StartsWith("button styleNew"));
 		string before = Rect("buttons_Mist");
 		Host.Drag("buttons_Mist", 300, 0);
@@ -45,5 +47,15 @@ public class OldMenuTests
 		Assert.True(Active("LevelsCrystal"));
 		Assert.False(Active("Zones"));
 		Assert.Contains(Host.Screen(), l => l.StartsWith("texture levels1 "));
+	}
+
+	[Fact]
+	public void TheZoneMapsBackButtonShowsTheTitleMenu()
+	{
+		Open("MapScreen");
+		Host.Click("backButton");
+		Host.Wait(1);
+		Assert.False(Active("MainMenuMap"));
+		Assert.Contains(Host.Screen(), l => l.StartsWith("button styleNew"));
 	}
 }

@@ -69,6 +69,8 @@ public class MainMenu : MonoBehaviour
 		// The Button
 		if (GUI.Button(new Rect(Screen.width / 2 - width/2,Screen.height / 2 - 50 - height/2+55,width,height), string.Empty, styleNew))
 		{
+			levelSelection.gameObject.SetActiveRecursively(true);
+			gameObject.SetActiveRecursively(false);
 		}
 		
 		width = 340;

@@ -150,6 +150,8 @@ public class MainMenuMap : MonoBehaviour
 			
 			if (GUI.Button(new Rect(screenWidth - 25*scale_ - widthButton*scale_, screenHeight + 20*scale_ - heightButton*scale_, widthButton*scale_, heightButton*scale_), string.Empty, backButton))
 			{
+				mainMenu.gameObject.SetActiveRecursively(true);
+				gameObject.SetActiveRecursively(false);
 			}
 		}
     }
