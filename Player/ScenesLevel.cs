@@ -1,6 +1,7 @@
 // The host's level scenes (JOBS rows 8-11): one plain level for every scene name in StaticFunctions' level
 // table (GetNextLevelName) and the two tutorials. A floor walled round, a friendly golem of the world's element
-// walking along +z over a switch, to a rune and then to an altar; the level's scripts with their Inspector values.
+// walking along +z over a switch, to a rune and then to an altar, an enemy golem aside (not in the tutorials); the
+// level's scripts with their Inspector values.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -40,8 +41,17 @@ internal static partial class Scenes
 	{
 		if (!Levels.ContainsKey(sceneName)) return false;
 		PlainLevel(sceneName);
-		TutorialExtras(sceneName);
+		if (!TutorialExtras(sceneName)) EnemyGolem();
 		return true;
+	}
+
+	/// <summary>An enemy golem (the one Death touch kills), set aside from the friendly golem's way.</summary>
+	static void EnemyGolem()
+	{
+		GameObject enemy = Make("EnemyGolem", typeof(CharacterController), typeof(AudioSource), typeof(GolemController), typeof(Golem));
+		enemy.transform.position = new Vector3(10, 0, 18);
+		enemy.GetComponent<CharacterController>().localCenter = new Vector3(0, 1, 0);
+		enemy.GetComponent<Golem>().isEnemy = true;
 	}
 
 	/// <summary>Builds the plain level; returns its LevelStateMachine. A level started directly (no state

@@ -6,8 +6,8 @@ using UnityEngine;
 
 internal static partial class Scenes
 {
-	/// <summary>Adds the tutorial of the scene, if it is one; the plain level is already built.</summary>
-	internal static void TutorialExtras(string sceneName)
+	/// <summary>Adds the tutorial of the scene, if it is one (then true); the plain level is already built.</summary>
+	internal static bool TutorialExtras(string sceneName)
 	{
 		if (sceneName == "Crystal01_Tutorial1")
 		{
@@ -19,6 +19,7 @@ internal static partial class Scenes
 			t.golemController = Newest<GolemController>();
 			t.levelState = Newest<LevelStateMachine>();
 			t.whiteFade = t.levelState.whiteFade;
+			return true;
 		}
 		else if (sceneName == "Crystal02_Tutorial2")
 		{
@@ -31,7 +32,9 @@ internal static partial class Scenes
 			t.orbitCam = Newest<OrbitCamera>();
 			t.cam = t.orbitCam.cam;
 			t.whiteFade = t.levelState.whiteFade;
+			return true;
 		}
+		return false;
 	}
 
 	/// <summary>This scene's T: while a scene is built the old scene's objects are still there, the newest is ours.</summary>

@@ -80,12 +80,6 @@ public class PauseItemsTutorialTests
 		MainStateMachine main = Play.Main;
 		main.itemExtraTime = main.itemDeathTouch = main.itemTelekinesis = 1;
 		main.Save();
-		var enemy = new GameObject("Enemy");         // the plain level has no enemy golem: one aside
-		enemy.transform.position = new Vector3(10, 0, 18);
-		enemy.AddComponent<CharacterController>().localCenter = new Vector3(0, 1, 0);
-		enemy.AddComponent<AudioSource>();
-		enemy.AddComponent<GolemController>();
-		enemy.AddComponent<Golem>().isEnemy = true;
 		Host.Wait(5);
 		Host.Click("10 760");                        // the chest
 		Assert.Equal((int)PANEL_STATE.open, Find<MiniBar>().state);
@@ -109,10 +103,10 @@ public class PauseItemsTutorialTests
 		Assert.Equal(!was, sw.switchState);
 
 		Host.Click("20 100");                        // Death touch
-		Host.Click("Enemy");
+		Host.Click("EnemyGolem");
 		Assert.Equal(0, main.itemDeathTouch);
 		Host.Wait(3);
-		Assert.DoesNotContain(Runtime.objects, g => g.name == "Enemy");
+		Assert.DoesNotContain(Runtime.objects, g => g.name == "EnemyGolem");
 		Assert.Contains("<itemDeathTouch>0</itemDeathTouch>", Play.Profile(dir));
 	}
 
