@@ -62,8 +62,9 @@ public class DownloadTests
 			DownloadsManager.DownloadAndInstallNewPackage(DownloadsManager.PACK4, DownloadsManager.SHOP_LEVEL_NAME);
 			Assert.True(RunUntil(() => Shown("ERROR>>404 Not Found"), 5));
 			WelretecDebug.informationStr = "";
-			Host.Wait(2.5f);
-			Assert.True(Shown("Starting to download resource http://127.0.0.1:"));
+			float failed = Time.time;
+			Assert.True(RunUntil(() => Shown("Starting to download resource http://127.0.0.1:"), 3));
+			Assert.True(Time.time - failed > 1.9f);   // the retry waits its 2 seconds
 			Assert.Equal("DownloadsScene", Application.loadedLevelName);
 			Assert.Equal(0, Play.Main.itemLevelPack4);
 
