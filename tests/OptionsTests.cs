@@ -11,7 +11,6 @@ public class OptionsTests
 	static string Sound { get { return Play.Main.audioOn ? "mainMenuAtlas(0.177,0.115,0.176,0.176)" : "mainMenuAtlas(0.354,0.292,0.176,0.176)"; } }
 
 	static void Press(string target) { Assert.True(Host.Click(target), target); Host.Wait(0.6f); }
-	static bool Shows(string line) { return Host.Screen().Any(l => l.StartsWith(line)); }
 	/// <summary>A texture "title" in that language's folder (the art is not in the game's files).</summary>
 	static Texture2D Localized(string lang)
 	{
@@ -26,12 +25,12 @@ public class OptionsTests
 	{
 		string dir = StartTests.Boot();
 		Press(Options); Press(Language);
-		Assert.True(Shows("button Spanish"));
+		Assert.True(Play.Shows("button Spanish"));
 		Assert.Same(Localized("en"), Localization.GetTextureByLanguageAndDevice("title", true));
 		Assert.Equal("1.50", Localization.LocalizeFloat(1.5f));
 		Press("Spanish");
-		Assert.True(Shows("label Español"));
-		Assert.True(Shows("button Inglés"));
+		Assert.True(Play.Shows("label Español"));
+		Assert.True(Play.Shows("button Inglés"));
 		Assert.Equal("Calidad", TextManager.GetText("m_quality"));
 		Assert.Same(Localized("es"), Localization.GetTextureByLanguageAndDevice("title", true));
 		Assert.Equal("1,50", Localization.LocalizeFloat(1.5f));
@@ -45,7 +44,7 @@ public class OptionsTests
 
 		StartTests.Boot(dir);
 		Press(Options); Press(Quality);
-		Assert.True(Shows("label Calidad"));
+		Assert.True(Play.Shows("label Calidad"));
 		Assert.Equal(SystemLanguage.Spanish, Play.Main.language);
 	}
 
@@ -57,7 +56,7 @@ public class OptionsTests
 		Press(Sound);
 		Assert.False(Play.Main.audioOn);
 		Assert.Equal(0f, AudioListener.volume);
-		Assert.True(Shows("texture mainMenuAtlas(0.354,0.292,0.176,0.176)"));
+		Assert.True(Play.Shows("texture mainMenuAtlas(0.354,0.292,0.176,0.176)"));
 		Application.LoadLevel("MainMenu_iOS");   // its AudioListenerController reads the switch
 		Host.Wait(1);
 		Assert.Equal(0f, AudioListener.volume);
@@ -88,7 +87,7 @@ public class OptionsTests
 		Play.Start("OptionsScreen");
 		Host.Wait(1);
 		Press("Video options");
-		Assert.True(Shows("label 1024 x 768"));
+		Assert.True(Play.Shows("label 1024 x 768"));
 		Press("+"); Press("1280 x 720");
 		Press("556 510");   // the third detail level
 		Press("Accept");
@@ -107,7 +106,7 @@ public class OptionsTests
 		Play.Start("OptionsScreen");
 		Host.Wait(1);
 		Press("432 527");   // the second flag: Spanish
-		Assert.True(Shows("label Idioma"));
+		Assert.True(Play.Shows("label Idioma"));
 		Press("Aceptar");
 		Assert.Equal(SystemLanguage.Spanish, Saved().language);
 		Press("Opciones de sonido");

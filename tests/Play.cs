@@ -46,7 +46,10 @@ static class Play
 	}
 
 	/// <summary>Whether the last frame drew an item of that kind and name (texture name, label or button text).</summary>
-	internal static bool Drawn(string kind, string name) { return Host.Screen().Any(l => l.StartsWith(kind + " " + name + " ")); }
+	internal static bool Drawn(string kind, string name) { return Shows(kind + " " + name + " "); }
+
+	/// <summary>Whether a line of what the last frame drew (Host.Screen) starts so.</summary>
+	internal static bool Shows(string line) { return Host.Screen().Any(l => l.StartsWith(line)); }
 
 	/// <summary>The saved file of the first profile in the data folder dir.</summary>
 	internal static string Profile(string dir) { return File.ReadAllText(Path.Combine(dir, "Profile1_SaveData.xml")); }

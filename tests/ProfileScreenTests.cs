@@ -25,7 +25,6 @@ public class ProfileScreenTests
 	}
 	static string Xml(string rack) { return Path.Combine(dir, rack + "_SaveData.xml"); }
 	static PlayerData Saved(string rack) { return (PlayerData)GameStateXML.LoadXML(rack + "_SaveData.xml"); }
-	static bool Shows(string line) { return Host.Screen().Any(l => l.StartsWith(line)); }
 
 	[Fact]
 	public void CreateRefusesEmptyNameCapsAtTenAndSelects()
@@ -35,7 +34,7 @@ public class ProfileScreenTests
 		Host.Key("return");
 		Assert.False(File.Exists(Xml("Profile2")));
 		Assert.Equal("", PlayerPrefs.GetString("Profile2"));
-		Assert.True(Shows("textfield \"\""));
+		Assert.True(Play.Shows("textfield \"\""));
 
 		Host.Type("SecondPlayer");
 		Host.Key("return");
@@ -61,7 +60,7 @@ public class ProfileScreenTests
 		for (int i = 0; i < 6; i++) Host.Key("backspace");
 		Host.Type("Renamed");
 		Host.Key("return");
-		Assert.True(Shows("button Renamed"));
+		Assert.True(Play.Shows("button Renamed"));
 		Assert.Equal("Renamed", PlayerPrefs.GetString("Profile2"));
 		Assert.Equal("Renamed", Saved("Profile2").playerName);
 		Assert.Equal("Player 1", Saved("Profile1").playerName);
@@ -80,7 +79,7 @@ public class ProfileScreenTests
 		Assert.False(File.Exists(Xml("Profile2")));
 		Assert.DoesNotContain(File.ReadAllLines(Path.Combine(dir, "PlayerPrefs.txt")), l => l.StartsWith("Profile2="));
 		Assert.Equal("Profile1", PlayerPrefs.GetString("ActiveProfile"));
-		Assert.True(Shows("button Player 1"));
+		Assert.True(Play.Shows("button Player 1"));
 		Assert.Equal(120, Play.Main.playerScore);
 	}
 
@@ -102,7 +101,7 @@ public class ProfileScreenTests
 		Assert.Equal(40, Saved("Profile2").playerScore);
 		Assert.Equal(TrophyType.None, Saved("Profile1").trophiesCrystal[4]);
 		// medals: gold, silver, bronze labels of slot 1 and slot 2
-		Assert.True(Shows("label 1 260 245") && Shows("label 0 164.5 245") && Shows("label 0 70 245"));
-		Assert.True(Shows("label 0 580 300") && Shows("label 1 484 300") && Shows("label 0 390 300"));
+		Assert.True(Play.Shows("label 1 260 245") && Play.Shows("label 0 164.5 245") && Play.Shows("label 0 70 245"));
+		Assert.True(Play.Shows("label 0 580 300") && Play.Shows("label 1 484 300") && Play.Shows("label 0 390 300"));
 	}
 }
