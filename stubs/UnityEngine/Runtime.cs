@@ -65,8 +65,7 @@ namespace UnityEngine
 			try
 			{
 				object[] a = m.GetParameters().Length == 0 ? null : args;
-				object r = m.Invoke(c, a);
-				return r;
+				return m.Invoke(c, a);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException); }
 			catch (ArgumentException e) { LogException(e); }
@@ -383,7 +382,7 @@ namespace UnityEngine
 			GameObject root = CloneTree(src, null, map);
 			root.name = src.name + "(Clone)";
 			if (pos.HasValue) { root.transform.position = pos.Value; root.transform.rotation = rot.Value; }
-			foreach (Object o in map.Values) if (o is Component c && !(o is Transform)) Remap(c, map);
+			foreach (var kv in map) if (kv.Value is Component c && !(c is Transform)) Remap((Component)kv.Key, c, map);
 			var all = new List<GameObject>();
 			root.Collect(all);
 			foreach (GameObject g in all)
@@ -416,10 +415,8 @@ namespace UnityEngine
 			foreach (Transform ch in s.children) CloneTree(ch.gameObject, t, map);
 			return n;
 		}
-		static void Remap(Component k, Dictionary<Object, Object> map)
+		static void Remap(Component src, Component k, Dictionary<Object, Object> map)
 		{
-			Object src = null;
-			foreach (var kv in map) if (kv.Value == (Object)k) { src = kv.Key; break; }
 			bool game = k is MonoBehaviour;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (Type t = k.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
