@@ -87,7 +87,7 @@ internal static partial class Scenes
 	static void InterludeScene(string sceneName)
 	{
 		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
-		Pulsing(Make("Interlude", typeof(GUITexture), typeof(InterludeScreen)), "interlude");
+		GuiTex(Make("Interlude", typeof(GUITexture), typeof(InterludeScreen)), 0.5f, 0.5f, "interlude", new Rect(-128, -128, 256, 256));
 	}
 
 	/// <summary>Frees memory between the menu and the map, then loads the map.</summary>
@@ -97,16 +97,6 @@ internal static partial class Scenes
 		Make("Main Camera", typeof(Camera)).tag = "MainCamera";
 		GameObject go = Make("MemoryCleaning", typeof(GUITexture), typeof(MemoryCleaningScreen));
 		go.GetComponent<MemoryCleaningScreen>().targetScene = "NewMapScreen";
-		Pulsing(go, "memoryCleaning");
-	}
-
-	/// <summary>A GUITexture centred on the screen, 256 pixels square.</summary>
-	static void Pulsing(GameObject go, string texture)
-	{
-		go.transform.position = new Vector3(0.5f, 0.5f, 0);
-		go.transform.localScale = new Vector3(0, 0, 1);
-		GUITexture t = go.GetComponent<GUITexture>();
-		t.texture = Tex(texture);
-		t.pixelInset = new Rect(-128, -128, 256, 256);
+		GuiTex(go, 0.5f, 0.5f, "memoryCleaning", new Rect(-128, -128, 256, 256));
 	}
 }
