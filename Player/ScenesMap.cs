@@ -51,9 +51,7 @@ internal static partial class Scenes
 	{
 		MainAndCamera();
 		GameObject go = Make("WorldMap", typeof(GUITexture), typeof(ShopAPIS), typeof(WorldMap));
-		go.transform.position = new Vector3(0.5f, 0.5f, 0);
-		go.transform.localScale = new Vector3(0, 0, 1);
-		go.GetComponent<GUITexture>().texture = Tex("map");
+		GuiTex(go, 0.5f, 0.5f, "map", new Rect());
 		var map = go.GetComponent<WorldMap>();
 		map.golems = new Texture2D[17]; map.pos = new Vector3[17]; map.levelOrder = new GolemType[17];
 		for (int i = 0; i < 17; i++)
@@ -104,12 +102,8 @@ internal static partial class Scenes
 		hud.locked = Style("locked"); hud.demoLocked = Style("demoLocked"); hud.backButton = Style("backButton");
 		hud.trophyBronze = Tex("trophyBronze"); hud.trophySilver = Tex("trophySilver"); hud.trophyGold = Tex("trophyGold");
 		hud.golemAbility = Tex("golemAbility");
-		GameObject pb = Child(go, "PageBorders", typeof(PageBorders));
-		var borders = pb.GetComponent<PageBorders>();
-		foreach (string f in new[] { "topMargin", "bottomMargin", "medalIcon", "coinsIcon", "backButton", "cartIcon" })
-			typeof(PageBorders).GetField(f).SetValue(borders, Tex(f));
-		borders.textStyle = new GUIStyle(); borders.textStyleBig = new GUIStyle();
-		hud.pageBorders = pb.transform;
+		PageBorders borders = Borders(Child(go, "PageBorders", typeof(PageBorders)));
+		hud.pageBorders = borders.transform;
 		hud.whiteFade = borders.whiteFade = fade;
 		return hud;
 	}

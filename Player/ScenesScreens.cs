@@ -17,9 +17,11 @@ internal static partial class Scenes
 	}
 
 	/// <summary>The coins and medals bar with the back button (drawn bottom-right).</summary>
-	static PageBorders ScreenBorders()
+	static PageBorders ScreenBorders() { return Borders(Make("PageBorders", typeof(PageBorders))); }
+	/// <summary>The art of the PageBorders on go.</summary>
+	static PageBorders Borders(GameObject go)
 	{
-		var b = Make("PageBorders", typeof(PageBorders)).GetComponent<PageBorders>();
+		var b = go.GetComponent<PageBorders>();
 		foreach (string f in new[] { "topMargin", "bottomMargin", "medalIcon", "coinsIcon", "backButton", "cartIcon" })
 			typeof(PageBorders).GetField(f).SetValue(b, Tex(f));
 		b.textStyle = new GUIStyle(); b.textStyleBig = new GUIStyle();
@@ -66,9 +68,7 @@ internal static partial class Scenes
 	{
 		MainAndCamera();
 		GameObject go = Make("Golempedia", typeof(GUITexture), typeof(Golempedia));
-		go.transform.position = new Vector3(0.5f, 0.5f, 0);
-		go.transform.localScale = new Vector3(0, 0, 1);
-		go.GetComponent<GUITexture>().texture = Tex("golempediaBackground");
+		GuiTex(go, 0.5f, 0.5f, "golempediaBackground", new Rect());
 		var g = go.GetComponent<Golempedia>();
 		g.type = new[] { HelpElement.Crystal, HelpElement.Air, HelpElement.Darkness, HelpElement.Earth, HelpElement.Fire, HelpElement.Water };
 		g.golems = new Texture2D[g.type.Length];
