@@ -39,9 +39,6 @@ internal static partial class Scenes
 		}
 	}
 
-	/// <summary>The names the [Scene] builders know (the [SceneMatch] families are not listed).</summary>
-	internal static IEnumerable<string> Names { get { Init(); return named.Keys; } }
-
 	/// <summary>Builds the named scene; false when no builder knows the name (the engine then logs the error).</summary>
 	internal static bool Build(string sceneName)
 	{

@@ -1,14 +1,11 @@
-// Stand-in for the Flurry analytics plug-in (FlurryAndroid): records each session and event it is sent
-// and writes it to the log.
+// Stand-in for the Flurry analytics plug-in (FlurryAndroid): writes each session and event it is sent
+// to the log.
 using System.Collections.Generic;
 
 public static class FlurryAndroid
 {
-	internal static readonly List<string> Records = new List<string>();
-
 	static void Record(string what)
 	{
-		Records.Add(what);
 		UnityEngine.Debug.Log("Flurry: " + what);
 	}
 

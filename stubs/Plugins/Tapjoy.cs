@@ -18,20 +18,15 @@ public static class TapjoyAndroidManager
 
 	internal static void RaiseDisplayAdResponse() { if (getDisplayAdResponseEvent != null) getDisplayAdResponseEvent(); }
 	internal static void RaiseUpdatePoints(int points) { if (getUpdatePointsEvent != null) getUpdatePointsEvent(points); }
-	internal static void RaiseEarnedTapPoints(string param) { if (earnedTapPointsEvent != null) earnedTapPointsEvent(param); }
-	internal static void RaiseUpdatePointsFailed(string error) { if (getUpdatePointsFailedEvent != null) getUpdatePointsFailedEvent(error); }
 }
 
 public static class TapjoyAndroid
 {
-	internal static readonly List<string> Records = new List<string>();
 	internal static int Points;
 	internal static bool BannerShown;
-	internal static TapjoyAdPlacement BannerPlacement;
 
 	static void Record(string what)
 	{
-		Records.Add(what);
 		UnityEngine.Debug.Log("Tapjoy: " + what);
 	}
 
@@ -49,7 +44,6 @@ public static class TapjoyAndroid
 	public static void showDisplayAd(TapjoyAdPlacement placement)
 	{
 		BannerShown = true;
-		BannerPlacement = placement;
 		Record("banner shown at " + placement);
 	}
 

@@ -1,13 +1,9 @@
 // Stand-in for the Velsatro cross-promotion plug-in (VelsatroPlugin): logs what it is asked to show.
-using System.Collections.Generic;
 
 public static class VelsatroPlugin
 {
-	internal static readonly List<string> Records = new List<string>();
-
 	static void Record(string what)
 	{
-		Records.Add(what);
 		UnityEngine.Debug.Log("Velsatro: " + what);
 	}
 

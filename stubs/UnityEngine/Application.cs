@@ -75,7 +75,6 @@ namespace UnityEngine
 		Resources() { }
 		/// <summary>Prefabs the host registers by resource path.</summary>
 		internal static readonly Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
-		internal static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type systemTypeInstance)
@@ -83,36 +82,23 @@ namespace UnityEngine
 			if (prefabs.TryGetValue(path, out Object o) && systemTypeInstance.IsInstanceOfType(o)) return o;
 			if (systemTypeInstance == typeof(GameObject)) return null;
 			if (systemTypeInstance == typeof(Font)) return new Font { name = path };
-			if (systemTypeInstance == typeof(Object))
-				foreach (string ext in new[] { ".txt", ".xml", ".bytes", "" })
-					if (File.Exists(Path.Combine(Folder, path + ext))) return new TextAsset(path, File.ReadAllText(Path.Combine(Folder, path + ext)));
 			if (systemTypeInstance == typeof(Object) || typeof(Texture).IsAssignableFrom(systemTypeInstance)) return new Texture2D(Path.GetFileName(path));
 			return null;
 		}
 		public static void UnloadUnusedAssets() { }
 	}
 
-	/// <summary>A text file under Resources/ (not public: the game reads none through this type).</summary>
-	internal sealed class TextAsset : Object
-	{
-		internal string text;
-		internal TextAsset(string name, string text) { this.name = name; this.text = text; }
-	}
-
 	public sealed class Debug
 	{
 		Debug() { }
-		/// <summary>Every logged line, for tests; hooks see each line as it is written.</summary>
+		/// <summary>Every logged line, for tests.</summary>
 		internal static readonly List<string> lines = new List<string>();
-		internal static readonly List<Action<string>> hooks = new List<Action<string>>();
-		internal static bool quiet;
 		static void Write(string kind, object message)
 		{
 			string line = kind + (message == null ? "Null" : message.ToString());
 			if (lines.Count >= 20000) lines.RemoveRange(0, 10000);
 			lines.Add(line);
-			if (!quiet) Console.WriteLine(line);
-			foreach (Action<string> h in hooks.ToArray()) h(line);
+			Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
