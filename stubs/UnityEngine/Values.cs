@@ -249,10 +249,6 @@ namespace UnityEngine
 			float w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
 			return MultiplyPoint3x4(p) / w;
 		}
-		internal Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z, m10 * v.x + m11 * v.y + m12 * v.z, m20 * v.x + m21 * v.y + m22 * v.z);
-		}
 		// Gauss-Jordan inverse; a singular matrix gives the zero matrix, as Unity.
 		internal Matrix4x4 inverse
 		{
@@ -378,6 +374,5 @@ namespace UnityEngine
 		Random() { }
 		// A number from 0 to 1, both included.
 		public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
-		internal static void InitState(int seed) { rng = new System.Random(seed); }
 	}
 }
