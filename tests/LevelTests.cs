@@ -42,18 +42,21 @@ public class LevelTests
 	}
 
 	/// <summary>Turned aside by a swipe, the golem never reaches the rune: when the hourglass runs out the level
-	/// is a fail (no medal, coins or heart), the fail screen and its summary show; Retry loads the level again.</summary>
+	/// is a fail (no medal, coins or heart, reported once, not at the level's load), the fail screen and its
+	/// summary show; Retry loads the level again.</summary>
 	[Fact]
 	public void LevelFailedOnTimeThenRetry()
 	{
 		string dir = Play.Start("Earth_02_Fountain");
 		Host.Wait(4.6f);
+		Assert.DoesNotContain(Debug.lines, l => l.Contains("event fail("));
 		Assert.True(Host.Drag("Golem", 200, 0));
 		Host.Wait(2);
 		Assert.True(Golem.transform.forward.x > 0.9f);
 		Host.Wait(125);
 		Assert.Equal(1, State.nRunes);
 		Assert.True(Play.Drawn("texture", "earth_fail"));
+		Assert.Single(Debug.lines, l => l.Contains("event fail(level_id=Earth_02_Fountain)"));
 		MainStateMachine main = Play.Main;
 		Assert.Equal(TrophyType.None, main.trophiesEarth[2]);
 		Assert.False(main.survivalEarth[2]);
@@ -67,7 +70,8 @@ public class LevelTests
 	}
 
 	/// <summary>The summary after a win: Next goes through the interlude to the table's next level with the
-	/// index moved on; Map (on a second win) to the world's level selection; Retry reloads the level.</summary>
+	/// index moved on (the stay in the level left is ended); Map (on a second win) to the world's level
+	/// selection; Retry reloads the level.</summary>
 	[Fact]
 	public void SummaryNextMapAndRetry()
 	{
@@ -80,6 +84,7 @@ public class LevelTests
 		Assert.Equal("InterludeAndMemoryScreen", Runtime.loadedLevel);
 		Host.Wait(3);
 		Assert.Equal(main.targetLevelName, Runtime.loadedLevel);
+		Assert.Contains(Debug.lines, l => l.EndsWith("timed event ended level_stay(level_id=" + Level + ")"));
 		Host.Wait(29);
 		Assert.True(Host.Click("buttonMapIcon"));
 		Assert.Equal(StaticFunctions.GetLevelSelectionScene(GolemType.Crystal), main.targetLevelName);
@@ -92,7 +97,7 @@ public class LevelTests
 
 	/// <summary>The medal by time left and runes: one of two runes delivered with over 30 s left is silver
 	/// (gold needs every rune), kept when the clock then runs out; the only rune with under 60 s left is silver,
-	/// with under 30 s bronze. Each win pays the medal's coins less what the level already paid.</summary>
+	/// with under 30 s bronze, then gold. Each win pays the medal's coins less what the level already paid.</summary>
 	[Fact]
 	public void MedalRules()
 	{
@@ -116,5 +121,10 @@ public class LevelTests
 			Assert.Equal(55, main.playerScore);
 		}
 		Assert.Equal(TrophyType.Silver, main.trophiesCrystal[1]);
+		Application.LoadLevel(Level);
+		Host.Wait(5);
+		UntilDelivered(20);
+		Assert.Equal(TrophyType.Gold, State.trophiesWonSoFar);
+		Assert.Equal(55 + 20 - 5, main.playerScore);
 	}
 }

@@ -49,6 +49,19 @@ public class OldMenuTests
 		Assert.Contains(Host.Screen(), l => l.StartsWith("texture levels1 "));
 	}
 
+	/// <summary>The final world opens past 60 levels done over all the other worlds, Sand's counted.</summary>
+	[Fact]
+	public void ThePlanetZoneCountsEveryOtherWorld()
+	{
+		Open("MapScreen");
+		MainStateMachine main = Play.Main;
+		main.nCrystal = 7; main.nAir = 6; main.nDarkness = 6; main.nEarth = 6; main.nFire = 6;
+		main.nWater = 6; main.nNature = 6; main.nMud = 6; main.nLava = 5; main.nIce = 6;   // 60
+		main.nSand = 6;
+		Host.Wait(1);
+		Assert.Contains(Host.Screen(), l => l.StartsWith("button button_Planet "));
+	}
+
 	[Fact]
 	public void TheZoneMapsBackButtonShowsTheTitleMenu()
 	{

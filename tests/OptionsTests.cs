@@ -28,6 +28,7 @@ public class OptionsTests
 		Assert.True(Play.Shows("button Spanish"));
 		Assert.Same(Localized("en"), Localization.GetTextureByLanguageAndDevice("title", true));
 		Assert.Equal("1.50", Localization.LocalizeFloat(1.5f));
+		Assert.Equal("1.05", Localization.LocalizeFloat(1.05f));
 		Press("Spanish");
 		Assert.True(Play.Shows("label Español"));
 		Assert.True(Play.Shows("button Inglés"));
@@ -86,6 +87,7 @@ public class OptionsTests
 	{
 		Play.Start("OptionsScreen");
 		Host.Wait(1);
+		Assert.True(Play.Shows("texture options_atlas(0,0.5,0.125,0.125)"));   // the first flag, in 0..1 coordinates
 		Press("Video options");
 		Assert.True(Play.Shows("label 1024 x 768"));
 		Press("+"); Press("1280 x 720");
@@ -96,7 +98,10 @@ public class OptionsTests
 		Assert.Equal(GRAPHICS_DETAIL.DETAIL_LEVEL_3, saved.graphicsDetailLevel);
 		Assert.Equal(SystemLanguage.English, saved.language);
 
-		Press("Cancel");   // quits first, then leaves the video screen
+		Press("Cancel");   // leaves the video screen for the main one
+		Assert.False(Host.Stopped);
+		Assert.True(Play.Shows("button Video options"));
+		Press("Cancel");   // the main screen quits
 		Assert.True(Host.Stopped);
 	}
 

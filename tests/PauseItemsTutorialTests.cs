@@ -10,13 +10,16 @@ public class PauseItemsTutorialTests
 	static T Find<T>() where T : Object { return (T)Object.FindObjectOfType(typeof(T)); }
 	static LevelStateMachine State { get { return Find<LevelStateMachine>(); } }
 
-	/// <summary>The pause button opens the menu and stops the hourglass; the sound button switches sound off;
-	/// Close resumes (with the sound off); Escape pauses too.</summary>
+	/// <summary>A drag that only ends on the pause button does not pause; the pause button opens the menu and
+	/// stops the hourglass; the sound button switches sound off; Close resumes (with the sound off); Escape
+	/// pauses too.</summary>
 	[Fact]
 	public void PauseSoundAndClose()
 	{
 		Play.Start(Level);
 		Host.Wait(5);
+		Assert.True(Host.Drag("1004 384", 0, 364));
+		Assert.False(State.paused);
 		Assert.True(Host.Click("pauseTexture"));
 		Assert.True(Find<InGameMenu>().enabled);
 		Assert.True(State.paused);

@@ -103,5 +103,12 @@ public class ProfileScreenTests
 		// medals: gold, silver, bronze labels of slot 1 and slot 2
 		Assert.True(Play.Shows("label 1 260 245") && Play.Shows("label 0 164.5 245") && Play.Shows("label 0 70 245"));
 		Assert.True(Play.Shows("label 0 580 300") && Play.Shows("label 1 484 300") && Play.Shows("label 0 390 300"));
+
+		File.Delete(Xml("Profile2"));   // a named slot whose file is gone gets a new one, and Profile1 stays active
+		Application.LoadLevel("ProfileScreen");
+		Host.Wait(1);
+		Assert.True(File.Exists(Xml("Profile2")));
+		Assert.Equal(PROFILE_RACK.Profile1, ProfileManager.activeProfile);
+		Assert.Equal(120, ProfileManager.activePlayerData.playerScore);
 	}
 }

@@ -124,12 +124,12 @@ public class FlurryPlugin : MonoBehaviour
     }
     
     /// <summary>
-    /// Ends the previous stay before starting a new timed one. On the very first call currentLevel
-    /// is null, so nothing is ended.
+    /// Ends the previous stay, under the name it was started with, before starting a new timed one.
+    /// On the very first call currentLevel is null, so nothing is ended.
     /// </summary>
     public static void playerEntersInLevel (string levelName) {
         if (currentLevel != null)
-            endTimedEvent(EVENT_LEVEL_STAY);
+            endTimedEvent("level_stay(level_id="+currentLevel+")");
         currentLevel = levelName;
 
         Dictionary<string, string> parameters = new Dictionary<string, string>();

@@ -29,12 +29,12 @@ public class AudioFadeIn : MonoBehaviour {
 	
 	public virtual void Update() {
 		var currTime = Time.time - startTime;
-		// After duration the volume is no longer touched, so it may stop short of the full level
-		// at the last frame before.
-		if (currTime >= duration)
+		// The first frame past duration sets the full level; after that the volume is no longer
+		// touched.
+		if (currTime - Time.deltaTime >= duration)
 			return;
 
 		if (audio != null)
-			this.audio.volume = this.volume * (currTime/duration);
+			this.audio.volume = this.volume * Mathf.Min(currTime/duration, 1);
 	}
 }

@@ -119,7 +119,7 @@ public class Cannon : MonoBehaviour {
 				tarCtrl.OverrideVelocity(new Vector3(newSpd.x,newSpd.y,newSpd.z));
 			}
 			// An unlocked camera stops following the creature once it flies away.
-			if(orbitCam.target==payload){
+			if(orbitCam && orbitCam.target==payload){
 				if(orbitCam.cameraState==CameraState.Lock){
 					orbitCam.cameraState=CameraState.Orbit;
 				}

@@ -52,7 +52,8 @@ public class DialogCloseButton : MonoBehaviour {
 		if(levelState && levelState.main && levelState.main.isRetryingLevel)
 		{
 			levelState.Invoke("StartLevel", 4.0f); // For Special Levels
-			countdown.StartLevel(); // For all others
+			if(countdown)
+				countdown.StartLevel(); // For all others
 			
 			// Removes the whole dialog, including its parent, so it is not shown again on retry.
 			Destroy(transform.parent.gameObject);

@@ -23,6 +23,7 @@ public class FailMenu : MonoBehaviour
     private int state = 0;
     private float startTime;
     private MessageSystem messageSystem;
+    private bool started;
 
     public FailMenu()
     {
@@ -32,6 +33,7 @@ public class FailMenu : MonoBehaviour
     public virtual void Start()
     {
         // Hidden at start; something else enables it, and that runs OnEnable.
+        started = true;
         gameObject.active = false;
     }
 
@@ -50,7 +52,9 @@ public class FailMenu : MonoBehaviour
 
     public virtual void OnEnable()
     {
-        FlurryPlugin.playerFailsLevel();
+        // The enable at scene load, before Start hides the menu, is no fail.
+        if (started)
+            FlurryPlugin.playerFailsLevel();
         main = (MainStateMachine) FindObjectOfType(typeof(MainStateMachine));
         levelStateMachine = (LevelStateMachine) FindObjectOfType(typeof(LevelStateMachine));
 
@@ -144,10 +148,10 @@ public class FailMenu : MonoBehaviour
 		
         GUI.DrawTexture(new Rect(screenWidth / 2 - width / 2, screenHeight*0.5f - height / 2, (float)width, (float)height), failImage);
 
-        // Needs main here, unlike OnEnable, which handled its absence.
-        GolemType[] basicTypes = StaticFunctions.GetBasicGolemTypes(main.currentLevelType);
+        // As in OnEnable, with no main no golem type prefixes the images.
+        GolemType[] basicTypes = main ? StaticFunctions.GetBasicGolemTypes(main.currentLevelType) : null;
 
-        string golemTypeString = basicTypes[0].ToString().ToLower();
+        string golemTypeString = main ? basicTypes[0].ToString().ToLower() : null;
 
         // draw cubo images
         for(int i = 0; i < CuboManager.timesPlayerHasFailedThisLevel; ++i) {

@@ -107,7 +107,7 @@ public class ForceRegion : MonoBehaviour {
 				Vector3 headNormal;
 				// Picks an arrowhead side axis that is not close to the force direction, so the
 				// head lines never collapse onto the shaft.
-				if (force.normalized.y < 0.5f) {
+				if (Mathf.Abs(force.normalized.y) < 0.5f) {
 					headNormal = new Vector3(0, 1, 0);
 				} else {
 					headNormal = new Vector3(1, 0, 0);

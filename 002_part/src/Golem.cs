@@ -391,6 +391,7 @@ public class Golem : MonoBehaviour {
 				if(this.state == GolemState.LevelEnd) {
 					Instantiate(respawnOneShot, gameObject.transform.position, Quaternion.identity);
 					RemoveFromGame();
+					return;
 				} else if(other.state == GolemState.LevelEnd) return;
 				switch(enemyType) {
 					case EnemyType.BigRock:

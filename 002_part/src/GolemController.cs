@@ -34,6 +34,7 @@ public Transform billboard;
 public Transform blobShadow;
 private CharacterController controller;
 private CollisionFlags collisionFlags;
+private CollisionFlags oldCollisionFlags;
 private Vector3 onFrameForces = new Vector3(0, 0, 0);
 private Vector3 constantForces = new Vector3(0, 0, 0);
 private float nextJump;
@@ -228,9 +229,9 @@ public virtual void SlowUpdate() {
                 tmpLinearDrag = 0;
            }
            
-           // Fall, Fall2 and Jump return to a running state after their delay, chosen by whether
-           // the rune is held.
-           if(time > stateChangeAt + 1.0f) {
+           // Fall, Fall2 and Jump return to a running state after their delay (Fall2 after its
+           // slide window), chosen by whether the rune is held.
+           if(time > stateChangeAt + 2.5f) {
                 if(this != null) {
                     if(!((Golem) transform.GetComponent(typeof(Golem))).hasRune) {
                         ((Golem) transform.GetComponent(typeof(Golem))).SetState(GolemState.AutoWalk);
@@ -289,10 +290,11 @@ public virtual void SlowUpdate() {
         }
 	}
 
-    CollisionFlags oldCollisionFlags = collisionFlags;
+    // Landing (flags changed since the last slow update, now grounded) resets the jump count.
     if(!collisionFlags.Equals(oldCollisionFlags) && IsGrounded()) {
        golemConsecutiveJumps = 0;
     }
+    oldCollisionFlags = collisionFlags;
 }
 
 public virtual void FixedUpdate() {

@@ -246,7 +246,7 @@ public class Golempedia : MonoBehaviour {
 			if (StaticFunctions.IsMouseOverCirc(rt)) {
 				if (mPress) {
 					this.selectedIndex = i;
-				} else if (mUp && this.lastSelectedIndex == this.selectedIndex) {
+				} else if (mUp && this.selectedIndex == i && this.lastSelectedIndex == this.selectedIndex) {
 					this.lastPopup = t;
 					this.lastSelectedIndex = this.selectedIndex;
 					this.selectedElements[0] = this.type[i];
@@ -254,7 +254,7 @@ public class Golempedia : MonoBehaviour {
 					this.FindPortrait();
 					this.golempediaState = GolempediaState.GolemSelected;
 					this.pageBorder.SetEnableBackButton(false);
-				} else if (mUp && this.lastSelectedIndex != this.selectedIndex) {
+				} else if (mUp && this.selectedIndex == i && this.lastSelectedIndex != this.selectedIndex) {
 					this.lastPopup = t;
 					this.selectedElements[0] = this.type[i];
 					this.selectedElements[1] = HelpElement.None;

@@ -26,9 +26,13 @@ public class HourGlass : MonoBehaviour
 		// t is clamped into the range 0 to t_max, and the grains are hidden at both ends.
 		if(t>=t_max) {
 			t = t_max;
+			top.localScale = new Vector3(0, 0, 0);
+			bottom.localScale = 1.5f*new Vector3(1, 1, 1);
 			grains.gameObject.active = false;
 		} else if(t<=0) {
 				t = 0;
+				top.localScale = 1.5f*new Vector3(1, 1, 1);
+				bottom.localScale = new Vector3(0, 0, 0);
 				grains.gameObject.active = false;
 		} else {
 				

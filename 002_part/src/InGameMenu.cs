@@ -182,12 +182,12 @@ public class InGameMenu : MonoBehaviour
 			
 			if(hasNextLevel)
 				GUI.DrawTexture(r, nextLevel);
-			else if(!main.isPC && skipItems>0) {
+			else if((!main || !main.isPC) && skipItems>0) {
 					GUI.DrawTexture(r, skipLevel);
 					GUI.color = new Color(1, 1, 1, 1);
 				
 				/* Enough skips remaining, so we don't have to process the shortage cases */
-			} else if(!main.isPC) {
+			} else if(!main || !main.isPC) {
 					GUI.color = new Color(0.5f, 0.5f, 0.5f, 1);
 					GUI.DrawTexture(r, skipLevel);
 					// The shortage case leaves GUI.color red; the label below then resets it to
@@ -196,7 +196,7 @@ public class InGameMenu : MonoBehaviour
 			}
 			
 			//Remaining skips
-			if(!hasNextLevel && !main.isPC) {
+			if(!hasNextLevel && (!main || !main.isPC)) {
 				size = w*0.16f;
 				if(w<600)
 					GUI.Label(new Rect(w/2 + w*0.12f - size/2, h/2 + w*0.175f - size/2, size, size), "x"+skipItems, textStyle);

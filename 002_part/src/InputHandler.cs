@@ -111,7 +111,7 @@ public class InputHandler : MonoBehaviour {
 			// Multi-touch presses are ignored here so gestures do not start a drag.
 			if (Input.GetMouseButtonDown(0) && Input.touchCount<2) {				
 				if (Input.mousePosition.x > Screen.width-100*aspect)
-					if (Input.mousePosition.y < Screen.height-100*aspect) 
+					if (Input.mousePosition.y < 100*aspect) 
 						mouseDownOnMenu = true;
 				
 				lastButtonDown = Time.time;

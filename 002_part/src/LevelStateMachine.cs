@@ -365,7 +365,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
                     }
                 }
 
-                if (runePoker && trophiesWonSoFar == TrophyType.Gold)
+                if (runePoker && trophiesWonSoFar == TrophyType.Gold && (bool)main)
                 {
                     UnityEngine.Debug.Log("Unlock Achievement POKER");
                     main.UnlockAchievement(Achievement.Poker);
@@ -796,7 +796,8 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
         else if (t - enemyDieTimeStamp < 1.5f && !bugzerComboAchieve)
         {
             UnityEngine.Debug.Log("UnlockAchievement BugzerCombo");
-            main.UnlockAchievement(Achievement.BugzerCombo);
+            if ((bool)main)
+                main.UnlockAchievement(Achievement.BugzerCombo);
         }
 
         else

@@ -185,7 +185,8 @@ public class Localization : MonoBehaviour
 		float localValueFloat = Mathf.Abs( valueFloat );
 		
 		int valueFloorFloat = ((int)Mathf.Floor(localValueFloat));
-		float valueDecimals = 100*( localValueFloat - Mathf.Floor(localValueFloat) );
+		// Taken from the value as a decimal, so 1.05 (just under it as a float) keeps its 5 hundredths.
+		decimal valueDecimals = 100*( (decimal)localValueFloat - valueFloorFloat );
 		// Truncates to two decimal places instead of rounding, so 2.999 gives "2.99". A value such
 		// as 0.005 gives "0".
 		int valueDecimalCeil = ((int)(valueDecimals));
@@ -201,9 +202,9 @@ public class Localization : MonoBehaviour
 				decimalSeparator = ",";
 		}
 		
- 		// The sign is put back on the integer part. For a value between -1 and 0 the integer part
- 		// is 0, so the minus sign is lost: -0.5 gives "0.50".
- 		string resultString = string.Empty + LocalizeInteger( signo*valueFloorFloat ) + string.Empty;
+ 		// The sign is put back on the integer part, or in front of it when that is 0: -0.5 gives
+ 		// "-0.50".
+ 		string resultString = (signo < 0 && valueFloorFloat == 0 && valueDecimalCeil != 0 ? "-" : string.Empty) + LocalizeInteger( signo*valueFloorFloat ) + string.Empty;
 	
 		// Whole numbers print with no decimal part. Otherwise exactly two digits follow the
 		// separator: 1.05 gives "1.05", or "1,05" in Spanish.

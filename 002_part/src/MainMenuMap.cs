@@ -148,7 +148,7 @@ public class MainMenuMap : MonoBehaviour
 			widthButton = (int)(backButton.normal.background.width*1.25f);
 			heightButton = (int)(backButton.normal.background.height*1.25f);
 			
-			if (GUI.Button(new Rect(screenWidth - 25*scale_ - widthButton*scale_, screenHeight + 20*scale_ - heightButton*scale_, widthButton*scale_, heightButton*scale_), string.Empty, backButton))
+			if (GUI.Button(new Rect(screenWidth - 25*scale_ - widthButton*scale_, screenHeight - 20*scale_ - heightButton*scale_, widthButton*scale_, heightButton*scale_), string.Empty, backButton))
 			{
 				mainMenu.gameObject.SetActiveRecursively(true);
 				gameObject.SetActiveRecursively(false);

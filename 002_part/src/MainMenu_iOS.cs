@@ -108,10 +108,14 @@ public partial class MainMenu_iOS : MonoBehaviour
     public virtual void OnGUI()
     {
         MainMenu_iOS m = this;
-        string str = !main.isPremium ? "Fremium " : "Premium ";
-        str = RuntimeServices.op_Addition(str, !main.isTablet ? " " : "HD ");
-        str = RuntimeServices.op_Addition(str, !main.isTest ? " " : "TEST ");
-        str = RuntimeServices.op_Addition(str, main.buildVersion);
+        string str = string.Empty;
+        if (!!main)
+        {
+            str = !main.isPremium ? "Fremium " : "Premium ";
+            str = RuntimeServices.op_Addition(str, !main.isTablet ? " " : "HD ");
+            str = RuntimeServices.op_Addition(str, !main.isTest ? " " : "TEST ");
+            str = RuntimeServices.op_Addition(str, main.buildVersion);
+        }
 
         // Press and release are sampled once per pass and shared by every button. A tap counts
         // only if the press and the release both land inside the same button.

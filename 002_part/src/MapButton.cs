@@ -191,7 +191,7 @@ public class MapButton : UnityEngine.MonoBehaviour
 		{
 			// Planet needs more than FINAL_CONDITION finished levels over all other kinds, e.g. 61
 			// when it is 60.
-			int total = main.nCrystal + main.nAir + main.nDarkness + main.nEarth + main.nFire + main.nWater + main.nNature + main.nMud + main.nLava + main.nIce + main.nPlasma + main.nMist + main.nObsidian + main.nSmoke + main.nSteam;
+			int total = main.nCrystal + main.nAir + main.nDarkness + main.nEarth + main.nFire + main.nWater + main.nNature + main.nMud + main.nSand + main.nLava + main.nIce + main.nPlasma + main.nMist + main.nObsidian + main.nSmoke + main.nSteam;
 			if (total > FINAL_CONDITION) result = main.nPlanet;
 		}
 		return result;

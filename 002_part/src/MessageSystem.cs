@@ -330,7 +330,7 @@ public class MessageSystem : MonoBehaviour {
 		} else if (state==2) {
 			
 			if (time-initialSummaryTime < fadeOutTime) 
-				alphaTexture=(1-(time-initialSummaryTime))/fadeOutTime;
+				alphaTexture=1-(time-initialSummaryTime)/fadeOutTime;
 			else
 			{
 				//Save the queue processed in shownMessages

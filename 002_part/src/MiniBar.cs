@@ -49,7 +49,7 @@ public  class MiniBar : MonoBehaviour
 	transform.position = pos;
 	state = (int)PANEL_STATE.disabled;
 	// On PC the bar removes itself; the rest of Start still runs this frame.
-	if (main.isPC)
+	if (main && main.isPC)
 		Destroy(gameObject);
         
 	// Only the first item's width is read, so all items are assumed to share one authored size.
@@ -247,7 +247,7 @@ public  class MiniBar : MonoBehaviour
 		if (item.guiTexture)
 	{
 			item.guiTexture.enabled = result;
-		if (item.GetChild(0))
+		if (item.childCount > 0)
 			if (item.GetChild(0).guiText)
 				item.GetChild(0).guiText.enabled = result;
 	}

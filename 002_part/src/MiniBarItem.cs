@@ -32,6 +32,7 @@ public  class MiniBarItem : MonoBehaviour
 
             public virtual void  UpdateQuantity ( int val  ){
 	// Shows the count with an "x" suffix, for example "3x".
-	text.text = val+"x";
+	if (text)
+		text.text = val+"x";
 }
 }

@@ -208,8 +208,8 @@ public class OptionsScreen : MonoBehaviour
 	{
 		PlayerData profile = ProfileManager.activePlayerData;
 
-		// The console state saves the profile without copying any selection into it.
 		switch (currentState) {
+			case (OPTIONS_STATE_MACHINE.STATE_CONSOLE):
 			case (OPTIONS_STATE_MACHINE.STATE_DESKTOP):
 				  profile.language = selectedLanguage;
 				  break;
@@ -236,9 +236,10 @@ public class OptionsScreen : MonoBehaviour
 	
 	private void Cancel ()
 	{
-        // Quit is requested first; in the editor it does nothing, so the state reset below still
-        // runs there.
-        Application.Quit();
+        // Cancel on a main screen quits (in the editor it does nothing); on a desktop sub-screen it
+        // returns to the desktop main screen below.
+        if (currentState != OPTIONS_STATE_MACHINE.STATE_DESKTOP_VIDEO && currentState != OPTIONS_STATE_MACHINE.STATE_DESKTOP_AUDIO)
+            Application.Quit();
 		PlayerData profile = ProfileManager.activePlayerData;
 		
 		switch (currentState) {
@@ -433,7 +434,7 @@ public class OptionsScreen : MonoBehaviour
 			int   n_pos = (int) (i + flagPosOffset) * 256; 
 			Rect  R     = new Rect(R_FLAGS.x + n_pos, R_FLAGS.y, 256, 256);	
 			float u_pos = ((x_pos - flag_size) / tex_width);
-			float v_pos = tex_width - sizeOfAllFlagsSquared - flag_size;
+			float v_pos = (tex_width - sizeOfAllFlagsSquared - flag_size) / tex_width;
 			float size  = flag_size / tex_width;
 			GUI.DrawTextureWithTexCoords(R, options_atlas, new Rect(u_pos, v_pos, size, size));
         

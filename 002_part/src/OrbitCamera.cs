@@ -210,12 +210,14 @@ public class OrbitCamera : MonoBehaviour {
 			Vector2 touch2Distance = (Vector2)touch2 - (Vector2)this.touch2;
 			// With fingers closer than a quarter of the screen width, the angle between them is
 			// too noisy to use, so rotation is ignored. Otherwise the delta is wrapped into [-180,
-			// 180], so crossing the atan2 seam at ±180° doesn't read as a full turn.
+			// 180], and its speed taken again, so crossing the atan2 seam at ±180° doesn't read as a
+			// fast full turn.
 			if(Vector2.Distance(touch1, touch2)<Screen.width/4) deltaTouchAngle = 0;
 			else
 			{
 				while(deltaTouchAngle>180) deltaTouchAngle-=360;
 				while(deltaTouchAngle<-180) deltaTouchAngle+=360;
+				deltaTouchAngleAbs = Mathf.Abs(deltaTouchAngle)/deltaTime;
 			}
 			if(touch1Distance.magnitude>0) touch1Distance = touch1Distance.normalized;
 			if(touch2Distance.magnitude>0) touch2Distance = touch2Distance.normalized;
@@ -366,6 +368,7 @@ public class OrbitCamera : MonoBehaviour {
 			{
 				while(deltaTouchAngle>180) deltaTouchAngle-=360;
 				while(deltaTouchAngle<-180) deltaTouchAngle+=360;
+				deltaTouchAngleAbs = Mathf.Abs(deltaTouchAngle)/deltaTime;
 			}
 			if(touch1Distance.magnitude>0) touch1Distance = touch1Distance.normalized;
 			if(touch2Distance.magnitude>0) touch2Distance = touch2Distance.normalized;

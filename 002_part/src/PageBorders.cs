@@ -95,7 +95,7 @@ public class PageBorders : MonoBehaviour
 		}
 		
 		
-		if(topMargin)
+		if(topMargin && main)
 		{					
 			//Draw Flake Icon
 			GUI.DrawTexture(new Rect(3*ratio, 3, 55*ratio, 55*ratio), coinsIcon);

@@ -289,9 +289,10 @@ public class ProfileManager {
 		// Reads the rack from prefs, not from the cached activeProfile.
 		PROFILE_RACK rack = GetActiveProfile();
 
-		// Always sync to active data
+		// Always sync to active data; null (this rack is loaded already) keeps the data in memory
 		PlayerData playerData = LoadProfile(rack, true);
-		activePlayerData = playerData;
+		if(playerData != null)
+			activePlayerData = playerData;
 
 		return playerData;
 		
@@ -341,8 +342,13 @@ public class ProfileManager {
 			
 		} else {      
 			
-			// A missing file creates, saves and activates a new profile regardless of useAsActive.
-			playerData = CreateProfile(rack,GetDefaultUserName(), true, true);
+			// A missing file creates and saves a new profile; it becomes active only with useAsActive.
+			if(useAsActive)
+				playerData = CreateProfile(rack,GetDefaultUserName(), true, true);
+			else {
+				playerData = new PlayerData(GetDefaultUserName());
+				SaveProfile(rack, playerData);
+			}
 		}
 		
 		// returns it when all successful
@@ -402,25 +408,26 @@ public class ProfileManager {
 	/// </param>
 	static public void DeleteProfile(PROFILE_RACK rack) {
 		
-		// Checks the active slot rather than the rack given, so with no active profile nothing is
-		// deleted.
-		if(activeProfile == PROFILE_RACK.ProfileNone)
+		if(rack == PROFILE_RACK.ProfileNone)
 			return;
 		
 		string saveDataFile = rack + KEY_PLAYERDATA_FILENAME_SUFFIX;
 		
 		GameStateXML.DeleteXML(saveDataFile);
 		
-		// delete references
-		activeProfile = PROFILE_RACK.ProfileNone;
-		// Clears the cache even when a rack other than the active one was deleted.
-		activePlayerData = null;
+		// delete references, when the rack deleted is the active one
+		bool wasActive = rack == activeProfile;
+		if(wasActive) {
+			activeProfile = PROFILE_RACK.ProfileNone;
+			activePlayerData = null;
+		}
 		
 		PlayerPrefs.DeleteKey(""+rack);
 		PlayerPrefs.Save();
 		
 		// Slot one becomes active afterwards, with no data loaded until a load call.
-		SetActiveProfile(PROFILE_RACK.Profile1);
+		if(wasActive)
+			SetActiveProfile(PROFILE_RACK.Profile1);
 		
 	}
 	

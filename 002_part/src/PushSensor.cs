@@ -39,14 +39,14 @@ public class PushSensor : MonoBehaviour
       og1.BeginFusion(og2);
       og2.BeginFusion(og1);
     }
-    if( canPushBlocks && other.attachedRigidbody ){
+    if( canPushBlocks && other.attachedRigidbody && other.GetComponent(typeof(MoveableBlock)) ){
       ((MoveableBlock) other.GetComponent(typeof(MoveableBlock))).isBeingPushed = true;
 
     }
   }
 
   public virtual void OnTriggerExit ( Collider other  ) {
-    if( canPushBlocks && other.attachedRigidbody ){
+    if( canPushBlocks && other.attachedRigidbody && other.GetComponent(typeof(MoveableBlock)) ){
       ((MoveableBlock) other.GetComponent(typeof(MoveableBlock))).isBeingPushed = false;
       ((MoveableBlock) other.GetComponent(typeof(MoveableBlock))).pushEndedAt = Time.time;
     }

@@ -19,11 +19,14 @@ public class Scaler : MonoBehaviour {
 		// After 0.5 s with duration 1, the fraction is 0.5, giving the midpoint between original
 		// and target scale.
 		var timeFraction = (Time.time - lastSwitch) / duration;
+		// Switched off, it scales back from the target to the original.
 		if (timeFraction > 1) {
-			transform.localScale = targetScale;
+			transform.localScale = activated ? targetScale : originalScale;
 			enabled = false;
-		} else {
+		} else if (activated) {
 			transform.localScale = (targetScale - originalScale) * timeFraction + originalScale;
+		} else {
+			transform.localScale = (originalScale - targetScale) * timeFraction + targetScale;
 		}
 	}
 

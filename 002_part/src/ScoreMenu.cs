@@ -129,7 +129,7 @@ public class ScoreMenu : MonoBehaviour
         hTime = 0.66f;
         wTime = 1.07f;
         // The object starts inactive; OnEnable and OnGUI only run once something else activates
-        // it, while startTime is already set here.
+        // it, and OnEnable sets startTime then.
         this.gameObject.SetActive(false);
         MainStateMachine mainStateMachine = MainStateMachine.GetMainStateMachine();
         this.type = mainStateMachine.currentLevelType;
@@ -288,9 +288,9 @@ public class ScoreMenu : MonoBehaviour
         }
         num4 = (int)((float)num3 * 0.19f);
         num5 = (int)((float)num3 * 0.19f);
-        string text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(this.timeRemaining / 60f));
-        // Seconds rounded; 59.6 s rounds to 60, so the label can read as "m:60".
-        string text2 = RuntimeServices.op_Addition(string.Empty, Mathf.Round(this.timeRemaining - Mathf.Floor(this.timeRemaining / 60f) * 60f));
+        string text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(Mathf.Round(this.timeRemaining) / 60f));
+        // Seconds rounded before the minutes are taken, so 59.6 s reads "1:00".
+        string text2 = RuntimeServices.op_Addition(string.Empty, Mathf.Round(this.timeRemaining) - Mathf.Floor(Mathf.Round(this.timeRemaining) / 60f) * 60f);
         // Pads single-digit seconds, so 65 s reads "1:05".
         if (text2.Length < 2)
         {

@@ -89,6 +89,10 @@ public class StateReporter : UnityEngine.MonoBehaviour
                     this.lvStateMachine.gameObject.audio.PlayOneShot(this.lvStateMachine.notificationFX);
                 }
             }
+            else
+            {
+                this.notificationMarkerIsVisible = false;
+            }
         }
     }
 }

@@ -1852,7 +1852,7 @@ public class StaticFunctions : MonoBehaviour {
 			if(levelState.lastTrophy==TrophyType.None) val = 5; else if (levelState.lastTrophy == TrophyType.Bronze) val = 4; else val=0;
 			break;
 		case TrophyType.Gold:
-			if (levelState.lastTrophy == TrophyType.None) val = 20; else if (levelState.lastTrophy == TrophyType.Bronze) val = 19; else if (levelState.lastTrophy == TrophyType.Silver) val = 14; else val=0;
+			if (levelState.lastTrophy == TrophyType.None) val = 20; else if (levelState.lastTrophy == TrophyType.Bronze) val = 19; else if (levelState.lastTrophy == TrophyType.Silver) val = 15; else val=0;
 			break;
 		}
 		return val;

@@ -91,7 +91,7 @@ public class Translator_SignalCount : StateReporter
 			// Only an on signal can change the state here. An off signal that still leaves the
 			// count at or above signalsNeeded has no effect.
 			if (signalsCounter >= signalsNeeded){
-				if (activated != isActivated){
+				if (activated != isActivated && isActivated){
 					Debug.Log(activated + " != " + isActivated);
 					canUpdate = true;
 					isReversing = false;

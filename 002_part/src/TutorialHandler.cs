@@ -44,8 +44,8 @@ public class TutorialHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Loaded textures are destroyed only outside the editor. The second loop destroys the shared
-    /// atlas once per device help entry.
+    /// Loaded textures are destroyed only outside the editor, the tutorial images and then the
+    /// device help textures.
     /// </summary>
     public virtual void OnDestroy()
     {
@@ -66,7 +66,7 @@ public class TutorialHandler : MonoBehaviour
         {
             if (!UnityEngine.Application.isEditor)
             {
-                UnityEngine.Object.Destroy(this.deviceHelpAtlas);
+                UnityEngine.Object.Destroy(tmp_173[i_172]);
             }
         }
     }
@@ -413,9 +413,9 @@ public class TutorialHandler : MonoBehaviour
                 rect = this.GetRectangleForBlink(this.tutorialImage[4]);
                 UnityEngine.GUI.DrawTexture(rect, this.tutorialImage[4]);
                 Altar obj = ((Altar)(UnityEngine.Object.FindObjectOfType(typeof(Altar))));
-                if (this.renderer.material.mainTexture != this.deviceHelp[2])
+                if (obj.renderer.material.mainTexture != this.deviceHelp[2])
                 {
-                    this.renderer.material.mainTexture = this.deviceHelp[2];
+                    obj.renderer.material.mainTexture = this.deviceHelp[2];
                 }
                 if (this.zoomOutCamera)
                 {

@@ -65,8 +65,8 @@ public class WorldMap : MonoBehaviour {
 		
 		GetNextNewWorld();
 		
-		// Only an index above 0 starts the new-world reveal (mode 2).
-		if (newWorldIndex > 0) {
+		// Any new world's index (0 or more) starts the new-world reveal (mode 2).
+		if (newWorldIndex >= 0) {
 			SetMenuMode(2);
 		}
 		
