@@ -80,12 +80,15 @@ public class InGameMenu : MonoBehaviour
 		
 		var audio = true;
 		
+		var isPC = false;
+		
 		//Get game data
 		if(main) {
 			hasNextLevel = (main.currentLevelIndex < StaticFunctions.LastLevel(main.currentLevelType, main))?true:false;
 			skipItems = main.itemSkipLevel;
 			
 			audio = main.audioOn;
+			isPC = main.isPC;
 		}
 		
 		//Failsafe
@@ -182,12 +185,12 @@ public class InGameMenu : MonoBehaviour
 			
 			if(hasNextLevel)
 				GUI.DrawTexture(r, nextLevel);
-			else if((!main || !main.isPC) && skipItems>0) {
+			else if(!isPC && skipItems>0) {
 					GUI.DrawTexture(r, skipLevel);
 					GUI.color = new Color(1, 1, 1, 1);
 				
 				/* Enough skips remaining, so we don't have to process the shortage cases */
-			} else if(!main || !main.isPC) {
+			} else if(!isPC) {
 					GUI.color = new Color(0.5f, 0.5f, 0.5f, 1);
 					GUI.DrawTexture(r, skipLevel);
 					// The shortage case leaves GUI.color red; the label below then resets it to
@@ -196,7 +199,7 @@ public class InGameMenu : MonoBehaviour
 			}
 			
 			//Remaining skips
-			if(!hasNextLevel && (!main || !main.isPC)) {
+			if(!hasNextLevel && !isPC) {
 				size = w*0.16f;
 				if(w<600)
 					GUI.Label(new Rect(w/2 + w*0.12f - size/2, h/2 + w*0.175f - size/2, size, size), "x"+skipItems, textStyle);

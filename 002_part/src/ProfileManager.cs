@@ -415,19 +415,16 @@ public class ProfileManager {
 		
 		GameStateXML.DeleteXML(saveDataFile);
 		
-		// delete references, when the rack deleted is the active one
-		bool wasActive = rack == activeProfile;
-		if(wasActive) {
-			activeProfile = PROFILE_RACK.ProfileNone;
-			activePlayerData = null;
-		}
-		
 		PlayerPrefs.DeleteKey(""+rack);
 		PlayerPrefs.Save();
 		
-		// Slot one becomes active afterwards, with no data loaded until a load call.
-		if(wasActive)
+		// delete references, when the rack deleted is the active one; slot one becomes active
+		// afterwards, with no data loaded until a load call.
+		if(rack == activeProfile) {
+			activeProfile = PROFILE_RACK.ProfileNone;
+			activePlayerData = null;
 			SetActiveProfile(PROFILE_RACK.Profile1);
+		}
 		
 	}
 	

@@ -288,9 +288,10 @@ public class ScoreMenu : MonoBehaviour
         }
         num4 = (int)((float)num3 * 0.19f);
         num5 = (int)((float)num3 * 0.19f);
-        string text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(Mathf.Round(this.timeRemaining) / 60f));
         // Seconds rounded before the minutes are taken, so 59.6 s reads "1:00".
-        string text2 = RuntimeServices.op_Addition(string.Empty, Mathf.Round(this.timeRemaining) - Mathf.Floor(Mathf.Round(this.timeRemaining) / 60f) * 60f);
+        float roundedTime = Mathf.Round(this.timeRemaining);
+        string text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(roundedTime / 60f));
+        string text2 = RuntimeServices.op_Addition(string.Empty, roundedTime - Mathf.Floor(roundedTime / 60f) * 60f);
         // Pads single-digit seconds, so 65 s reads "1:05".
         if (text2.Length < 2)
         {
