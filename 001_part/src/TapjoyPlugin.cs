@@ -41,8 +41,7 @@ public class TapjoyPlugin : MonoBehaviour
 	/// </summary>
 	public static int GetTapjoyCoins()
 	{
-		int result = TapjoyPlugin.tapjoyCoins;
-		return result;
+		return TapjoyPlugin.tapjoyCoins;
 	}
 	/// <summary>
 	/// Asks the service to spend the points; the cached tapjoyCoins stays the same until
@@ -186,22 +185,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_APP_ID_FREE";
+				result = TapjoyPlugin.APP_ID_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_APP_ID_FREE";
+				result = TapjoyPlugin.APP_ID_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_APP_ID";
+				result = TapjoyPlugin.APP_ID_HD;
 			}
 			else
 			{
-				result = "TAPJOY_APP_ID";
+				result = TapjoyPlugin.APP_ID;
 			}
 		}
 		return result;
@@ -213,22 +212,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_APP_KEY_FREE";
+				result = TapjoyPlugin.APP_KEY_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_APP_KEY_FREE";
+				result = TapjoyPlugin.APP_KEY_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_APP_KEY";
+				result = TapjoyPlugin.APP_KEY_HD;
 			}
 			else
 			{
-				result = "TAPJOY_APP_KEY";
+				result = TapjoyPlugin.APP_KEY;
 			}
 		}
 		return result;
@@ -243,22 +242,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_WELRETEC_APP_ID_HD";
+				result = TapjoyPlugin.WELRETEC_APP_ID_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_WELRETEC_APP_ID";
+				result = TapjoyPlugin.WELRETEC_APP_ID_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_WELRETEC_APP_ID_HD";
+				result = TapjoyPlugin.WELRETEC_APP_ID_HD;
 			}
 			else
 			{
-				result = "TAPJOY_WELRETEC_APP_ID";
+				result = TapjoyPlugin.WELRETEC_APP_ID;
 			}
 		}
 		return result;
@@ -270,22 +269,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_WELRETEC_APP_KEY_HD";
+				result = TapjoyPlugin.WELRETEC_APP_KEY_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_WELRETEC_APP_KEY";
+				result = TapjoyPlugin.WELRETEC_APP_KEY_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_WELRETEC_APP_KEY_HD";
+				result = TapjoyPlugin.WELRETEC_APP_KEY_HD;
 			}
 			else
 			{
-				result = "TAPJOY_WELRETEC_APP_KEY";
+				result = TapjoyPlugin.WELRETEC_APP_KEY;
 			}
 		}
 		return result;
@@ -297,22 +296,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_TEST_APP_ID";
+				result = TapjoyPlugin.TEST_APP_ID_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_TEST_APP_ID";
+				result = TapjoyPlugin.TEST_APP_ID_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_TEST_APP_ID";
+				result = TapjoyPlugin.TEST_APP_ID_HD;
 			}
 			else
 			{
-				result = "TAPJOY_TEST_APP_ID";
+				result = TapjoyPlugin.TEST_APP_ID;
 			}
 		}
 		return result;
@@ -324,22 +323,22 @@ public class TapjoyPlugin : MonoBehaviour
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_TEST_APP_KEY";
+				result = TapjoyPlugin.TEST_APP_KEY_FREE_HD;
 			}
 			else
 			{
-				result = "TAPJOY_TEST_APP_KEY";
+				result = TapjoyPlugin.TEST_APP_KEY_FREE;
 			}
 		}
 		else
 		{
 			if (iamTablet)
 			{
-				result = "TAPJOY_TEST_APP_KEY";
+				result = TapjoyPlugin.TEST_APP_KEY_HD;
 			}
 			else
 			{
-				result = "TAPJOY_TEST_APP_KEY";
+				result = TapjoyPlugin.TEST_APP_KEY;
 			}
 		}
 		return result;
