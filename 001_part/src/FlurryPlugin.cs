@@ -285,7 +285,7 @@ public class FlurryPlugin : MonoBehaviour
             if (isFree()) {
                 if (isTablet())
                     return WELRETEC_ANDROID_TABLET_FREE_KEY;
-                return ANDROID_PHONE_FREE_KEY;
+                return WELRETEC_ANDROID_PHONE_FREE_KEY;
             } else {
                 if (isTablet())
                     return WELRETEC_ANDROID_TABLET_PREMIUM_KEY;
@@ -358,9 +358,9 @@ public class FlurryPlugin : MonoBehaviour
     }
     #endregion Android
     
-    #region AndroidHungarian
+    #region Android errors
     public static void androidOnError (string errorId, string message, string errorClass) {
         FlurryAndroid.onError(errorId, message, errorClass);
     }
-    #endregion AndroidHungarian
+    #endregion Android errors
 }

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 /// <summary>
 /// Declares no members, so it holds no state or behavior.
