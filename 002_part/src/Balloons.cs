@@ -49,21 +49,21 @@ public class Balloons : MonoBehaviour {
 	public virtual void OnTriggerEnter (Collider hObject) {
 		
 		if (nBalloons > 0) {
-			var targetGolemSCript = hObject.GetComponent(typeof(GolemController)) as GolemController;
-			var targetGolem = hObject.GetComponent(typeof(Golem)) as Golem;
+			var golemController = hObject.GetComponent(typeof(GolemController)) as GolemController;
+			var golem = hObject.GetComponent(typeof(Golem)) as Golem;
 			
-			if (targetGolemSCript != null && targetGolem != null) 
+			if (golemController != null && golem != null) 
 			{
 				// A golem already holding balloons, or these balloons already holding a golem,
 				// blocks a new attach.
-				if (targetGolem.balloons != null)
+				if (golem.balloons != null)
 					return;
-				if (this.targetGolem == null && targetGolem.isEnemy == false) {
-					targetGolem.balloons = gameObject.GetComponent(typeof(Balloons)) as Balloons;
-					this.targetGolem = targetGolemSCript;
-					transform.parent = targetGolem.rightHandBone;
+				if (this.targetGolem == null && golem.isEnemy == false) {
+					golem.balloons = gameObject.GetComponent(typeof(Balloons)) as Balloons;
+					this.targetGolem = golemController;
+					transform.parent = golem.rightHandBone;
 					transform.localPosition = new Vector3(0,0,0);
-					targetGolem.SetState(GolemState.Hang);
+					golem.SetState(GolemState.Hang);
 					this.enabled = true;
 					if(gameObject.GetComponent(typeof(BoxCollider)) != null)
 						(gameObject.GetComponent(typeof(BoxCollider)) as BoxCollider).size = new Vector3(12,12,12);

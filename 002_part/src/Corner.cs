@@ -10,9 +10,9 @@ public class Corner : MonoBehaviour {
 	
     public void OnTriggerEnter(Collider hObject) {
         // Only golems react; any other collider entering the corner is ignored.
-        Golem go = (Golem)hObject.GetComponent(typeof(Golem));
-		if(go != null)
-            go.HitCorner(this.transform);
+        Golem golem = (Golem)hObject.GetComponent(typeof(Golem));
+		if(golem != null)
+            golem.HitCorner(this.transform);
     }
 
     public void Main() {

@@ -240,12 +240,12 @@ public class Credits : MonoBehaviour {
 		GUI.color = new Color(1, 1, 1, 1);
 		
 		//Back button
-		float getCoinsSizeXCurrent = backSizeX;
+		float backSizeXCurrent = backSizeX;
         if(isBackButtonPressed)
-			getCoinsSizeXCurrent = backSizeX * selectedButtonFactor;
+			backSizeXCurrent = backSizeX * selectedButtonFactor;
 		
 		if(backArrowTexture)
-			PYXGUI.DrawCenteredTexture(backOffsetX - (getCoinsSizeXCurrent - backSizeX) / 2, backOffsetY + -(getCoinsSizeXCurrent - backSizeX) / 2, getCoinsSizeXCurrent, backSizeYFactor, Screen.width, Screen.height, backArrowTexture);
+			PYXGUI.DrawCenteredTexture(backOffsetX - (backSizeXCurrent - backSizeX) / 2, backOffsetY + -(backSizeXCurrent - backSizeX) / 2, backSizeXCurrent, backSizeYFactor, Screen.width, Screen.height, backArrowTexture);
 		GUI.color = new Color(1, 1, 1, 1);
 		
 		//Get Coins
@@ -259,7 +259,7 @@ public class Credits : MonoBehaviour {
 		{
 			// Drag speed in screen widths per second; the lapse check avoids dividing by zero on
 			// repeated OnGUI calls in the same frame.
-			float vt = (float)(mousePos.y - mouseLastPos.y) * 1 / (screenW * lapse);
+			float vt = (mousePos.y - mouseLastPos.y) * 1 / (screenW * lapse);
 			// Blends the old velocity with the drag so it keeps momentum and slowly decays after
 			// release.
 			velocity = 0.9f * velocity + ADAPTATION_FACTOR * vt;

@@ -140,8 +140,8 @@ public class FailMenu : MonoBehaviour
         int screenHeight = Screen.height;
         // These texture sizes are overwritten at once; the image is a square 60% of the screen
         // height.
-        int width = ((Texture) bkg).width;
-        int height = ((Texture) bkg).height;
+        int width = bkg.width;
+        int height = bkg.height;
 
 		height = (int) ((float)screenHeight*0.6f);
         width  = (int) ((float)screenHeight*0.6f);

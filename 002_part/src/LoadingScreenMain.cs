@@ -23,13 +23,13 @@ public class LoadingScreenMain : UnityEngine.MonoBehaviour
     public virtual void OnEnable()
     {
         int i = 0;
-        MainStateMachine[] tmpArray = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
-        int tmpEnd = ((tmpArray as System.Array)).Length;
-        while (i < tmpEnd)
+        MainStateMachine[] mains = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
+        int mainCount = mains.Length;
+        while (i < mainCount)
         {
-            if (tmpArray[i].valid)
+            if (mains[i].valid)
             {
-                main = tmpArray[i];
+                main = mains[i];
             }
             i++;
         }
@@ -39,7 +39,7 @@ public class LoadingScreenMain : UnityEngine.MonoBehaviour
     public virtual void OnGUI()
     {
         float p = 0f;
-        if ((object)(loadOp) != null)
+        if (loadOp != null)
             p = loadOp.progress;
 
         int widthToUse = UnityEngine.Screen.width;
@@ -48,14 +48,14 @@ public class LoadingScreenMain : UnityEngine.MonoBehaviour
         {
             // The background side is the larger of 5/3 of the height and the width, made 5% bigger
             // and centred horizontally. For 800×480 that is 840, at x -20.
-            float num = (float)(5 * (heightToUse) / 3);
+            float backgroundSize = (float)(5 * (heightToUse) / 3);
 
-            if (!(num >= widthToUse))
-                num = (float)widthToUse;
+            if (!(backgroundSize >= widthToUse))
+                backgroundSize = (float)widthToUse;
 
-            num = num * 1.05f;
-            float num2 = ((float)widthToUse - num) / 2.0f;
-            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(num2, 0f, num, num), backgroundTexture);
+            backgroundSize = backgroundSize * 1.05f;
+            float backgroundX = ((float)widthToUse - backgroundSize) / 2.0f;
+            UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(backgroundX, 0f, backgroundSize, backgroundSize), backgroundTexture);
         }
 
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect((float)(widthToUse / 4), (float)heightToUse * 0.945f - (float)(widthToUse / 4), (float)(widthToUse / 2), (float)(widthToUse / 2)), loadingBarFrame);

@@ -27,7 +27,6 @@ public  class ObjectRotator : MonoBehaviour
 
             public virtual void  OnSwitch ( Vector3 @params  ){
 	// Any non-zero x turns the rotation on, and zero turns it off.
-	bool result = @params.x != 0;
-	activated = result;
+	activated = @params.x != 0;
 }
 }

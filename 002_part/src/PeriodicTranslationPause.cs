@@ -23,8 +23,7 @@ public class PeriodicTranslationPause : StateReporter
 
 	public virtual void Start()
 	{
-		var p = transform.localPosition;
-		lastPosition =  p;
+		lastPosition =  transform.localPosition;
 		lastSwitch = Time.time;
 	}
 	
@@ -33,11 +32,11 @@ public class PeriodicTranslationPause : StateReporter
 		float lState = Time.time - lastSwitch;
 		// Progress from 0 to 1, clamped at 1; e.g. speed 0.1, scale 1 reaches full travel after
 		// about 10.1 s, so with waitingTime 5 it turns back at about half.
-		float velocity = Mathf.Min(lState*speed/(scale+0.01f),1);
+		float progress = Mathf.Min(lState*speed/(scale+0.01f),1);
 		
 		if(reverse)
 		{
-			transform.localPosition = lastPosition - translation*velocity*scale;
+			transform.localPosition = lastPosition - translation*progress*scale;
 			
 			// After waitingTime the current pose becomes the new base and the direction flips, so
 			// partial travel accumulates from there.
@@ -54,7 +53,7 @@ public class PeriodicTranslationPause : StateReporter
 		}
 		else if(!reverse)
 		{
-			transform.localPosition = lastPosition + translation * velocity * scale;
+			transform.localPosition = lastPosition + translation * progress * scale;
 			if(lState > waitingTime)
 			{
 				lastPosition = transform.localPosition;

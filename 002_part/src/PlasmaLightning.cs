@@ -92,8 +92,7 @@ public class PlasmaLightning : MonoBehaviour
 	
 	public virtual void OnSwitch(Vector3 @params)
 	{
-		bool state = (@params.x == 0? false: true);
-		activated = state;
+		activated = (@params.x == 0? false: true);
 	}
 	
  virtual public void  Main  (){}

@@ -29,13 +29,13 @@ public class SmoothFollow2D : MonoBehaviour
 	{
 		// X and Y are damped independently, each keeping its own velocity component between
 		// frames.
-		var num = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
+		var newX = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
 		var vector = thisTransform.position;
-		vector.x = num;
+		vector.x = newX;
 		thisTransform.position = vector;
-		var num2 = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
+		var newY = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
 		var vector2 = thisTransform.position;
-		vector2.y = num2;
+		vector2.y = newY;
 		thisTransform.position = vector2;
 	}
 }

@@ -316,9 +316,8 @@ public class WorldMap : MonoBehaviour {
 				GUI.DrawTexture (new Rect (x - size/2, y - size/2, size, size), golems[i]);
 				
 				
-				TrophyType medal = level_medal;	
 				
-				switch (medal) {
+				switch (level_medal) {
 					
 					case TrophyType.Gold:
 						// Planet gets no gold medal badge, though it still gets the laurel.
@@ -384,8 +383,7 @@ public class WorldMap : MonoBehaviour {
 		float width;
 		float height;
 		
-		float cache = Input.mousePosition.x;
-		Vector2 mousePos = new Vector2(cache, Input.mousePosition.y);
+		Vector2 mousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		bool mouseDown = Input.GetMouseButtonDown(0);
 		
 		float x;
