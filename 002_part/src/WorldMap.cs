@@ -460,7 +460,7 @@ public class WorldMap : MonoBehaviour {
 					
 					if (mouseDown) {
 						// A press selects a world within half the icon size, 48 px at 800 wide. A
-						// release then opens it within 64 px (line 805), a bit more forgiving.
+						// release then opens it within 64 px (the release test below), a bit more forgiving.
 						if (distance < size/2) {
 							targetIndex = i;
 							isMouseInsideMap = true;
@@ -571,7 +571,7 @@ public class WorldMap : MonoBehaviour {
 			}
 			
 			if (mouseDown) {
-				// This help hit test must match the one checked on release at line 778, or the
+				// This help hit test must match the one checked on release below, or the
 				// press and the release disagree.
 				if (WELRETECInput.IsMouseInRectangle(0.11f, 0.46f, 0.15f, 1, deviceWidth, deviceHeight)) {
 					mouseDownOnHelp = true;
@@ -773,7 +773,7 @@ public class WorldMap : MonoBehaviour {
 			float buttonW = size*0.6f;
 			float buttonH = size*0.6f;
 			
-			// The press test flips mouse y into GUI space. The release test at line 745 instead
+			// The press test flips mouse y into GUI space. The release test below instead
 			// flips the button bounds into Input space; both describe the same rectangle.
 			if (mouseDown && !(mousePos.x <= buttonX) && !(mousePos.x >= (buttonX + buttonW)) && !((deviceHeight - mousePos.y) >= (buttonY + buttonH)) && !((deviceHeight - mousePos.y) <= (buttonY))) {
 				// The play/buy button is armed only when the action can go ahead: the world is
