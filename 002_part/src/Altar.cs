@@ -77,7 +77,6 @@ public class Altar : MonoBehaviour
 						levelState.RuneDelivered();
 						audio.PlayOneShot(audioRune);
 
-                        Transform target = null;
                         // Each delivery count fires its own target list with OnSwitch (1,0,0);
                         // counts above 3 fire nothing, and null entries are skipped.
                         switch (nRunes)
@@ -87,8 +86,7 @@ public class Altar : MonoBehaviour
                                 {
                                     foreach (Transform t in rune1Targets)
                                     {
-                                        target = t;
-                                        if(target) target.BroadcastMessage("OnSwitch", new Vector3(1,0,0));
+                                        if(t) t.BroadcastMessage("OnSwitch", new Vector3(1,0,0));
                                     }
                                 }
                                 break;
@@ -97,8 +95,7 @@ public class Altar : MonoBehaviour
                                 {
                                     foreach (Transform t in rune2Targets)
                                     {
-                                        target = t;
-                                        if (target) target.BroadcastMessage("OnSwitch", new Vector3(1, 0, 0));
+                                        if (t) t.BroadcastMessage("OnSwitch", new Vector3(1, 0, 0));
                                     }
                                 }
                                 break;
@@ -107,8 +104,7 @@ public class Altar : MonoBehaviour
                                 {
                                     foreach (Transform t in rune3Targets)
                                     {
-                                        target = t;
-                                        if (target) target.BroadcastMessage("OnSwitch", new Vector3(1, 0, 0));
+                                        if (t) t.BroadcastMessage("OnSwitch", new Vector3(1, 0, 0));
                                     }
                                 }
                                 break;

@@ -14,9 +14,9 @@ public class DialogText : MonoBehaviour
     [NonSerialized]
     private const float BIG_FONT_SIZE_X = 23f;
     [NonSerialized]
-    private const float BOTTOM_OFFSET_X_FACTOR = 0.13f;
+    private const float BOTTOM_OFFSET_Y_FACTOR = 0.13f;
     [NonSerialized]
-    private const float TOP_OFFSET_X_FACTOR = 0.32f;
+    private const float TOP_OFFSET_Y_FACTOR = 0.32f;
     [NonSerialized]
     private static MainStateMachine main;
 
@@ -40,7 +40,7 @@ public class DialogText : MonoBehaviour
         {
             if (gui.name == "SpeechBubble")
             {
-                boxType = ((Texture)gui.texture).name;
+                boxType = gui.texture.name;
                 boxX = gui.pixelInset.x;
                 boxY = gui.pixelInset.y;
                 boxWidth = gui.pixelInset.width;
@@ -51,36 +51,36 @@ public class DialogText : MonoBehaviour
 
         float boxCenterX = boxX + boxWidth / 2;
         Vector2    o = guiText.pixelOffset;
-        o.x      = (float)boxCenterX;
+        o.x      = boxCenterX;
         guiText.pixelOffset = o;
         // Bubble names ending in "u" put the text at 32% of the box height, the others at 13%;
         // unknown names keep the current y.
         if (boxType == "dialog_box_01")
         {
-            float newY = boxY + BOTTOM_OFFSET_X_FACTOR * boxHeight;
+            float newY = boxY + BOTTOM_OFFSET_Y_FACTOR * boxHeight;
             Vector2    o_ = guiText.pixelOffset;
-			float newY_ = (o_.y      = (float)newY);
+			float newY_ = (o_.y      = newY);
 			guiText.pixelOffset = o_;
         }
         else if (boxType == "dialog_box_01r")
         {
-            float newY = boxY + BOTTOM_OFFSET_X_FACTOR * boxHeight;
+            float newY = boxY + BOTTOM_OFFSET_Y_FACTOR * boxHeight;
             Vector2    o_ = guiText.pixelOffset;
-			float newY_ = (o_.y      = (float)newY);
+			float newY_ = (o_.y      = newY);
 			guiText.pixelOffset = o_;
         }
         else if (boxType == "dialog_box_01u")
         {
-            float newY = boxY + TOP_OFFSET_X_FACTOR * boxHeight;
+            float newY = boxY + TOP_OFFSET_Y_FACTOR * boxHeight;
             Vector2    o_ = guiText.pixelOffset;
-			float newY_ = (o_.y      = (float)newY);
+			float newY_ = (o_.y      = newY);
 			guiText.pixelOffset = o_;
         }
         else if (boxType == "dialog_box_01ur")
         {
-            float newY = boxY + TOP_OFFSET_X_FACTOR * boxHeight;
+            float newY = boxY + TOP_OFFSET_Y_FACTOR * boxHeight;
             Vector2    o_ = guiText.pixelOffset;
-			float newY_ = (o_.y      = (float) newY);
+			float newY_ = (o_.y      = newY);
 			guiText.pixelOffset = o_;
         }
 		
@@ -102,7 +102,7 @@ public class DialogText : MonoBehaviour
             while (lineCharacters > 0 && text.Length >= lineCharacters)
             {
                 if (wrapped.Length > 0)
-					wrapped = (string)((object)wrapped) + (string)((object)"\n");
+					wrapped = wrapped + "\n";
                 string beginning = text.Substring(0, lineCharacters);
                 string beg = beginning;
                 string end = string.Empty;
@@ -117,16 +117,16 @@ public class DialogText : MonoBehaviour
                         end = beginning.Substring(lastSpace + 1, beginning.Length - lastSpace - 1);
                 }
 				
-				wrapped = (string)( (object)(wrapped) + (string)(beg) );
+				wrapped = wrapped + beg;
                 // Text after the break space is put back in front of the rest, so it starts the
                 // next line.
-                text = (string) ( (object)(end) + (string)(text.Substring(lineCharacters, text.Length - lineCharacters)) );
+                text = end + text.Substring(lineCharacters, text.Length - lineCharacters);
             }
             if (text.Length > 0)
             {
                 if (wrapped.Length > 0)
-                    wrapped = (string) ( (object)(wrapped) + (string)("\n") );
-                wrapped = (string) ( (object)(wrapped) + (string)(text) );
+                    wrapped = wrapped + "\n";
+                wrapped = wrapped + text;
             }
         }
 

@@ -144,7 +144,7 @@ public class InputHandler : MonoBehaviour {
 					// When both a loaded weapon and a golem are candidates, the golem wins only if
 					// it is nearer on screen and the camera state is 0.
 					if (dist2.magnitude >= hDist)
-						if (camObj.cameraState == 0) target = target0;
+						if (camObj.cameraState == CameraState.Orbit) target = target0;
 				}
 				else if (target0) target = target0;
 				

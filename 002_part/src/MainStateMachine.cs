@@ -303,10 +303,10 @@ public class MainStateMachine : MonoBehaviour
 		// settings.
 		if (!isFake)
 		{
-			PROFILE_RACK aCTIVE_PROFILE = ProfileManager.GetActiveProfile();
+			PROFILE_RACK activeProfile = ProfileManager.GetActiveProfile();
 			// With no active profile, a default one is created and made active, so Load below
 			// still finds player data.
-			if (aCTIVE_PROFILE == PROFILE_RACK.ProfileNone)
+			if (activeProfile == PROFILE_RACK.ProfileNone)
 			{
 				ProfileManager.CreateProfile(PROFILE_RACK.Profile1, "Player 1", true, true);
 			}
@@ -568,7 +568,7 @@ public class MainStateMachine : MonoBehaviour
 			ApplyRewardForAchievement(type);
 			// The achievement and its reward still count when no message system exists; only the
 			// popup is skipped.
-			if ((bool)messageSystem)
+			if (messageSystem)
 			{
 				messageSystem.AddAchievement(type);
 			}
@@ -781,8 +781,7 @@ public class MainStateMachine : MonoBehaviour
 	public virtual void Win(TrophyType trophy, int golemDeathCount)
 	{
 		testIndex++;
-		GolemType golemType = currentLevelType;
-		if (golemType == GolemType.Crystal)
+		if (currentLevelType == GolemType.Crystal)
 		{
 			// Progress moves forward only when the cleared index is at or past the world's
 			// counter, meaning the furthest level so far. Replaying an earlier level never moves
@@ -801,7 +800,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesCrystal[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Air)
+		else if (currentLevelType == GolemType.Air)
 		{
 			if (currentLevelIndex >= nAir)
 			{
@@ -812,7 +811,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesAir[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Darkness)
+		else if (currentLevelType == GolemType.Darkness)
 		{
 			if (currentLevelIndex >= nDarkness)
 			{
@@ -823,7 +822,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesDarkness[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Earth)
+		else if (currentLevelType == GolemType.Earth)
 		{
 			if (currentLevelIndex >= nEarth)
 			{
@@ -834,7 +833,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesEarth[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Fire)
+		else if (currentLevelType == GolemType.Fire)
 		{
 			if (currentLevelIndex >= nFire)
 			{
@@ -845,7 +844,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesFire[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Water)
+		else if (currentLevelType == GolemType.Water)
 		{
 			if (currentLevelIndex >= nWater)
 			{
@@ -856,7 +855,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesWater[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Nature)
+		else if (currentLevelType == GolemType.Nature)
 		{
 			if (currentLevelIndex >= nNature)
 			{
@@ -867,7 +866,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesNature[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Plasma)
+		else if (currentLevelType == GolemType.Plasma)
 		{
 			if (currentLevelIndex >= nPlasma)
 			{
@@ -878,7 +877,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesPlasma[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Steam)
+		else if (currentLevelType == GolemType.Steam)
 		{
 			if (currentLevelIndex >= nSteam)
 			{
@@ -889,7 +888,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesSteam[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Mist)
+		else if (currentLevelType == GolemType.Mist)
 		{
 			if (currentLevelIndex >= nMist)
 			{
@@ -900,7 +899,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesMist[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Obsidian)
+		else if (currentLevelType == GolemType.Obsidian)
 		{
 			if (currentLevelIndex >= nObsidian)
 			{
@@ -911,7 +910,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesObsidian[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Smoke)
+		else if (currentLevelType == GolemType.Smoke)
 		{
 			if (currentLevelIndex >= nSmoke)
 			{
@@ -922,7 +921,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesSmoke[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Ice)
+		else if (currentLevelType == GolemType.Ice)
 		{
 			if (currentLevelIndex >= nIce)
 			{
@@ -933,7 +932,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesIce[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Lava)
+		else if (currentLevelType == GolemType.Lava)
 		{
 			if (currentLevelIndex >= nLava)
 			{
@@ -944,7 +943,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesLava[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Sand)
+		else if (currentLevelType == GolemType.Sand)
 		{
 			if (currentLevelIndex >= nSand)
 			{
@@ -955,7 +954,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesSand[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Mud)
+		else if (currentLevelType == GolemType.Mud)
 		{
 			if (currentLevelIndex >= nMud)
 			{
@@ -966,7 +965,7 @@ public class MainStateMachine : MonoBehaviour
 				trophiesMud[currentLevelIndex] = trophy;
 			}
 		}
-		else if (golemType == GolemType.Planet)
+		else if (currentLevelType == GolemType.Planet)
 		{
 			if (currentLevelIndex >= nPlanet)
 			{
@@ -996,72 +995,71 @@ public class MainStateMachine : MonoBehaviour
 	/// </summary>
 	public virtual void RegisterSurvival(GolemType type, int index)
 	{
-		GolemType golemType = type;
-		if (golemType == GolemType.Crystal)
+		if (type == GolemType.Crystal)
 		{
 			survivalCrystal[index] = true;
 		}
-		else if (golemType == GolemType.Air)
+		else if (type == GolemType.Air)
 		{
 			survivalAir[index] = true;
 		}
-		else if (golemType == GolemType.Darkness)
+		else if (type == GolemType.Darkness)
 		{
 			survivalDarkness[index] = true;
 		}
-		else if (golemType == GolemType.Earth)
+		else if (type == GolemType.Earth)
 		{
 			survivalEarth[index] = true;
 		}
-		else if (golemType == GolemType.Fire)
+		else if (type == GolemType.Fire)
 		{
 			survivalFire[index] = true;
 		}
-		else if (golemType == GolemType.Water)
+		else if (type == GolemType.Water)
 		{
 			survivalWater[index] = true;
 		}
-		else if (golemType == GolemType.Nature)
+		else if (type == GolemType.Nature)
 		{
 			survivalNature[index] = true;
 		}
-		else if (golemType == GolemType.Plasma)
+		else if (type == GolemType.Plasma)
 		{
 			survivalPlasma[index] = true;
 		}
-		else if (golemType == GolemType.Steam)
+		else if (type == GolemType.Steam)
 		{
 			survivalSteam[index] = true;
 		}
-		else if (golemType == GolemType.Mist)
+		else if (type == GolemType.Mist)
 		{
 			survivalMist[index] = true;
 		}
-		else if (golemType == GolemType.Obsidian)
+		else if (type == GolemType.Obsidian)
 		{
 			survivalObsidian[index] = true;
 		}
-		else if (golemType == GolemType.Smoke)
+		else if (type == GolemType.Smoke)
 		{
 			survivalSmoke[index] = true;
 		}
-		else if (golemType == GolemType.Ice)
+		else if (type == GolemType.Ice)
 		{
 			survivalIce[index] = true;
 		}
-		else if (golemType == GolemType.Lava)
+		else if (type == GolemType.Lava)
 		{
 			survivalLava[index] = true;
 		}
-		else if (golemType == GolemType.Sand)
+		else if (type == GolemType.Sand)
 		{
 			survivalSand[index] = true;
 		}
-		else if (golemType == GolemType.Mud)
+		else if (type == GolemType.Mud)
 		{
 			survivalMud[index] = true;
 		}
-		else if (golemType == GolemType.Planet)
+		else if (type == GolemType.Planet)
 		{
 			survivalFinal[index] = true;
 		}
@@ -1073,72 +1071,71 @@ public class MainStateMachine : MonoBehaviour
 	/// </summary>
 	public virtual void IncrementProgress(GolemType type, int val)
 	{
-		GolemType golemType = type;
-		if (golemType == GolemType.Crystal)
+		if (type == GolemType.Crystal)
 		{
 			nCrystal += val;
 		}
-		else if (golemType == GolemType.Air)
+		else if (type == GolemType.Air)
 		{
 			nAir += val;
 		}
-		else if (golemType == GolemType.Darkness)
+		else if (type == GolemType.Darkness)
 		{
 			nDarkness += val;
 		}
-		else if (golemType == GolemType.Earth)
+		else if (type == GolemType.Earth)
 		{
 			nEarth += val;
 		}
-		else if (golemType == GolemType.Fire)
+		else if (type == GolemType.Fire)
 		{
 			nFire += val;
 		}
-		else if (golemType == GolemType.Water)
+		else if (type == GolemType.Water)
 		{
 			nWater += val;
 		}
-		else if (golemType == GolemType.Nature)
+		else if (type == GolemType.Nature)
 		{
 			nNature += val;
 		}
-		else if (golemType == GolemType.Plasma)
+		else if (type == GolemType.Plasma)
 		{
 			nPlasma += val;
 		}
-		else if (golemType == GolemType.Steam)
+		else if (type == GolemType.Steam)
 		{
 			nSteam += val;
 		}
-		else if (golemType == GolemType.Mist)
+		else if (type == GolemType.Mist)
 		{
 			nMist += val;
 		}
-		else if (golemType == GolemType.Obsidian)
+		else if (type == GolemType.Obsidian)
 		{
 			nObsidian += val;
 		}
-		else if (golemType == GolemType.Smoke)
+		else if (type == GolemType.Smoke)
 		{
 			nSmoke += val;
 		}
-		else if (golemType == GolemType.Ice)
+		else if (type == GolemType.Ice)
 		{
 			nIce += val;
 		}
-		else if (golemType == GolemType.Lava)
+		else if (type == GolemType.Lava)
 		{
 			nLava += val;
 		}
-		else if (golemType == GolemType.Sand)
+		else if (type == GolemType.Sand)
 		{
 			nSand += val;
 		}
-		else if (golemType == GolemType.Mud)
+		else if (type == GolemType.Mud)
 		{
 			nMud += val;
 		}
-		else if (golemType == GolemType.Planet)
+		else if (type == GolemType.Planet)
 		{
 			nPlanet += val;
 		}
@@ -1156,19 +1153,17 @@ public class MainStateMachine : MonoBehaviour
 		{
 			// Assumes the GolemType values 0 to 16 are exactly the 17 worlds, in the same order as
 			// the newWorlds indices.
-			GolemType type2 = (GolemType)i;
-			bool flag = StaticFunctions.IsLevelLocked(type2, 0, this);
+			GolemType world = (GolemType)i;
+			bool wasLocked = StaticFunctions.IsLevelLocked(world, 0, this);
 			IncrementProgress(type, 1);
-			bool flag2 = StaticFunctions.IsLevelLocked(type2, 0, this);
+			bool lockedAfterWin = StaticFunctions.IsLevelLocked(world, 0, this);
 			IncrementProgress(type, -1);
-			if (flag && !flag2)
+			if (wasLocked && !lockedAfterWin)
 			{
 				newWorlds[i] = true;
-				if ((bool)messageSystem)
+				if (messageSystem)
 				{
-					int num = i;
-					GolemType golemType = (GolemType)num;
-					messageSystem.AddZone(golemType);
+					messageSystem.AddZone(world);
 				}
 			}
 		}
