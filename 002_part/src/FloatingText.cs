@@ -31,7 +31,7 @@ public class FloatingText : MonoBehaviour
 				// The font shrinks with depth through atan2; with scaleLength 1 and z 1 it is
 				// about 0.79 of the base size.
 				float scaledFontSize = fontSize * Mathf.Atan2(scaleLength, pos.z);
-                Debug.Log((object) scaledFontSize);
+                Debug.Log(scaledFontSize);
 				textStyle.fontSize = (int) scaledFontSize;
             }
             // Screen y points up, GUI y points down, so y is flipped and a 300 by 200 box is

@@ -6,13 +6,11 @@ public class GridProjector : MonoBehaviour {
 	
 	
 	public virtual void Start() {
-		var gvc_position = this.transform.position;
-		var gvc_position_x = 1;
-		gvc_position.x = gvc_position_x;
-		this.transform.position = gvc_position;
-		var gvc_position_z = 1;
-		gvc_position.z = gvc_position_z;
-		this.transform.position = gvc_position;
+		var position = this.transform.position;
+		position.x = 1;
+		this.transform.position = position;
+		position.z = 1;
+		this.transform.position = position;
 	}
 
 	
@@ -20,12 +18,10 @@ public class GridProjector : MonoBehaviour {
 	/// Also runs in the editor, so a moved object is snapped back when gizmos are drawn.
 	/// </summary>
 	public virtual void OnDrawGizmos() {
-		var gvc_position = this.transform.position;
-		var gvc_position_x = 1;
-		gvc_position.x = gvc_position_x;
-		this.transform.position = gvc_position;
-		var gvc_position_z = 1;
-		gvc_position.z = gvc_position_z;
-		this.transform.position = gvc_position;
+		var position = this.transform.position;
+		position.x = 1;
+		this.transform.position = position;
+		position.z = 1;
+		this.transform.position = position;
 	}
 }

@@ -26,13 +26,13 @@ public class LoadingScreen : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         int i = 0;
-        MainStateMachine[] tmpArray = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
-        int tmpEnd = ((tmpArray as System.Array)).Length;
-        while (i < tmpEnd)
+        MainStateMachine[] machines = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
+        int machineCount = machines.Length;
+        while (i < machineCount)
         {
-            if (tmpArray[i].valid)
+            if (machines[i].valid)
             {
-                main = tmpArray[i];
+                main = machines[i];
             }
             i++;
         }

@@ -184,12 +184,12 @@ public class Localization : MonoBehaviour
 		
 		float localValueFloat = Mathf.Abs( valueFloat );
 		
-		int valueFloorFloat = ((int)Mathf.Floor(localValueFloat));
+		int valueFloor = ((int)Mathf.Floor(localValueFloat));
 		// Taken from the value as a decimal, so 1.05 (just under it as a float) keeps its 5 hundredths.
-		decimal valueDecimals = 100*( (decimal)localValueFloat - valueFloorFloat );
+		decimal valueDecimals = 100*( (decimal)localValueFloat - valueFloor );
 		// Truncates to two decimal places instead of rounding, so 2.999 gives "2.99". A value such
 		// as 0.005 gives "0".
-		int valueDecimalCeil = ((int)(valueDecimals));
+		int valueHundredths = ((int)(valueDecimals));
 		
 		string decimalSeparator = ".";
 		if(!main) main = MainStateMachine.GetMainStateMachine();
@@ -204,12 +204,12 @@ public class Localization : MonoBehaviour
 		
  		// The sign is put back on the integer part, or in front of it when that is 0: -0.5 gives
  		// "-0.50".
- 		string resultString = (signo < 0 && valueFloorFloat == 0 && valueDecimalCeil != 0 ? "-" : string.Empty) + LocalizeInteger( signo*valueFloorFloat ) + string.Empty;
+ 		string resultString = (signo < 0 && valueFloor == 0 && valueHundredths != 0 ? "-" : string.Empty) + LocalizeInteger( signo*valueFloor ) + string.Empty;
 	
 		// Whole numbers print with no decimal part. Otherwise exactly two digits follow the
 		// separator: 1.05 gives "1.05", or "1,05" in Spanish.
-		if( valueDecimalCeil != 0 )
-			resultString = resultString + decimalSeparator + valueDecimalCeil.ToString("00");
+		if( valueHundredths != 0 )
+			resultString = resultString + decimalSeparator + valueHundredths.ToString("00");
 		
 		
 		return resultString;

@@ -9,11 +9,11 @@ public class SkyboxCamera : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        OrbitCamera orbitCamera0 = (OrbitCamera)UnityEngine.Object.FindObjectOfType(typeof(OrbitCamera));
+        OrbitCamera orbitCamera = (OrbitCamera)UnityEngine.Object.FindObjectOfType(typeof(OrbitCamera));
         // Without an OrbitCamera the skybox keeps its own parent and position.
-        if (orbitCamera0)
+        if (orbitCamera)
         {
-            this.transform.parent = orbitCamera0.cam;
+            this.transform.parent = orbitCamera.cam;
             this.transform.localPosition = new UnityEngine.Vector3(0F, 0F, 0F);
         }
     }

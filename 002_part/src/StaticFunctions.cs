@@ -80,56 +80,56 @@ public class StaticFunctions : MonoBehaviour {
 		// Any entry other than TrophyType.None counts as one medal, whatever its grade. The Final
 		// array is included here, so the Planet world adds to the total.
 		int count = 0;
-		foreach (TrophyType var in main.trophiesCrystal) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesCrystal) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesAir) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesAir) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesDarkness) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesDarkness) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesEarth) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesEarth) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesFire) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesFire) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesWater) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesWater) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesNature) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesNature) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesPlasma) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesPlasma) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesSteam) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesSteam) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesMist) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesMist) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesObsidian) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesObsidian) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesSmoke) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesSmoke) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesIce) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesIce) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesLava) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesLava) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesSand) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesSand) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesMud) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesMud) {
+			if(trophy!=TrophyType.None) count++;
 		}
-		foreach (TrophyType var in main.trophiesFinal) {
-			if(var!=TrophyType.None) count++;
+		foreach (TrophyType trophy in main.trophiesFinal) {
+			if(trophy!=TrophyType.None) count++;
 		}
 		return count;
 	}
@@ -638,74 +638,74 @@ public class StaticFunctions : MonoBehaviour {
 		// Final.
 		int count = 0;
 		bool val = false;
-		foreach (bool var in main.survivalCrystal) {
+		foreach (bool survived in main.survivalCrystal) {
 			// ToBoolean on a bool returns the same value, so val is simply the entry.
-			val = System.Convert.ToBoolean(var);
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalAir) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalAir) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalDarkness) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalDarkness) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalEarth) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalEarth) {
+			val = System.Convert.ToBoolean(survived);
 			if(val)
 				count++;
 		}
-		foreach (bool var in main.survivalFire) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalFire) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalWater) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalWater) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalPlasma) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalPlasma) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalMist) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalMist) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalMud) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalMud) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalNature) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalNature) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalSand) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalSand) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalLava) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalLava) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalIce) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalIce) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalObsidian) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalObsidian) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalSteam) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalSteam) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalSmoke) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalSmoke) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
-		foreach (bool var in main.survivalFinal) {
-			val = System.Convert.ToBoolean(var);
+		foreach (bool survived in main.survivalFinal) {
+			val = System.Convert.ToBoolean(survived);
 			if(val) count++;
 		}
 		return count;
@@ -809,9 +809,9 @@ public class StaticFunctions : MonoBehaviour {
 		// Returns at the first match. An empty array gives false.
 		bool ret = false;
 		if (array.Length > 0) {
-			foreach(GolemType var in array)
+			foreach(GolemType element in array)
 			{
-				if(var==val)
+				if(element==val)
 				{
 					ret=true;
 					break;
@@ -826,9 +826,9 @@ public class StaticFunctions : MonoBehaviour {
 	{
 		bool ret = false;
 		if (array.Length > 0) {
-			foreach(HelpElement var in array)
+			foreach(HelpElement element in array)
 			{
-				if(var==val)
+				if(element==val)
 				{
 					ret=true;
 					break;
