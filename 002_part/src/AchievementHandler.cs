@@ -62,7 +62,7 @@ public class AchievementHandler : MainStateSceneHandler {
         float screenHeight = Screen.height;
         float screenWidth = Screen.width;
         float bSize = 0;
-        float aspect = (float)screenWidth / 800f;
+        float aspect = screenWidth / 800f;
         Vector2 position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
         bool mouseDown = Input.GetMouseButtonDown(0);
 

@@ -84,14 +84,12 @@ public partial class Carousel : MonoBehaviour {
 		width = Screen.width/5;
 		
 		for(i=0;i<buttons.Length;++i){
-			var h = width;
 			var r1 = buttons[i].pixelInset;
-			r1.height = r1.width = h;
+			r1.height = r1.width = width;
 			buttons[i].pixelInset = r1;
 
-			var w = width;
 			var r2 = buttons[i].pixelInset;
-			r2.width = w;
+			r2.width = width;
 			buttons[i].pixelInset = r2;
 
 

@@ -13,15 +13,15 @@ public class DeFusion : MonoBehaviour {
 	
     public void OnTriggerEnter(Collider hObject) {
         // Only golems with either gestalt flag set are killed here.
-        Golem go = (Golem)hObject.GetComponent(typeof(Golem));
-        if (go != null)
-            if (go.gestalt1 || go.gestalt2)
+        Golem golem = (Golem)hObject.GetComponent(typeof(Golem));
+        if (golem != null)
+            if (golem.gestalt1 || golem.gestalt2)
             {
                 // The death count is lowered by one before Die so this kill does not count as a
                 // loss.
                 if(levelState)
                     levelState.IncrementDeathCount(-1);
-                go.Die();
+                golem.Die();
             }
     }
 

@@ -21,7 +21,7 @@ public class Dialog : MonoBehaviour {
 		int screenW = Screen.width;
 		int screenH = Screen.height;
 
-	    float nextTime = Time.time - startTime;
+	    float elapsed = Time.time - startTime;
 		float targetPositionOfCloseButton = 0;
 		switch(hideStyle)
 		{
@@ -30,17 +30,17 @@ public class Dialog : MonoBehaviour {
 			{
 				// Hiding slides the button down at two screen widths per second, stopping half a
 				// screen width lower.
-				targetPositionOfCloseButton = nextTime*screenW*2; 
+				targetPositionOfCloseButton = elapsed*screenW*2; 
 				if(targetPositionOfCloseButton > screenW / 2)
 					targetPositionOfCloseButton = screenW / 2;
 			}
 			else
 			{
-				targetPositionOfCloseButton = screenW / 2 - nextTime*screenW*2; 
+				targetPositionOfCloseButton = screenW / 2 - elapsed*screenW*2; 
 				if(targetPositionOfCloseButton < 0)
 					targetPositionOfCloseButton = 0;
 				// A decaying sine adds a short bounce while the button slides into place.
-				targetPositionOfCloseButton += (screenW/3) * Mathf.Exp(-15*nextTime)*nextTime*Mathf.Sin(nextTime*50);
+				targetPositionOfCloseButton += (screenW/3) * Mathf.Exp(-15*elapsed)*elapsed*Mathf.Sin(elapsed*50);
 			}
 			break;
 			case ButtonHideStyle.Fade:
@@ -48,9 +48,9 @@ public class Dialog : MonoBehaviour {
 			float alpha = 1.0f;
 			
 			if(hide)
-				alpha = 1-nextTime;
+				alpha = 1-elapsed;
 			else
-				alpha = nextTime;
+				alpha = elapsed;
 			
 			if(alpha > 1)
 				alpha = 1;
@@ -64,7 +64,7 @@ public class Dialog : MonoBehaviour {
 		if(closeButton)
 		{
 			// Button size pulses slightly with time, between 9.7% and 10.3% of the screen width.
-			float closeButtonRectH = (screenW*(0.1f+0.003f*Mathf.Sin(nextTime*5)));
+			float closeButtonRectH = (screenW*(0.1f+0.003f*Mathf.Sin(elapsed*5)));
 			if(GUI.Button(new Rect(screenW*0.82f-closeButtonRectH/2, screenH-screenW*0.04f-closeButtonRectH/2+targetPositionOfCloseButton, closeButtonRectH, closeButtonRectH), string.Empty, closeButtonStyle))
 			{
 				//Avoid user crazy clicking the button

@@ -72,40 +72,40 @@ public class DownloadsManager : MonoBehaviour
 	public static readonly PackageDescription EMPTY_PACKAGE = new PackageDescription(string.Empty, string.Empty, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription TEST_PACKAGE = new PackageDescription("air_tutorial", "Air_Tutorial", new string[0], 1);
+	public static readonly PackageDescription TEST_PACKAGE = new PackageDescription(TEST_PACKAGE_NAME, "Air_Tutorial", new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription INITIAL_PACKAGE = new PackageDescription("initial", "StartingScene", new string[0], 1);
+	public static readonly PackageDescription INITIAL_PACKAGE = new PackageDescription(INITIAL_PACKAGE_NAME, "StartingScene", new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PACK1 = new PackageDescription("pack1", "Shop", new string[0], 1);
+	public static readonly PackageDescription PACK1 = new PackageDescription(PACK1_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PACK2 = new PackageDescription("pack2", "Shop", new string[0], 1);
+	public static readonly PackageDescription PACK2 = new PackageDescription(PACK2_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PACK3 = new PackageDescription("pack3", "Shop", new string[0], 1);
+	public static readonly PackageDescription PACK3 = new PackageDescription(PACK3_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PACK4 = new PackageDescription("pack4", "Shop", new string[0], 1);
+	public static readonly PackageDescription PACK4 = new PackageDescription(PACK4_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PACK5 = new PackageDescription("pack5", "Shop", new string[0], 1);
+	public static readonly PackageDescription PACK5 = new PackageDescription(PACK5_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 
 	[NonSerialized]
-	public static readonly PackageDescription PREMIUM_PACK1 = new PackageDescription("Premium_pack1", "Shop", new string[0], 1);
+	public static readonly PackageDescription PREMIUM_PACK1 = new PackageDescription(PREMIUM_PACK1_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PREMIUM_PACK2 = new PackageDescription("Premium_pack2", "Shop", new string[0], 1);
+	public static readonly PackageDescription PREMIUM_PACK2 = new PackageDescription(PREMIUM_PACK2_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PREMIUM_PACK3 = new PackageDescription("Premium_pack3", "Shop", new string[0], 1);
+	public static readonly PackageDescription PREMIUM_PACK3 = new PackageDescription(PREMIUM_PACK3_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PREMIUM_PACK4 = new PackageDescription("Premium_pack4", "Shop", new string[0], 1);
+	public static readonly PackageDescription PREMIUM_PACK4 = new PackageDescription(PREMIUM_PACK4_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	[NonSerialized]
-	public static readonly PackageDescription PREMIUM_PACK5 = new PackageDescription("Premium_pack5", "Shop", new string[0], 1);
+	public static readonly PackageDescription PREMIUM_PACK5 = new PackageDescription(PREMIUM_PACK5_NAME, SHOP_LEVEL_NAME, new string[0], 1);
 	
 	/// <summary>
 	/// Static so it survives the switch to the downloads scene; when not EMPTY_PACKAGE, the
@@ -177,9 +177,8 @@ public class DownloadsManager : MonoBehaviour
 	/// </summary>
 	public virtual void OnGUI()
 	{
-		var manager = this;
-		manager.PrintGUI();
-		StartCoroutine(manager.CheckDownloadingState());
+		PrintGUI();
+		StartCoroutine(CheckDownloadingState());
 	}
 
 	/// <summary>
@@ -307,63 +306,62 @@ public class DownloadsManager : MonoBehaviour
 			return;
 		}
 		{
-			var gamePackagee = gamePackage;
-			if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK1.GetPackageName()))
+			if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PACK1.GetPackageName()))
 			{
 				main.itemLevelPack1 = 1;
 			}
 			else
 			{
-				if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK2.GetPackageName()))
+				if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PACK2.GetPackageName()))
 				{
 					main.itemLevelPack2 = 1;
 				}
 				else
 				{
-					if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK3.GetPackageName()))
+					if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PACK3.GetPackageName()))
 					{
 						main.itemLevelPack3 = 1;
 					}
 					else
 					{
-						if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK4.GetPackageName()))
+						if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PACK4.GetPackageName()))
 						{
 							main.itemLevelPack4 = 1;
 						}
 						else
 						{
-							if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PACK5.GetPackageName()))
+							if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PACK5.GetPackageName()))
 							{
 								main.itemLevelPack5 = 1;
 							}
 							else
 							{
-								if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK1.GetPackageName()))
+								if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PREMIUM_PACK1.GetPackageName()))
 								{
 									main.itemPremiumPack1 = 1;
 								}
 								else
 								{
 									{
-										if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK2.GetPackageName()))
+										if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PREMIUM_PACK2.GetPackageName()))
 										{
 											main.itemPremiumPack2 = 1;
 										}
 										else
 										{
-											if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK3.GetPackageName()))
+											if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PREMIUM_PACK3.GetPackageName()))
 											{
 												main.itemPremiumPack3 = 1;
 											}
 											else
 											{
-												if (RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK4.GetPackageName()))
+												if (RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PREMIUM_PACK4.GetPackageName()))
 												{
 													main.itemPremiumPack4 = 1;
 												}
 												else
 												{
-													if (!RuntimeServices.EqualityOperator(gamePackagee.GetPackageName(), PREMIUM_PACK5.GetPackageName()))
+													if (!RuntimeServices.EqualityOperator(gamePackage.GetPackageName(), PREMIUM_PACK5.GetPackageName()))
 													{
 														return;
 													}
@@ -383,32 +381,28 @@ public class DownloadsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Sizes come from the shorter screen side; e.g. 800x480 gives num6 480, button and bar 384,
-	/// num9 345.6.
+	/// Sizes come from the shorter screen side; e.g. 800x480 gives shortSide 480, button and bar 384,
+	/// buttonOffsetSize 345.6.
 	/// </summary>
 	private void PrintGUI()
 	{
-		var num = Time.time;
-		float num2 = Screen.width;
-		float num3 = Screen.height;
-		var num4 = num2;
-		var num5 = num3;
-		var num6 = num4;
-		if (num5 < num6)
+		var currTime = Time.time;
+		float screenWidth = Screen.width;
+		float screenHeight = Screen.height;
+		var shortSide = screenWidth;
+		if (screenHeight < shortSide)
 		{
-			num6 = num5;
+			shortSide = screenHeight;
 		}
-		float num7 = 0;
+		float progress = 0;
 		if (download != null)
 		{
-			num7 = download.progress;
+			progress = download.progress;
 		}
-		var num8 = 0.8f * num6;
-		var num9 = 0.9f * num8;
-		var num10 = num6;
-		var num11 = num6;
+		var buttonSize = 0.8f * shortSide;
+		var buttonOffsetSize = 0.9f * buttonSize;
 		// Swaps the button texture every 0.4 seconds to make it blink.
-		if (num > lastT + 0.4f)
+		if (currTime > lastT + 0.4f)
 		{
 			if (downloadButtonTexture2D == downloadButton1Texture2D)
 			{
@@ -418,15 +412,15 @@ public class DownloadsManager : MonoBehaviour
 			{
 				downloadButtonTexture2D = downloadButton1Texture2D;
 			}
-			lastT = num;
+			lastT = currTime;
 		}
-		GUI.DrawTexture(new Rect(num2 / 2 - num4 / 2, num3 - num2, num4, num4), backGroundTexture2D, ScaleMode.StretchToFill);
-		GUI.DrawTexture(new Rect(num2 / 2 - num10 / 2, 0, num10, num10), titleTexture2D);
-		GUI.DrawTexture(new Rect(0.8f * num2 - num9 / 2, num3 - 0.58f * num8, num8, num8), downloadButtonTexture2D);
-		GUI.DrawTexture(new Rect(0.82f * num2 - num11 / 2, 1.14f * num3 - num11, num11, num11), golemTexture2D);
-		GUI.DrawTexture(new Rect(0.3f * num2 - num8 / 2, num3 - 0.58f * num8, num8, num8), loadingBarFrame);
-		// progress runs 0 to 1, so the bar width grows from 0 to num8.
-		GUI.DrawTexture(new Rect(0.32f * num2 - num8 / 2, num3 - 0.58f * num8, num7 * num8, num8), loadingBar);
+		GUI.DrawTexture(new Rect(screenWidth / 2 - screenWidth / 2, screenHeight - screenWidth, screenWidth, screenWidth), backGroundTexture2D, ScaleMode.StretchToFill);
+		GUI.DrawTexture(new Rect(screenWidth / 2 - shortSide / 2, 0, shortSide, shortSide), titleTexture2D);
+		GUI.DrawTexture(new Rect(0.8f * screenWidth - buttonOffsetSize / 2, screenHeight - 0.58f * buttonSize, buttonSize, buttonSize), downloadButtonTexture2D);
+		GUI.DrawTexture(new Rect(0.82f * screenWidth - shortSide / 2, 1.14f * screenHeight - shortSide, shortSide, shortSide), golemTexture2D);
+		GUI.DrawTexture(new Rect(0.3f * screenWidth - buttonSize / 2, screenHeight - 0.58f * buttonSize, buttonSize, buttonSize), loadingBarFrame);
+		// progress runs 0 to 1, so the bar width grows from 0 to buttonSize.
+		GUI.DrawTexture(new Rect(0.32f * screenWidth - buttonSize / 2, screenHeight - 0.58f * buttonSize, progress * buttonSize, buttonSize), loadingBar);
 	}
 
 	/// <summary>
@@ -441,7 +435,7 @@ public class DownloadsManager : MonoBehaviour
 		}
 		var i = 0;
 		var objects = (MainStateMachine[])FindObjectsOfType(typeof(MainStateMachine));
-		for (var num = objects.Length; i < num; i++)
+		for (var count = objects.Length; i < count; i++)
 		{
 			if (objects[i].valid)
 			{

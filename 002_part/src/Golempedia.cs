@@ -89,10 +89,10 @@ public class Golempedia : MonoBehaviour {
 		this.lastPopup = Time.time;
 		var i = 0;
 		// If several MainStateMachine objects are valid, the last one found wins.
-		var level_selects = (MainStateMachine[])Object.FindObjectsOfType(typeof(MainStateMachine));
-		for (var _len = level_selects.Length; i < _len; i++) {
-			if (level_selects[i].valid) {
-				this.main = level_selects[i];
+		var machines = (MainStateMachine[])Object.FindObjectsOfType(typeof(MainStateMachine));
+		for (var _len = machines.Length; i < _len; i++) {
+			if (machines[i].valid) {
+				this.main = machines[i];
 			}
 		}
 		// Opens the screen on the creature named by helpGolemType; the two-element types map to
@@ -510,9 +510,8 @@ public class Golempedia : MonoBehaviour {
 
 	
 	private void Localize() {
-		Golempedia this_ = this;
-		this_.LocalizeTextures();
-		this_.LocalizeGUIStyles();
+		this.LocalizeTextures();
+		this.LocalizeGUIStyles();
 	}
 
 	

@@ -88,16 +88,16 @@ public class Obstacle : StateReporter
 		}
 	}
 
-	virtual public void SetState (bool result)
+	virtual public void SetState (bool state)
 	{
 		// Disabling waits 1.5 s and enabling 0.1 s, so a switched-off hazard keeps its collider,
 		// and can still hurt, briefly after its visuals stop.
-		if (result == false) {
-			newState = result;
+		if (state == false) {
+			newState = state;
 			// Disable delay
 			stateChange = Time.time + 1.5f;
 		} else {
-			newState = result;
+			newState = state;
 			// Enable delay
 			stateChange = Time.time + 0.1f;
 		}
@@ -106,18 +106,18 @@ public class Obstacle : StateReporter
 		switch (elementType) {
 			case Element.Fire:
 				foreach (ParticleEmitter child in transform.GetComponentsInChildren(typeof(ParticleEmitter))) {
-					child.emit = result;
+					child.emit = state;
 				}
 	
 				foreach (ParticleSystem child in transform.GetComponentsInChildren(typeof(ParticleSystem))) {
-					child.enableEmission = result;
+					child.enableEmission = state;
 				}
 				
 				break;
 	
 			case Element.Darkness:	
 				if (this.gameObject.GetComponentInChildren (typeof(ObjectRotator))) {
-					((ObjectRotator)(this.gameObject.GetComponentInChildren (typeof(ObjectRotator)))).enabled = result;
+					((ObjectRotator)(this.gameObject.GetComponentInChildren (typeof(ObjectRotator)))).enabled = state;
 				}
 				break;
 		}

@@ -106,8 +106,8 @@ public class OrbitCamera : MonoBehaviour {
     bool testBit3;
     bool testBit4;
 
-    float test9 = 1f;
-    float test10 = 0.1f;
+    float zoomStepFar = 1f;
+    float zoomStepNear = 0.1f;
 
 
 	public virtual void Start()
@@ -550,10 +550,10 @@ public class OrbitCamera : MonoBehaviour {
                 }
                 angularVelocity += new Vector3(0, deltaTouchAngle * dampScale * 2, 0)*2;
 
-                // The zoom step scales linearly from test10 at minDistance to test9 at
+                // The zoom step scales linearly from zoomStepNear at minDistance to zoomStepFar at
                 // maxDistance. With the defaults 0.1 and 1, pinching is ten times finer near the
                 // target.
-                targetDist -= deltaTouchDist * zoomWeight * 0.075f * dampScale*0.5f*((test9-test10)*prcnt+test10);
+                targetDist -= deltaTouchDist * zoomWeight * 0.075f * dampScale*0.5f*((zoomStepFar-zoomStepNear)*prcnt+zoomStepNear);
 
                 if (targetDist < minDistance) targetDist = minDistance;
                 else if (targetDist > maxDistance) targetDist = maxDistance;

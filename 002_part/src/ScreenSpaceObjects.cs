@@ -41,41 +41,41 @@ public class ScreenSpaceObjects : MonoBehaviour
     public void OnGUI()
     {
         Matrix4x4 matrix = GUI.matrix;
-        GUIStyle gUIStyle = new GUIStyle();
-        int num = Screen.width / 2;
-        int num2 = Screen.height / 2;
-        float num3 = this.orbitCamera.theta;
-        float num4 = this.orbitCamera.phi - this.orbitCamera.phiMinLimit;
-        float num5 = 0f;
-        int num6 = 0;
-        int num7 = 0;
-        int num8 = 0;
-        int num9 = 0;
-        float num10 = 750f / 1000f;
+        GUIStyle style = new GUIStyle();
+        int halfWidth = Screen.width / 2;
+        int halfHeight = Screen.height / 2;
+        float cameraTheta = this.orbitCamera.theta;
+        float cameraPitch = this.orbitCamera.phi - this.orbitCamera.phiMinLimit;
+        float angleDelta = 0f;
+        int spriteX = 0;
+        int spriteY = 0;
+        int spriteWidth = 0;
+        int spriteHeight = 0;
+        float spriteScale = 750f / 1000f;
         for (int index = 0; index < this.n; index++)
         {
-            gUIStyle.normal.background = this.clutter[(int)this.index[index]];
-            num8 = (int)((float)gUIStyle.normal.background.width * num10);
-            num9 = (int)((float)gUIStyle.normal.background.height * num10);
-            float num11 = (float)this.theta[index];
-            num5 = (float)(num3 - num11);
+            style.normal.background = this.clutter[(int)this.index[index]];
+            spriteWidth = (int)((float)style.normal.background.width * spriteScale);
+            spriteHeight = (int)((float)style.normal.background.height * spriteScale);
+            float spriteTheta = (float)this.theta[index];
+            angleDelta = cameraTheta - spriteTheta;
             // Wraps the angle difference into -180 to 180 so sprites behind the camera land on the
             // nearer side.
-            while (num5 > 180f)
+            while (angleDelta > 180f)
             {
-                num5 -= 360f;
+                angleDelta -= 360f;
             }
-            while (num5 < -180f)
+            while (angleDelta < -180f)
             {
-                num5 += 360f;
+                angleDelta += 360f;
             }
             // nWrap scales how far horizontally one degree of orbit moves a sprite.
-            num6 = (int)((float)num + num5 / 360f * (float)num * this.nWrap - (float)(num8 / 2));
+            spriteX = (int)((float)halfWidth + angleDelta / 360f * (float)halfWidth * this.nWrap - (float)(spriteWidth / 2));
             // Sprites sink lower as the camera pitches and rise as it zooms in, since distance /
             // maxDistance shrinks.
-            num7 = (int)((float)num2 * 2f - (float)num9 * 0.75f + (num4 - 10f) / 360f * (float)num2 * this.nWrap / 2f + (float)num2 * (1f - this.orbitCamera.distance / this.orbitCamera.maxDistance));
-            GUIUtility.RotateAroundPivot(45f, new Vector2((float)num6, (float)num7));
-            if (GUI.Button(new Rect((float)num6, (float)num7, (float)num8, (float)num9), string.Empty, gUIStyle))
+            spriteY = (int)((float)halfHeight * 2f - (float)spriteHeight * 0.75f + (cameraPitch - 10f) / 360f * (float)halfHeight * this.nWrap / 2f + (float)halfHeight * (1f - this.orbitCamera.distance / this.orbitCamera.maxDistance));
+            GUIUtility.RotateAroundPivot(45f, new Vector2((float)spriteX, (float)spriteY));
+            if (GUI.Button(new Rect((float)spriteX, (float)spriteY, (float)spriteWidth, (float)spriteHeight), string.Empty, style))
             {
             }
             // Restores the matrix so each sprite's 45 degree rotation does not build on the last.

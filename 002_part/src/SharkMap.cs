@@ -27,8 +27,8 @@ public class SharkMap : MonoBehaviour
                 float y = Input.mousePosition.y;
                 Vector3 mousePosition = Input.mousePosition;
                 Vector3 from = new Vector3(x, y, mousePosition.z);
-                Vector3 vector = this.cam.camera.WorldToScreenPoint(this.transform.position);
-                Vector3 to = vector - from;
+                Vector3 sharkScreenPos = this.cam.camera.WorldToScreenPoint(this.transform.position);
+                Vector3 to = sharkScreenPos - from;
                 // Only reacts when the shark is in front of the camera; the depth is then zeroed
                 // so the distance is measured on screen.
                 if (to.z > 0f)

@@ -66,13 +66,13 @@ public class StateReporter : UnityEngine.MonoBehaviour
         if (this.notify)
         {
             // Visibility is toggled through renderers, leaving the marker object itself active.
-            UnityEngine.Component[] componentArray0 = (UnityEngine.Component[])this.notificationMarker.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer));
-            int num0 = 0;
-            int num1 = ((System.Array)componentArray0).Length;
-            for (num0 = 0; num0 < num1; num0++)
+            UnityEngine.Component[] renderers = this.notificationMarker.GetComponentsInChildren(typeof(UnityEngine.MeshRenderer));
+            int i = 0;
+            int count = renderers.Length;
+            for (i = 0; i < count; i++)
             {
-                UnityEngine.MeshRenderer meshRenderer0 = (UnityEngine.MeshRenderer)componentArray0[num0];
-                meshRenderer0.enabled = visible;
+                UnityEngine.MeshRenderer meshRenderer = (UnityEngine.MeshRenderer)renderers[i];
+                meshRenderer.enabled = visible;
             }
             if (visible)
             {
