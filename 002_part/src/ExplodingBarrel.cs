@@ -28,10 +28,9 @@ public class ExplodingBarrel : MonoBehaviour
         if (targets.Length > 0)
         {
             var index = 0;
-            var targetList = targets;
-            for (var count = targetList.Length; index < count; index++)
+            for (var count = targets.Length; index < count; index++)
             {
-                var target = targetList[index];
+                var target = targets[index];
                 if (target)
                 {
                     distance = (target.position - transform.position).magnitude;
@@ -64,14 +63,14 @@ public class ExplodingBarrel : MonoBehaviour
                 {
                     golem.HitObstacle(Element.Fire, null);
                     UnityScript.Lang.UnityRuntimeServices.Update(enumerator, golem);
-                    var effectedGolem = golem.transform.GetComponent(typeof(GolemController));
+                    var golemController = golem.transform.GetComponent(typeof(GolemController));
                     UnityScript.Lang.UnityRuntimeServices.Update(enumerator, golem);
                     // Horizontal velocity is kept and only the vertical part is set to 60,
                     // launching the golem upward.
-                    if (effectedGolem)
-                        (effectedGolem as GolemController).OverrideVelocity(new Vector3(
-                            (effectedGolem as GolemController).velocity.x, 60,
-                            (effectedGolem as GolemController).velocity.z));
+                    if (golemController)
+                        (golemController as GolemController).OverrideVelocity(new Vector3(
+                            (golemController as GolemController).velocity.x, 60,
+                            (golemController as GolemController).velocity.z));
                 }
             }
         }

@@ -160,9 +160,9 @@ public class LevelSelectionHUD : MonoBehaviour
 				float scl = 1.25f;
 				
 				// The next level along the path; the last level uses itself.
-				int prev = i+1;
-				if(prev > maxLevel-1)
-					prev = maxLevel - 1;
+				int next = i+1;
+				if(next > maxLevel-1)
+					next = maxLevel - 1;
 				
 				GUI.depth = i;
 				
@@ -287,7 +287,7 @@ public class LevelSelectionHUD : MonoBehaviour
 				
 				// A trophy is drawn only when both this level and the next one are unlocked. The
 				// last level only needs itself unlocked.
-				if(!isLocked[i] && !isLocked[prev] && i <= demoMaxLevel-1)
+				if(!isLocked[i] && !isLocked[next] && i <= demoMaxLevel-1)
 				{
 					TrophyType trophy = TrophyType.Bronze;
 					if(i < trophies.Length)

@@ -90,13 +90,13 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
         int i = 0;
         // If more than one MainStateMachine is marked valid, the last one found wins. When none is
         // valid, main stays null and the level runs without score, trophies or analytics.
-        MainStateMachine[] tmpArray = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
-        int tmpEnd = ((tmpArray as System.Array)).Length;
-        while (i < tmpEnd)
+        MainStateMachine[] mainStateMachines = (MainStateMachine[])UnityEngine.Object.FindObjectsOfType(typeof(MainStateMachine));
+        int count = mainStateMachines.Length;
+        while (i < count)
         {
-            if (tmpArray[i].valid)
+            if (mainStateMachines[i].valid)
             {
-                main = tmpArray[i];
+                main = mainStateMachines[i];
             }
             i++;
         }
@@ -225,7 +225,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
             {
                 levelEndTime = 0;
 
-                if (!string.IsNullOrEmpty(onWinTravelTo) && trophiesWonSoFar > 0  && (bool)main)
+                if (!string.IsNullOrEmpty(onWinTravelTo) && trophiesWonSoFar > TrophyType.None  && (bool)main)
                 {
                     main.currentLevelIndex = main.currentLevelIndex + 1;
                 }
@@ -276,7 +276,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
             object item = golems[i];
             if (!(item is Golem))
             {
-                item = (object)RuntimeServices.Coerce(item, typeof(Golem));
+                item = RuntimeServices.Coerce(item, typeof(Golem));
             }
             Golem golem = (Golem)item;
             if ((bool)golem)
@@ -346,7 +346,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
         // means a win, and no trophy means a fail.
         if (nRunes <= 0 || timeRemaining <= 0)
         {
-            if (trophiesWonSoFar>0)
+            if (trophiesWonSoFar>TrophyType.None)
             {
                 Golem gol;
                 IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(golems);
@@ -355,7 +355,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
                     object item = enumerator.Current;
                     if (!(item is Golem))
                     {
-                        item = (object)RuntimeServices.Coerce(item, typeof(Golem));
+                        item = RuntimeServices.Coerce(item, typeof(Golem));
                     }
                     gol = (Golem)item;
                     if ((bool)gol)
@@ -406,7 +406,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
                     object item = enumerator.Current;
                     if (!(item is Golem))
                     {
-                        item = (object)RuntimeServices.Coerce(item, typeof(Golem));
+                        item = RuntimeServices.Coerce(item, typeof(Golem));
                     }
                     gol = (Golem)item;
                     if ((bool)gol)
@@ -472,11 +472,11 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
     {
         if (!audioSource)
         {
-            LevelTemplate tmp = (LevelTemplate)UnityEngine.Object.FindObjectOfType(typeof(LevelTemplate));
+            LevelTemplate levelTemplate = (LevelTemplate)UnityEngine.Object.FindObjectOfType(typeof(LevelTemplate));
 
-            if ((bool)tmp)
+            if ((bool)levelTemplate)
             {
-                audioSource = (UnityEngine.AudioSource)tmp.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
+                audioSource = (UnityEngine.AudioSource)levelTemplate.gameObject.GetComponent(typeof(UnityEngine.AudioSource));
             }
         }
     }
@@ -609,11 +609,11 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
     public virtual void FusionFX(Element element, Element element2 ,UnityEngine.Vector3 position)
     {
         GolemType golemType = GolemTypeFromElements(element, element2);
-        UnityEngine.GameObject golemObj = GetParticlesForType(golemType);
+        UnityEngine.GameObject particlesPrefab = GetParticlesForType(golemType);
 
-        if (golemObj)
+        if (particlesPrefab)
         {
-            UnityEngine.GameObject instantiatedGolem = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(golemObj, position, UnityEngine.Quaternion.identity);
+            UnityEngine.GameObject particles = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(particlesPrefab, position, UnityEngine.Quaternion.identity);
         }
 
         if ((bool)audio && (bool)audioFusion)
@@ -635,9 +635,9 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual void Pause(bool result)
+    public virtual void Pause(bool pause)
     {
-        paused = result;
+        paused = pause;
         Golem gol;
         IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(golems);
         while (enumerator.MoveNext())
@@ -645,7 +645,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
             object item = enumerator.Current;
             if (!(item is Golem))
             {
-                item = (object)RuntimeServices.Coerce(item, typeof(Golem));
+                item = RuntimeServices.Coerce(item, typeof(Golem));
             }
             gol = (Golem)item;
             if ((bool)gol)
@@ -658,7 +658,7 @@ public class LevelStateMachine : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    gol.Pause(result);
+                    gol.Pause(pause);
                     UnityScript.Lang.UnityRuntimeServices.Update(enumerator, gol);
                 }
             }

@@ -560,7 +560,7 @@ public class MessageSystem : MonoBehaviour {
 	bool PrintMessage(string messageStr, Texture2D iconTexture,  float offset , float alpha)
 	{
  
-		float screenuscreenWidth = Screen.width;	//New iPad
+		float screenWidth = Screen.width;	//New iPad
 
         float screenHeight = Screen.height;
 
@@ -570,12 +570,12 @@ public class MessageSystem : MonoBehaviour {
 		{
 			Color tempcolor = GUI.color;
 			GUI.color = new Color(0.0f, 0.105f, 0.492f, 0.95f*alpha);
-			float totWidth = screenuscreenWidth*0.75f;
+			float totWidth = screenWidth*0.75f;
 			// The row height is 5% of the banner width, so on a 2048-pixel-wide screen the banner
 			// is 1536 by 76.8.
 			float itemHeight=(totWidth*0.05f);	//Don't use textStyle.CalcHeight, because it could be much bigger than needed (some letters extend over and under the font center line)
 			
-			Rect position = new Rect(screenuscreenWidth/2 - totWidth/2, 0 + offset - itemHeight/2, totWidth, itemHeight);
+			Rect position = new Rect(screenWidth/2 - totWidth/2, 0 + offset - itemHeight/2, totWidth, itemHeight);
 			GUI.DrawTexture(position, bkg);
 			
 			GUI.color = new Color(1,1,1,alpha);

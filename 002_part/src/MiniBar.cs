@@ -76,15 +76,15 @@ public  class MiniBar : MonoBehaviour
 	int i;
 	Transform item;
 	Rect inset;
-	Vector3 vv;
+	Vector3 pos;
 	switch ((PANEL_STATE)state)
 	{
 		case PANEL_STATE.closed :
-			vv = transform.position;
+			pos = transform.position;
 			// The velocity is reset to zero every frame, so the damp does not accumulate speed
 			// across frames.
-			vv.y = Mathf.SmoothDamp(transform.position.y, closedOffset, ref velocity, 0.01f);
-			transform.position = vv;
+			pos.y = Mathf.SmoothDamp(transform.position.y, closedOffset, ref velocity, 0.01f);
+			transform.position = pos;
 			// The 0.25 s guard after Open or Close keeps the same tap from toggling the bar twice.
 			if (Input.GetMouseButtonDown(0) && time > lastClick + 0.25f)
 				if (mX < guiTexture.pixelInset.width*0.25f)
@@ -100,9 +100,9 @@ public  class MiniBar : MonoBehaviour
 			}
 			break;
 		case PANEL_STATE.open :
-			vv = transform.position;
-			vv.y = Mathf.SmoothDamp(transform.position.y, openOffset, ref velocity, 0.01f);
-			transform.position = vv;
+			pos = transform.position;
+			pos.y = Mathf.SmoothDamp(transform.position.y, openOffset, ref velocity, 0.01f);
+			transform.position = pos;
 			if (Input.GetMouseButtonDown(0)&& time > lastClick + 0.25f)
 			{
 				if (mX < guiTexture.pixelInset.width*0.25f)
@@ -242,14 +242,14 @@ public  class MiniBar : MonoBehaviour
 	selectedIndex = -1;
 }
 
-            public virtual void  EnableItems ( bool result  ){
+            public virtual void  EnableItems ( bool enable  ){
 	foreach (Transform item in items )
 		if (item.guiTexture)
 	{
-			item.guiTexture.enabled = result;
+			item.guiTexture.enabled = enable;
 		if (item.childCount > 0)
 			if (item.GetChild(0).guiText)
-				item.GetChild(0).guiText.enabled = result;
+				item.GetChild(0).guiText.enabled = enable;
 	}
 }
 
@@ -280,8 +280,7 @@ public  class MiniBar : MonoBehaviour
             /// only if something was hit.
             /// </summary>
             public virtual void  UseItem (){
-	ShopItem item = selectedType;
-	switch (item)
+	switch (selectedType)
 	{
 			case ShopItem.ExtraTime :
 				levelState.timeRemaining += 30;
@@ -298,8 +297,7 @@ public  class MiniBar : MonoBehaviour
 					if (!hasUsed)
 					{
 						RaycastHit hit = hits[i];
-						ShopItem itemType = selectedType;
-						switch (itemType)
+						switch (selectedType)
 						{
 							case ShopItem.Telekinesis :
 								Switch xSwitch = (Switch)hit.collider.transform.GetComponent(typeof(Switch));

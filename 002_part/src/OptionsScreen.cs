@@ -431,7 +431,7 @@ public class OptionsScreen : MonoBehaviour
 		for (int i = 0; i < availableLanguages.Length; i++) {
 			int   x_pos = (int)((i + flagPosOffset) * flag_size);
 			// Screen position stays in 256-unit layout slots regardless of atlas size.
-			int   n_pos = (int) (i + flagPosOffset) * 256; 
+			int   n_pos = (i + flagPosOffset) * 256; 
 			Rect  R     = new Rect(R_FLAGS.x + n_pos, R_FLAGS.y, 256, 256);	
 			float u_pos = ((x_pos - flag_size) / tex_width);
 			float v_pos = (tex_width - sizeOfAllFlagsSquared - flag_size) / tex_width;

@@ -45,9 +45,9 @@ public class Rune : MonoBehaviour {
 		enabled = false;
 		
 		// Search camera
-		OrbitCamera tmp = (OrbitCamera)FindObjectOfType(typeof(OrbitCamera));
-		if(tmp)
-			cam = tmp.cam.transform;
+		OrbitCamera orbitCamera = (OrbitCamera)FindObjectOfType(typeof(OrbitCamera));
+		if(orbitCamera)
+			cam = orbitCamera.cam.transform;
 		
 		// Level of detail
 		InvokeRepeating("LevelOfDetail", 8, 0.5f);

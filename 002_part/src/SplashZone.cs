@@ -20,11 +20,11 @@ public class SplashZone : UnityEngine.MonoBehaviour
         // Only objects carrying a Golem component make splashes.
         if (collider && (Golem)collider.gameObject.GetComponent(typeof(Golem)))
         {
-            float num0 = UnityEngine.Time.time;
+            float now = UnityEngine.Time.time;
             // Limits splashes to at most one per 0.25 seconds while the collider stays inside.
-            if (!(num0 <= this.lastSplash + 0.25F))
+            if (!(now <= this.lastSplash + 0.25F))
             {
-                this.lastSplash = num0;
+                this.lastSplash = now;
                 // Spawned 0.25 units above the collider's position.
                 UnityEngine.Object.Instantiate(this.splash, collider.transform.position + new UnityEngine.Vector3(0F, 0.25F, 0F), UnityEngine.Quaternion.identity);
             }
