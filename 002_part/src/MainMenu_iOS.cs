@@ -107,7 +107,6 @@ public partial class MainMenu_iOS : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        MainMenu_iOS m = this;
         string str = string.Empty;
         if (!!main)
         {
@@ -131,25 +130,25 @@ public partial class MainMenu_iOS : MonoBehaviour
         // example, 2048 wide gives a 1024 square starting at x 512.
         float x0 = x * 0.65f;
         x0 = x * 0.5f;
-        GUI.DrawTexture(new Rect(x / (float)2 - x0 / (float)2, 0f, x0, x0), titleImage);
+        GUI.DrawTexture(new Rect(x / 2 - x0 / 2, 0f, x0, x0), titleImage);
         // Main buttons are drawn before any open panel, so panel buttons render on top.
-        m.RenderMainButtons(click, mouseUp, t);
+        RenderMainButtons(click, mouseUp, t);
 
         switch (currentMenuState)
         {
             case MainMenuState.Idle:
                 break;
             case MainMenuState.OptionsOpened:
-                m.RenderOptionsButtons(click, mouseUp, t);
+                RenderOptionsButtons(click, mouseUp, t);
                 break;
             case MainMenuState.InformationOpened:
-                m.RenderHelpButtons(click, mouseUp, t);
+                RenderHelpButtons(click, mouseUp, t);
                 break;
         }
 
         // Pressed flags are cleared only after every button has checked the release. Clearing them
         // earlier would make every tap fail.
-        m.ResetMouseUp(mouseUp);
+        ResetMouseUp(mouseUp);
         GUI.enabled = true;
         GUI.matrix = matrix;
         GUI.skin = skin;
@@ -161,9 +160,7 @@ public partial class MainMenu_iOS : MonoBehaviour
     /// </summary>
     private void RenderMainButtons(bool click, bool mouseUp, float t)
     {
-        MainMenu_iOS m = this;
-
-        m.RenderPlayButton(click, mouseUp, t);
+        RenderPlayButton(click, mouseUp, t);
 
         // Margin scaled from 16 units at the reference height. For example, a 768-tall screen
         // gives 8 and a 1536-tall screen gives 16.
@@ -172,26 +169,26 @@ public partial class MainMenu_iOS : MonoBehaviour
         // Screen.height / 6 is integer division, so the size truncates. For example, 1000 gives
         // 166, not 166.67.
         float tntSize = Screen.height / 6; //sizes are based on screen height
-        float optionSize = m.CalculateFinalSize(mouseDownOnOptions, tntSize);
-        float optionsXPos = m.CalculateFinalOffset(mouseDownOnOptions, optionSize, bottomOffset, true);
+        float optionSize = CalculateFinalSize(mouseDownOnOptions, tntSize);
+        float optionsXPos = CalculateFinalOffset(mouseDownOnOptions, optionSize, bottomOffset, true);
         Rect position1 = new Rect(optionsXPos, Screen.height - bottomOffset - optionSize, optionSize, optionSize);
 
         GUI.DrawTextureWithTexCoords(position1, mainMenuAtlas, MainMenu_iOS.R_OPTION_BUTTON_TCOORDS);
         CheckOptionButton(position1, click, mouseUp, t);
 
-        float shopSize = m.CalculateFinalSize(mouseDownOnStore, tntSize);
+        float shopSize = CalculateFinalSize(mouseDownOnStore, tntSize);
         // The shop sits one button width plus a quarter width to the right of the options button.
         // For example, with tntSize 256 it is 320 further right.
-        float shopXPos = m.CalculateFinalOffset(mouseDownOnStore, shopSize, bottomOffset + tntSize + tntSize / (float)4, true);
+        float shopXPos = CalculateFinalOffset(mouseDownOnStore, shopSize, bottomOffset + tntSize + tntSize / 4, true);
         Rect position2 = new Rect(shopXPos, Screen.height - bottomOffset - shopSize, shopSize, shopSize);
 
         GUI.DrawTextureWithTexCoords(position2, mainMenuAtlas, MainMenu_iOS.R_SHOP_BUTTON_TCOORDS);
         CheckShopButton(position2, click, mouseUp, t);
 
-        float helpSize = m.CalculateFinalSize(mouseDownOnHelp, tntSize);
+        float helpSize = CalculateFinalSize(mouseDownOnHelp, tntSize);
         // The help button's x is its left edge, measured from the right margin. Its press offset
         // is negated so it moves left while held.
-        float helpTopXPos = m.CalculateFinalOffset(mouseDownOnHelp, helpSize, Screen.width - bottomOffset - tntSize, false);
+        float helpTopXPos = CalculateFinalOffset(mouseDownOnHelp, helpSize, Screen.width - bottomOffset - tntSize, false);
         Rect position3 = new Rect(helpTopXPos, bottomOffset, helpSize, helpSize);
 
         GUI.DrawTextureWithTexCoords(position3, mainMenuAtlas, MainMenu_iOS.R_HELP_BUTTON_TCOORDS);
@@ -204,7 +201,6 @@ public partial class MainMenu_iOS : MonoBehaviour
     /// </summary>
     private void RenderOptionsButtons(bool click, bool mouseUp, float t)
     {
-        MainMenu_iOS m = this;
         Rect position;
         position = new Rect();
 
@@ -229,8 +225,8 @@ public partial class MainMenu_iOS : MonoBehaviour
         float buttonSize = 0;
         float buttonXPos = 0;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnQuality, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnQuality, buttonSize, bottomOffset, true);
+        buttonSize = CalculateFinalSize(mouseDownOnQuality, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnQuality, buttonSize, bottomOffset, true);
         position = new Rect(buttonXPos, Screen.height - bottomOffset - tntSize * line, buttonSize, buttonSize);
         GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_QUALITY_BUTTON_TCOORDS);
         CheckQualityButton(position, click, mouseUp, t);
@@ -255,11 +251,11 @@ public partial class MainMenu_iOS : MonoBehaviour
             GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_QUALITY_BUTTON_BANNER_TCOORDS);
             GUI.Label(position, TextManager.GetText("m_quality"), styleBanner);
 
-            float sizesss = tntSize * 0.7f;
+            float starSize = tntSize * 0.7f;
 
             for (numberOfSettings = 1; numberOfSettings <= numberOfStars; numberOfSettings++)
             {
-                position = new Rect(bottomOffset + tntSize * numberOfSettings, Screen.height - bottomOffset - tntSize * line + tntSize * 0.3f, sizesss, sizesss);
+                position = new Rect(bottomOffset + tntSize * numberOfSettings, Screen.height - bottomOffset - tntSize * line + tntSize * 0.3f, starSize, starSize);
                 if (numberOfSettings <= (int)detail)
                     GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_QUALITY_BUTTON_STAR_ON_TCOORDS);
                 else
@@ -272,8 +268,8 @@ public partial class MainMenu_iOS : MonoBehaviour
 
         line--;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnAudio, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnAudio, buttonSize, bottomOffset, true);
+        buttonSize = CalculateFinalSize(mouseDownOnAudio, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnAudio, buttonSize, bottomOffset, true);
         position = new Rect(buttonXPos, Screen.height - bottomOffset - tntSize * line, buttonSize, buttonSize);
 
         if (!main.audioOn)
@@ -285,8 +281,8 @@ public partial class MainMenu_iOS : MonoBehaviour
 
         line--;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnLanguage, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnLanguage, buttonSize, bottomOffset, true);
+        buttonSize = CalculateFinalSize(mouseDownOnLanguage, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnLanguage, buttonSize, bottomOffset, true);
         position = new Rect(buttonXPos, Screen.height - bottomOffset - tntSize * line, buttonSize, buttonSize);
 
         GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_LANGUAGE_BUTTON_TCOORDS);
@@ -353,8 +349,6 @@ public partial class MainMenu_iOS : MonoBehaviour
     /// </summary>
     private void RenderHelpButtons(bool click, bool mouseUp, float t)
     {
-        MainMenu_iOS m = this;
-
         Rect position;
         position = new Rect();
 
@@ -362,10 +356,10 @@ public partial class MainMenu_iOS : MonoBehaviour
         float bottomOffset = 16 * Screen.height / MainMenu_iOS.originalHeight;
         float tntSize = Screen.height / 6;
 
-        float buttonSize = m.CalculateFinalSize(mouseDownOnHowTo, tntSize);
+        float buttonSize = CalculateFinalSize(mouseDownOnHowTo, tntSize);
         // The resting x is computed from the current, possibly enlarged, size. As a result, a held
         // button shifts by its growth plus an eighth of its size.
-        float buttonXPos = m.CalculateFinalOffset(mouseDownOnHowTo, buttonSize, Screen.width - bottomOffset - buttonSize, false);
+        float buttonXPos = CalculateFinalOffset(mouseDownOnHowTo, buttonSize, Screen.width - bottomOffset - buttonSize, false);
         position = new Rect(buttonXPos, bottomOffset + tntSize * line, buttonSize, buttonSize);
 
         GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_HOWTOPLAY_BUTTON_TCOORDS);
@@ -373,8 +367,8 @@ public partial class MainMenu_iOS : MonoBehaviour
 
         line++;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnGolempedia, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnGolempedia, buttonSize, Screen.width - bottomOffset - buttonSize, false);
+        buttonSize = CalculateFinalSize(mouseDownOnGolempedia, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnGolempedia, buttonSize, Screen.width - bottomOffset - buttonSize, false);
         position = new Rect(buttonXPos, bottomOffset + tntSize * line, buttonSize, buttonSize);
 
         GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_GOLEMPEDIA_BUTTON_TCOORDS);
@@ -382,8 +376,8 @@ public partial class MainMenu_iOS : MonoBehaviour
 
         line++;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnAchievements, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnAchievements, buttonSize, Screen.width - bottomOffset - buttonSize, false);
+        buttonSize = CalculateFinalSize(mouseDownOnAchievements, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnAchievements, buttonSize, Screen.width - bottomOffset - buttonSize, false);
         position = new Rect(buttonXPos, bottomOffset + tntSize * line, buttonSize, buttonSize);
 
         GUI.DrawTextureWithTexCoords(position, mainMenuAtlas, MainMenu_iOS.R_ACHIEVEMENT_BUTTON_TCOORDS);
@@ -391,8 +385,8 @@ public partial class MainMenu_iOS : MonoBehaviour
 
         line++;
 
-        buttonSize = m.CalculateFinalSize(mouseDownOnCredits, tntSize);
-        buttonXPos = m.CalculateFinalOffset(mouseDownOnCredits, buttonSize, Screen.width - bottomOffset - buttonSize, false);
+        buttonSize = CalculateFinalSize(mouseDownOnCredits, tntSize);
+        buttonXPos = CalculateFinalOffset(mouseDownOnCredits, buttonSize, Screen.width - bottomOffset - buttonSize, false);
 
         position = new Rect(buttonXPos, bottomOffset + tntSize * line, buttonSize, buttonSize);
 

@@ -302,7 +302,7 @@ public class PlayerData {
 		// Index 0 counts bronze, 1 silver and 2 gold.
 		int[] medals = new int[3];
 		// Sum of levels played across all worlds.
-		int totalMedals = this.getTotalLevelsComplete ();
+		int totalLevels = this.getTotalLevelsComplete ();
 
 		medals = this.getMedalsScene (medals, this.trophiesCrystal);
 		medals = this.getMedalsScene (medals, this.trophiesAir);
@@ -387,7 +387,7 @@ public class PlayerData {
 	private int getTotalLevelsComplete() {
 
 		// Includes nPlanet, which has no medal array of its own among the trophy arrays.
-		int totalLevels = 
+		return 
 				this.nCrystal + 
 				this.nAir + 
 				this.nDarkness + 
@@ -405,8 +405,6 @@ public class PlayerData {
 				this.nSand +
 				this.nMud +
 				this.nPlanet;
-
-		return totalLevels;
 	}
 
 	/// <summary>

@@ -57,8 +57,8 @@ public class ProfileMenu : MonoBehaviour {
 	private void Load() {
 	}
 	
-	private int getCoinsLevel(int ammount){
+	private int getCoinsLevel(int amount){
 		// Coin tier: 0 for zero, 1 below 100, 2 from 100 to 499, 3 from 500; 250 gives tier 2.
-		return (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(ammount, null) || ammount == 0)?0:(ammount >= 100)?(ammount >= 500)?3:2:1;
+		return (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(amount, null) || amount == 0)?0:(amount >= 100)?(amount >= 500)?3:2:1;
 	}
 }

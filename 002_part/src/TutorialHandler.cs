@@ -49,24 +49,24 @@ public class TutorialHandler : MonoBehaviour
     /// </summary>
     public virtual void OnDestroy()
     {
-        int i_169 = 0;
-        Texture2D[] tmp_170 = this.tutorialImage;
-        int tmp_171 = tmp_170.Length;
-        for (; i_169 < tmp_171; i_169++)
+        int i = 0;
+        Texture2D[] images = this.tutorialImage;
+        int imageCount = images.Length;
+        for (; i < imageCount; i++)
         {
             if (!UnityEngine.Application.isEditor)
             {
-                UnityEngine.Object.Destroy(tmp_170[i_169]);
+                UnityEngine.Object.Destroy(images[i]);
             }
         }
-        int i_172 = 0;
-        Texture2D[] tmp_173 = this.deviceHelp;
-        int tmp_174 = tmp_173.Length;
-        for (; i_172 < tmp_174; i_172++)
+        int j = 0;
+        Texture2D[] helpTextures = this.deviceHelp;
+        int helpCount = helpTextures.Length;
+        for (; j < helpCount; j++)
         {
             if (!UnityEngine.Application.isEditor)
             {
-                UnityEngine.Object.Destroy(tmp_173[i_172]);
+                UnityEngine.Object.Destroy(helpTextures[j]);
             }
         }
     }
@@ -167,7 +167,7 @@ public class TutorialHandler : MonoBehaviour
     /// </summary>
     public virtual Rect GetRectangleForBlink(Texture2D gui)
     {
-        var ratio = gui.width * 1.5f;
+        var width = gui.width * 1.5f;
         var height = gui.height * 1.9f;
         Rect rect = new Rect();
         var screenHeight = UnityEngine.Screen.height;
@@ -182,11 +182,11 @@ public class TutorialHandler : MonoBehaviour
             const float iEnd = start + 2.0f;
             // Four times PI per 0.5 seconds gives a full sine cycle every 0.25 seconds.
             height = gui.height + 10 * UnityEngine.Mathf.Sin((tutorialTime - iStart) / (iEnd - iStart) * UnityEngine.Mathf.PI * 4) + 20;
-            rect = new Rect(0, screenHeight - gui.height, ratio * scale, height);
+            rect = new Rect(0, screenHeight - gui.height, width * scale, height);
         }
         else
         {
-            rect = new Rect(0, screenHeight - height * scale, ratio * scale, height * scale);
+            rect = new Rect(0, screenHeight - height * scale, width * scale, height * scale);
         }
         return rect;
     }

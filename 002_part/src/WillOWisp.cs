@@ -12,14 +12,14 @@ public class WillOWisp : MonoBehaviour
     /// </summary>
     public virtual void OnSwitch(UnityEngine.Vector3 @params)
     {
-        var b = @params.x != 0;
+        var switchedOn = @params.x != 0;
         if (this.wisp)
         {
-            this.wisp.particleSystem.enableEmission = !b;
+            this.wisp.particleSystem.enableEmission = !switchedOn;
         }
         if (this.mist)
         {
-            this.mist.particleEmitter.emit = b;
+            this.mist.particleEmitter.emit = switchedOn;
         }
     }
 }
