@@ -10,10 +10,10 @@ public class AudioListenerController : MonoBehaviour
         // If several valid state machines exist, the last one found wins; with none, global volume
         // is left unchanged.
         MainStateMachine[] list = (MainStateMachine[])FindObjectsOfType(typeof(MainStateMachine));
-        foreach(MainStateMachine mmain in list)
+        foreach(MainStateMachine candidate in list)
         {
-            if(mmain.valid)
-                main = mmain;
+            if(candidate.valid)
+                main = candidate;
 
         }
         if(main)

@@ -55,9 +55,8 @@ public class Cannon : MonoBehaviour {
 		// Pitch is held between -70 and 5 degrees.
 		if(rotVec.x<-70) rotVec.x = -70;
 		else if(rotVec.x>5) rotVec.x = 5;
-		var angleX = rotVec.x;
 		var rot1 = shaft.localEulerAngles;
-		rot1.x = angleX;
+		rot1.x = rotVec.x;
 		shaft.localEulerAngles = rot1;
 		}
 	}
@@ -84,8 +83,8 @@ public class Cannon : MonoBehaviour {
 					}
 				}else{
 					Debug.Log("Catapult already has a payload!");
-					var tarCtrl01 = hObject.GetComponent(typeof(GolemController)) as GolemController;
-					tarCtrl01.ReverseMovement();
+					var golemController = hObject.GetComponent(typeof(GolemController)) as GolemController;
+					golemController.ReverseMovement();
 				}
 			}
 		}

@@ -30,8 +30,8 @@ public class Catapult : MonoBehaviour {
 			cameraOffset = new Vector3(-10,5,15);
 			lookAtOffset = new Vector3(10,0,-30);
 		}
-		var tmp01 = shaft.GetComponent(typeof(SphereCollider)) as SphereCollider;
-		if(tmp01) tmp01.radius = 4;
+		var shaftCollider = shaft.GetComponent(typeof(SphereCollider)) as SphereCollider;
+		if(shaftCollider) shaftCollider.radius = 4;
 	}
 	
 	public virtual void Update () {
@@ -152,9 +152,8 @@ public class Catapult : MonoBehaviour {
 		else{
 			var elapsedTime = Time.time-startWait;
 			var newAngle = 48-purrAmp*((waitTime-elapsedTime)/waitTime)*Mathf.Sin(elapsedTime*Mathf.PI*purrFreq/waitTime+Mathf.PI/2) - purrAmp/2;
-			var angleZ1 = newAngle;
 			var rot2 = shaft.localEulerAngles;
-			rot2.z = angleZ1;
+			rot2.z = newAngle;
 			shaft.localEulerAngles = rot2;
 		}
 		break;
@@ -172,9 +171,8 @@ public class Catapult : MonoBehaviour {
 		// and the creature launches at that point.
 		if(rotVec.z>48){ //stop fire transition
 			rotVec.z = 47;
-			var angleZ2 = rotVec.z;
 			var rot3 = shaft.localEulerAngles;
-			rot3.z = angleZ2;
+			rot3.z = rotVec.z;
 			shaft.localEulerAngles = rot3;
 			if(state==CatapultState.Fire){
 				if(audio&&audioFire) audio.PlayOneShot(audioFire);
@@ -184,16 +182,14 @@ public class Catapult : MonoBehaviour {
 			}
 		}else if(rotVec.z>30 && state==CatapultState.Load){ //stop load transition
 			rotVec.z = 30;
-			var angleZ3 = rotVec.z;
 			var rot4 = shaft.localEulerAngles;
-			rot4.z = angleZ3;
+			rot4.z = rotVec.z;
 			shaft.localEulerAngles = rot4;
 			state = CatapultState.Idle;
 		}else if(rotVec.z<-18){ //stop reset transition
 			rotVec.z = -17;
-			var angleZ4 = rotVec.z;
 			var rot5 = shaft.localEulerAngles;
-			rot5.z = angleZ4;
+			rot5.z = rotVec.z;
 			shaft.localEulerAngles = rot5;
 			if(state==CatapultState.Reset) state = CatapultState.Idle;
 		}
@@ -222,8 +218,8 @@ public class Catapult : MonoBehaviour {
 					}
 				}else{
 					Debug.Log("Catapult already has a payload!");
-					var tarCtrl01 = hObject.GetComponent(typeof(GolemController)) as GolemController;
-					tarCtrl01.ReverseMovement();
+					var golemController = hObject.GetComponent(typeof(GolemController)) as GolemController;
+					golemController.ReverseMovement();
 				}
 			}
 		}

@@ -132,10 +132,10 @@ public class ForceRegion : MonoBehaviour {
 
 	void OnSwitch(Vector3 @params) {
 		// Any nonzero x means on; y and z are ignored.
-		bool enabled = @params.x == 0 ? false : true;
+		bool isActivated = @params.x == 0 ? false : true;
 
-		if (activated != enabled) {
-			activated = enabled;
+		if (activated != isActivated) {
+			activated = isActivated;
 
 			canUpdate = true;
 			isReversing = false;

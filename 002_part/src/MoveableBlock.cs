@@ -20,12 +20,12 @@ public  class MoveableBlock : HelpStateReporter
 		SetActive(activated);
 }
 
-            public virtual void  SetActive ( bool result  ){
-	activated = result;
-	rigidbody.useGravity = result;
+            public virtual void  SetActive ( bool active  ){
+	activated = active;
+	rigidbody.useGravity = active;
 	// An inactive block is kinematic and without gravity, so it stays fixed until activated.
-	rigidbody.isKinematic = !result;
-	enabled = result;
+	rigidbody.isKinematic = !active;
+	enabled = active;
 }
 
             public virtual void  FixedUpdate (){

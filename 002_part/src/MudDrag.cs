@@ -7,12 +7,12 @@ public  class MudDrag : MonoBehaviour
 	    public virtual void  OnTriggerEnter ( Collider other  ){
 }
             public virtual void  OnTriggerStay ( Collider other  ){
-	GolemController hObject = (GolemController)other.GetComponent(typeof(GolemController));
-	if (hObject != null)
+	GolemController golem = (GolemController)other.GetComponent(typeof(GolemController));
+	if (golem != null)
 	{
 	    // A constant push against the golem's facing is applied every physics step while it stays
 	    // inside the mud.
-	    hObject.AddForce(-hObject.transform.forward*15);
+	    golem.AddForce(-golem.transform.forward*15);
 	}
 }
 }

@@ -143,8 +143,8 @@ public class ScoreMenu : MonoBehaviour
     {
         // Any MessageSystem in the scene is used; when none exists, every message step below is
         // skipped.
-        this.messageSystem = ((MessageSystem)(object)UnityEngine.Object.FindObjectOfType(typeof(MessageSystem)));
-        if ((bool)(UnityEngine.Object)this.messageSystem)
+        this.messageSystem = ((MessageSystem)UnityEngine.Object.FindObjectOfType(typeof(MessageSystem)));
+        if ((bool)this.messageSystem)
         {
             this.messageSystem.ClearPendingMessages();
             this.messageSystem.ClearSummary();
@@ -166,9 +166,9 @@ public class ScoreMenu : MonoBehaviour
 
     public void OnGUI()
     {
-        float num = Time.time;
-        int num2 = Screen.width;
-        int num3 = Screen.height;
+        float now = Time.time;
+        int screenWidth = Screen.width;
+        int screenHeight = Screen.height;
         int num4 = this.bkg.width;
         int num5 = this.bkg.height;
         bool mouseButtonDown = Input.GetMouseButtonDown(0);
@@ -179,14 +179,14 @@ public class ScoreMenu : MonoBehaviour
         if (this.state == 0)
         {
             // Messages are hidden on every frame of the fade-in, not only once.
-            if ((bool)(UnityEngine.Object)this.messageSystem)
+            if ((bool)this.messageSystem)
             {
                 this.messageSystem.ShowMessages(false);
             }
             // Example: with fadeInTime 0.5, a frame 0.25 s after start draws at alpha 0.5.
-            if (num - this.startTime < this.fadeInTime)
+            if (now - this.startTime < this.fadeInTime)
             {
-                alpha = (num - this.startTime) / this.fadeInTime;
+                alpha = (now - this.startTime) / this.fadeInTime;
             }
             else
             {
@@ -195,7 +195,7 @@ public class ScoreMenu : MonoBehaviour
         }
         else if (this.state == 1)
         {
-            if (num - this.startTime >= this.fadeInTime + this.scoringTime)
+            if (now - this.startTime >= this.fadeInTime + this.scoringTime)
             {
                 this.state = 2;
             }
@@ -204,69 +204,69 @@ public class ScoreMenu : MonoBehaviour
         {
             // Fade-out runs from 5.5 s to 6.5 s after start, and only when summary messages are
             // waiting; otherwise the screen stays fully opaque.
-            if (num - this.startTime < this.fadeInTime + this.fadeOutTime + this.scoringTime)
+            if (now - this.startTime < this.fadeInTime + this.fadeOutTime + this.scoringTime)
             {
-                if ((bool)(UnityEngine.Object)this.messageSystem && this.messageSystem.GetSummaryMessages() > 0)
+                if ((bool)this.messageSystem && this.messageSystem.GetSummaryMessages() > 0)
                 {
                     // Example: 6.0 s after start gives 1 - (6.0 - 5.5) / 1 = alpha 0.5.
-                    alpha = 1f - (num - (this.startTime + this.fadeInTime + this.scoringTime)) / this.fadeOutTime;
+                    alpha = 1f - (now - (this.startTime + this.fadeInTime + this.scoringTime)) / this.fadeOutTime;
                 }
             }
             else
             {
                 this.state = 3;
-                if ((bool)(UnityEngine.Object)this.messageSystem)
+                if ((bool)this.messageSystem)
                 {
                     // Reached once, since state never leaves 3.
                     this.messageSystem.ShowSummary(true, false);
                 }
             }
         }
-        else if ((bool)(UnityEngine.Object)this.messageSystem && this.messageSystem.GetSummaryMessages() > 0)
+        else if ((bool)this.messageSystem && this.messageSystem.GetSummaryMessages() > 0)
         {
             alpha = 0f;
         }
         Color color = GUI.color;
         // Alpha applies to every draw that follows in this frame.
         GUI.color = new Color(color.r, color.g, color.b, alpha);
-        num5 = (int)((float)num3 * 1f);
-        num4 = (int)((float)num3 * 1f);
+        num5 = (int)((float)screenHeight * 1f);
+        num4 = (int)((float)screenHeight * 1f);
         // The background is sized from screen height only, 1.1 times the height square, and
         // centred horizontally.
-        GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)num3 * 1.1f / 2f, (float)num3 * 0.04f + this.offsetY * (float)num3, (float)num3 * 1.1f, (float)num3 * 1.1f), this.bkg);
-        num4 = (int)((float)num3 * 0.25f);
-        num5 = (int)((float)num3 * 0.25f);
+        GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)screenHeight * 1.1f / 2f, (float)screenHeight * 0.04f + this.offsetY * (float)screenHeight, (float)screenHeight * 1.1f, (float)screenHeight * 1.1f), this.bkg);
+        num4 = (int)((float)screenHeight * 0.25f);
+        num5 = (int)((float)screenHeight * 0.25f);
         TrophyType trophiesWonSoFar = this.levelState.trophiesWonSoFar;
         // No medal is drawn for any other trophy value.
         if (trophiesWonSoFar == TrophyType.Bronze)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wMedal, (float)num3 * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)num3, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalBronze);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wMedal, (float)screenHeight * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)screenHeight, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalBronze);
         }
         else if (trophiesWonSoFar == TrophyType.Silver)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wMedal, (float)num3 * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)num3, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalSilver);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wMedal, (float)screenHeight * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)screenHeight, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalSilver);
         }
         else if (trophiesWonSoFar == TrophyType.Gold)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wMedal, (float)num3 * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)num3, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalGold);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wMedal, (float)screenHeight * 0.31f - (float)(num4 / 2) * this.hMedal + this.offsetY * (float)screenHeight, (float)num5 * this.rMedal, (float)num4 * this.rMedal), this.medalGold);
         }
-        num5 = (int)((float)num3 * 0.25f);
+        num5 = (int)((float)screenHeight * 0.25f);
         // Coin tiers: above 15 draws coins3, above 10 coins2, 0 to 10 coins1; a negative score
         // draws none.
         if (score > 15)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wCoins, (float)(num3 / 2) - (float)num3 * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)num3, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins3);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wCoins, (float)(screenHeight / 2) - (float)screenHeight * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)screenHeight, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins3);
         }
         else if (score > 10)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wCoins, (float)(num3 / 2) - (float)num3 * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)num3, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins2);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wCoins, (float)(screenHeight / 2) - (float)screenHeight * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)screenHeight, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins2);
         }
         else if (score >= 0)
         {
-            GUI.DrawTexture(new Rect((float)(num2 / 2) - (float)(num5 / 2) * this.wCoins, (float)(num3 / 2) - (float)num3 * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)num3, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins1);
+            GUI.DrawTexture(new Rect((float)(screenWidth / 2) - (float)(num5 / 2) * this.wCoins, (float)(screenHeight / 2) - (float)screenHeight * 0.05f - (float)(num5 / 2) * this.hCoins + this.offsetY * (float)screenHeight, (float)num5 * this.rCoins, (float)num5 * this.rCoins), this.coins1);
         }
-        num5 = (int)((float)num3 * 0.3f);
-        if (num - this.startTime > this.initialTime)
+        num5 = (int)((float)screenHeight * 0.3f);
+        if (now - this.startTime > this.initialTime)
         {
             // Counts up at 20 points per second, rounded, on top of the previous total. Example: 2
             // s into counting with lastScore 100 shows 140.
@@ -278,32 +278,32 @@ public class ScoreMenu : MonoBehaviour
             }
         }
         // Screens narrower than 600 px use the small text style.
-        if (num2 >= 600)
+        if (screenWidth >= 600)
         {
-            GUI.Label(new Rect((float)(num2 / 3), (float)(num3 / 2 + num3 / 13) + this.offsetY * (float)num3, (float)(num2 / 3), (float)num3 * 0.2f), Localization.LocalizeFloat(this.score2), this.textStyle);
+            GUI.Label(new Rect((float)(screenWidth / 3), (float)(screenHeight / 2 + screenHeight / 13) + this.offsetY * (float)screenHeight, (float)(screenWidth / 3), (float)screenHeight * 0.2f), Localization.LocalizeFloat(this.score2), this.textStyle);
         }
         else
         {
-            GUI.Label(new Rect((float)(num2 / 3), (float)(num3 / 2 + num3 / 13) + this.offsetY * (float)num3, (float)(num2 / 3), (float)num3 * 0.2f), Localization.LocalizeFloat(this.score2), this.textStyleSmall);
+            GUI.Label(new Rect((float)(screenWidth / 3), (float)(screenHeight / 2 + screenHeight / 13) + this.offsetY * (float)screenHeight, (float)(screenWidth / 3), (float)screenHeight * 0.2f), Localization.LocalizeFloat(this.score2), this.textStyleSmall);
         }
-        num4 = (int)((float)num3 * 0.19f);
-        num5 = (int)((float)num3 * 0.19f);
+        num4 = (int)((float)screenHeight * 0.19f);
+        num5 = (int)((float)screenHeight * 0.19f);
         // Seconds rounded before the minutes are taken, so 59.6 s reads "1:00".
         float roundedTime = Mathf.Round(this.timeRemaining);
-        string text = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(roundedTime / 60f));
-        string text2 = RuntimeServices.op_Addition(string.Empty, roundedTime - Mathf.Floor(roundedTime / 60f) * 60f);
+        string minutesText = RuntimeServices.op_Addition(string.Empty, Mathf.Floor(roundedTime / 60f));
+        string secondsText = RuntimeServices.op_Addition(string.Empty, roundedTime - Mathf.Floor(roundedTime / 60f) * 60f);
         // Pads single-digit seconds, so 65 s reads "1:05".
-        if (text2.Length < 2)
+        if (secondsText.Length < 2)
         {
-            text2 = RuntimeServices.op_Addition("0", text2);
+            secondsText = RuntimeServices.op_Addition("0", secondsText);
         }
-        if (num2 >= 600)
+        if (screenWidth >= 600)
         {
-            GUI.Label(new Rect((float)(num2 / 3), (float)num3 * this.hTime + this.offsetY * (float)num3, (float)(num2 / 3), (float)num3 * 0.2f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, text), ":"), text2), this.textStyle);
+            GUI.Label(new Rect((float)(screenWidth / 3), (float)screenHeight * this.hTime + this.offsetY * (float)screenHeight, (float)(screenWidth / 3), (float)screenHeight * 0.2f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, minutesText), ":"), secondsText), this.textStyle);
         }
         else
         {
-            GUI.Label(new Rect((float)(num2 / 3), (float)num3 * this.hTime + this.offsetY * (float)num3, (float)(num2 / 3), (float)num3 * 0.2f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, text), ":"), text2), this.textStyleSmall);
+            GUI.Label(new Rect((float)(screenWidth / 3), (float)screenHeight * this.hTime + this.offsetY * (float)screenHeight, (float)(screenWidth / 3), (float)screenHeight * 0.2f), RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, minutesText), ":"), secondsText), this.textStyleSmall);
         }
     }
 

@@ -323,11 +323,10 @@ public class ShopHUD : MonoBehaviour
 
     public virtual void Start()
     {
-        ShopHUD shopHUD = this;
-        this.main = (MainStateMachine)MainStateMachine.GetMainStateMachine();
+        this.main = MainStateMachine.GetMainStateMachine();
         this.messageSystem = (MessageSystem)UnityEngine.Object.FindObjectOfType(typeof(MessageSystem));
         this.skyColor = Camera.mainCamera.backgroundColor;
-        shopHUD.Localize();
+        this.Localize();
     }
 
     public virtual void Awake()
@@ -576,7 +575,7 @@ public class ShopHUD : MonoBehaviour
                             {
                                 this.ShowItemInformation(this.itemType[this.buttonIndex], this.leftCarousel[this.buttonIndex]);
                             }
-                            ((Component)this).audio.PlayOneShot(this.clickSound);
+                            this.audio.PlayOneShot(this.clickSound);
                         }
                     }
                 }
@@ -683,7 +682,7 @@ public class ShopHUD : MonoBehaviour
                                 {
                                     this.ShowItemInformation(this.itemType[this.buttonIndex + 4], this.rightCarousel[this.buttonIndex]);
                                 }
-                                ((Component)this).audio.PlayOneShot(this.clickSound);
+                                this.audio.PlayOneShot(this.clickSound);
                             }
                         }
                     }
@@ -790,7 +789,7 @@ public class ShopHUD : MonoBehaviour
                                 {
                                     this.ShowItemInformation(this.premiumItemType[this.buttonIndex + 4], this.premiumCarousel[this.buttonIndex]);
                                 }
-                                ((Component)this).audio.PlayOneShot(this.clickSound);
+                                this.audio.PlayOneShot(this.clickSound);
                             }
                         }
                     }
@@ -1168,7 +1167,7 @@ public class ShopHUD : MonoBehaviour
             }
             else
             {
-                PlayerData activePlayerData = (PlayerData)ProfileManager.GetActivePlayerData();
+                PlayerData activePlayerData = ProfileManager.GetActivePlayerData();
                 if (this.freeButton1On)
                 {
                     TapjoyPlugin.showOffers();
@@ -1331,7 +1330,7 @@ public class ShopHUD : MonoBehaviour
                 closeDrawSize = closeDrawSize * 1.5f;
             }
             GUI.color = new Color(1f, 1f, 1f, 1f);
-            GUI.DrawTexture(new Rect(closeX * width - closeDrawSize / 2f * width, closeY * height - closeDrawSize / 2f * width, closeDrawSize * width, closeDrawSize * width), (Texture)Localization.GetTextureByLanguageAndDevice("btClose0", true));
+            GUI.DrawTexture(new Rect(closeX * width - closeDrawSize / 2f * width, closeY * height - closeDrawSize / 2f * width, closeDrawSize * width, closeDrawSize * width), Localization.GetTextureByLanguageAndDevice("btClose0", true));
         }
         if (mouseButtonDown && mousePosition.x > width * 0.9f && mousePosition.y > height - width * 0.15f)
         {
@@ -1363,7 +1362,7 @@ public class ShopHUD : MonoBehaviour
                 {
                     if (now > this.lastPopup + 0.5f)
                     {
-                        ((Component)this).audio.PlayOneShot(this.swishSound);
+                        this.audio.PlayOneShot(this.swishSound);
                         this.SetMenuMode(0);
                     }
                 }
@@ -1442,7 +1441,7 @@ public class ShopHUD : MonoBehaviour
             }
         }
         this.menuMode = mode;
-        PageBorders pageBorder = (PageBorders)PageBorders.GetPageBorders();
+        PageBorders pageBorder = PageBorders.GetPageBorders();
         if (pageBorder != null)
         {
             if (this.menuMode == 0)
@@ -1460,7 +1459,7 @@ public class ShopHUD : MonoBehaviour
     {
         if (this.menuMode == 0)
         {
-            ((Component)this).audio.PlayOneShot(this.swishSound);
+            this.audio.PlayOneShot(this.swishSound);
             this.selectedItem = item;
             if (!(Time.time <= this.lastFlip + 0.5f))
             {
@@ -1482,7 +1481,7 @@ public class ShopHUD : MonoBehaviour
     {
         if (this.menuMode == 0)
         {
-            ((Component)this).audio.PlayOneShot(this.swishSound);
+            this.audio.PlayOneShot(this.swishSound);
             this.selectedItem = item;
             if (!(Time.time <= this.lastFlip + 0.5f))
             {
@@ -2184,46 +2183,45 @@ public class ShopHUD : MonoBehaviour
 
     private void Localize()
     {
-        ShopHUD shopHUD = this;
-        shopHUD.LocalizeTextures();
-        shopHUD.LocalizeGUIStyles();
+        this.LocalizeTextures();
+        this.LocalizeGUIStyles();
     }
 
     private void LocalizeTextures()
     {
         int index = 0;
-        this.bkg = (Texture2D)Localization.LocalizeImage(this.bkg);
+        this.bkg = Localization.LocalizeImage(this.bkg);
         for (index = 0; index < this.leftCarousel.Length; index++)
         {
-            this.leftCarousel[index] = (Texture2D)Localization.LocalizeImage(this.leftCarousel[index]);
+            this.leftCarousel[index] = Localization.LocalizeImage(this.leftCarousel[index]);
         }
         for (index = 0; index < this.rightCarousel.Length; index++)
         {
-            this.rightCarousel[index] = (Texture2D)Localization.LocalizeImage(this.rightCarousel[index]);
+            this.rightCarousel[index] = Localization.LocalizeImage(this.rightCarousel[index]);
         }
         for (index = 0; index < this.premiumCarousel.Length; index++)
         {
-            this.premiumCarousel[index] = (Texture2D)Localization.LocalizeImage(this.premiumCarousel[index]);
+            this.premiumCarousel[index] = Localization.LocalizeImage(this.premiumCarousel[index]);
         }
         for (index = 0; index < this.coinBags.Length; index++)
         {
-            this.coinBags[index] = (Texture2D)Localization.LocalizeImage(this.coinBags[index]);
+            this.coinBags[index] = Localization.LocalizeImage(this.coinBags[index]);
         }
         for (index = 0; index < this.topLine.Length; index++)
         {
-            this.topLine[index] = (Texture2D)Localization.LocalizeImage(this.topLine[index]);
+            this.topLine[index] = Localization.LocalizeImage(this.topLine[index]);
         }
-        this.popupMenuBkg = (Texture2D)Localization.LocalizeImage(this.popupMenuBkg);
-        this.titleTexture = (Texture2D)Localization.LocalizeImage(this.titleTexture);
-        this.questionMark = (Texture2D)Localization.LocalizeImage(this.questionMark);
-        this.menuButton = (Texture2D)Localization.LocalizeImage(this.menuButton);
-        this.coinBkg = (Texture2D)Localization.LocalizeImage(this.coinBkg);
-        this.coinsIcon = (Texture2D)Localization.LocalizeImage(this.coinsIcon);
-        this.redLabelIcon = (Texture2D)Localization.LocalizeImage(this.redLabelIcon);
-        this.itemImage = (Texture2D)Localization.LocalizeImage(this.itemImage);
-        this.closeButtonImage = (Texture2D)Localization.LocalizeImage(this.closeButtonImage);
-        this.leftCarouselLabelIcon = (Texture2D)Localization.LocalizeImage(this.leftCarouselLabelIcon);
-        this.RightCarouselLabelIcon = (Texture2D)Localization.LocalizeImage(this.RightCarouselLabelIcon);
+        this.popupMenuBkg = Localization.LocalizeImage(this.popupMenuBkg);
+        this.titleTexture = Localization.LocalizeImage(this.titleTexture);
+        this.questionMark = Localization.LocalizeImage(this.questionMark);
+        this.menuButton = Localization.LocalizeImage(this.menuButton);
+        this.coinBkg = Localization.LocalizeImage(this.coinBkg);
+        this.coinsIcon = Localization.LocalizeImage(this.coinsIcon);
+        this.redLabelIcon = Localization.LocalizeImage(this.redLabelIcon);
+        this.itemImage = Localization.LocalizeImage(this.itemImage);
+        this.closeButtonImage = Localization.LocalizeImage(this.closeButtonImage);
+        this.leftCarouselLabelIcon = Localization.LocalizeImage(this.leftCarouselLabelIcon);
+        this.RightCarouselLabelIcon = Localization.LocalizeImage(this.RightCarouselLabelIcon);
     }
 
     private void LocalizeGUIStyles()

@@ -36,10 +36,10 @@ public class SimpleRotator : UnityEngine.MonoBehaviour
         {
             // Step scales with |rotYAxis|, so at speed 0.1 a full turn of any size takes about 10
             // seconds.
-            float num0 = this.speed * UnityEngine.Time.deltaTime * UnityEngine.Mathf.Abs(this.rotYAxis);
-            this.theta += num0;
+            float step = this.speed * UnityEngine.Time.deltaTime * UnityEngine.Mathf.Abs(this.rotYAxis);
+            this.theta += step;
             // Sign restores direction, letting a negative rotYAxis turn the other way.
-            this.transform.Rotate(new UnityEngine.Vector3(0F, num0 * UnityEngine.Mathf.Sign(this.rotYAxis), 0F));
+            this.transform.Rotate(new UnityEngine.Vector3(0F, step * UnityEngine.Mathf.Sign(this.rotYAxis), 0F));
         }
     }
 
