@@ -557,9 +557,9 @@ public class Golem : MonoBehaviour {
 		enabled = !sleep;
 		}
 
-	public virtual void Pause(bool result) {
-		paused = result;
-		if(result) {
+	public virtual void Pause(bool pause) {
+		paused = pause;
+		if(pause) {
 			// Only walking, rune-carrying and level-end states are saved and paused; golems that
 			// are falling, burning or otherwise busy keep running.
 			if(state == GolemState.AutoWalk || state == GolemState.GetRuneRun || state == GolemState.GetRune || state == GolemState.LevelEnd) {
