@@ -316,7 +316,6 @@ public class WorldMap : MonoBehaviour {
 				GUI.DrawTexture (new Rect (x - size/2, y - size/2, size, size), golems[i]);
 				
 				
-				
 				switch (level_medal) {
 					
 					case TrophyType.Gold:
